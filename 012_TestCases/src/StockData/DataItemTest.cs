@@ -1,0 +1,43 @@
+using CStock;
+using CUtil;
+using CUtil.Excel;
+using NUnit.Framework;
+
+namespace TestCases.StockData
+{
+	[TestFixture] public class DataItemTest : ProgramContext_TestCases
+	{
+		const string shareName = "TestCaseShare";
+		IDataItem dataItem;
+
+		/// <summary>
+		/// Built in the constructor, so every test in the fixture shares one item. Its data class
+		/// is renamed to match the item's ID.
+		/// </summary>
+		public DataItemTest() 
+		{
+			Init_ID_Siemens12345();
+		}
+
+		public void Init_ID_Siemens12345() 
+		{
+			dataItem = new DataItem();
+			dataItem.ID = "Siemens12345";
+
+			DataClassTest dataClassTest = 
+				new DataClassTest();
+
+			IDataClass dataClass = 
+				(dataClassTest.DataClassFactory.StockObjectBase) as IDataClass;
+
+			dataClass.ID = dataItem.ID;
+			dataItem.DataClass = dataClass;
+		}
+
+		[Test] public void Save()
+		{
+			dataItem.Serialize();
+		}
+	}
+ 
+}
