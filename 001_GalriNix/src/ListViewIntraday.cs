@@ -27,7 +27,7 @@ namespace GalriNix {
 
         public ListViewIntraday() {
 
-            View = View.Details;
+            View = System.Windows.Forms.View.Details;
             Control.CheckForIllegalCrossThreadCalls = false;
 
             InitializeComponent();

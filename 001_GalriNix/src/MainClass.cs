@@ -43,7 +43,7 @@ namespace GalriNix
 
 
 		private QuoteUpdater quoteUpdater = null;
-		YahooIntraday yahooIntraday;
+		WebYahooIntraday yahooIntraday;
 		private IPortfolio portfolioWebUpdate = null;
 
 		private bool customPortfolioTreeViewActive = false;
@@ -61,7 +61,7 @@ namespace GalriNix
 				chartWindows = new ArrayList();
 				chartWindowsShare = new ArrayList();
 				quoteUpdater = new QuoteUpdater(programContext);
-				yahooIntraday = new YahooIntraday();
+				yahooIntraday = new WebYahooIntraday();
 			
 			}  
 			catch(Exception ex)
@@ -698,7 +698,7 @@ namespace GalriNix
 
 			// An exact type comparison, so a subclass of the data feed handler falls through to
 			// the property grid refresh.
-			if(sender.GetType()== typeof(CStock.DatafeedHandlerYahoo))
+			if(sender.GetType()== typeof(CStock.WebYahoo))
 			{
 				HandleDataFeedHandlerChanged(e);
 				return;
@@ -779,6 +779,7 @@ namespace GalriNix
 			di.Parent = port;
 			di.ObjectChanged += new ObjectChangedEvent(OnObjectChanged);
 			di.DataClass = dc;
+			di.ID = dc.ID;
 			di.Parent = port;
 			// The item is added to the list directly, so it must be serialized here and the
 			// portfolio saved afterwards to make it persistent.
@@ -821,7 +822,7 @@ namespace GalriNix
 			port.Serialize();
 			programContext.TradeEconomy.Portfolios.Items.Add(port);
 			port.ObjectChanged += new ObjectChangedEvent(OnObjectChanged);
-			ITreeViewStock treeView = GetSelectedTreeView();
+			ITreeViewStock treeView = treeViewCustomPortfolios;
 			treeView.Refresh();
 		}
 
@@ -882,7 +883,7 @@ namespace GalriNix
 		/// </summary>
 		public void DoMenuResetConfiguration()
 		{
-			string appStartUpPath = Application.StartupPath;
+			string appStartUpPath = Application.StartupPath + "\\";
     	
 			CStock.ProgramContext.Reg_ResetLastPath();
    	
@@ -1509,7 +1510,7 @@ namespace GalriNix
 		{ 
 			this.View.Cursor = Cursors.WaitCursor;
 			CStock.IDataItem di = programContext.TradeEconomy.Portfolio_Selected.DataItem_Selected;
-			CStock.WebQuotes.GetYahoo_RealtimeECN(di, "http://finance.yahoo.com/q/ecn?s=");
+			CStock.YahooFeedSockets.GetYahoo_RealtimeECN(di, "http://finance.yahoo.com/q/ecn?s=");
 
 			this.View.Cursor = Cursors.Default;
 		}
@@ -1641,6 +1642,7 @@ namespace GalriNix
 				{
 					tptFolio.DataItems.Items.Add(di);
 					tptFolio.DataItems.Sort();
+					tptFolio.Serialize();
 					treeViewCustomPortfolios.Refresh();
 				}
 			}

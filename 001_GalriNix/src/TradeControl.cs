@@ -8,7 +8,6 @@ using System.Diagnostics;
 using System.Drawing;
 using System.Windows.Forms;
 
-using CDataFiles;
 using CGrid;
 using EForms;
 using CNeural;

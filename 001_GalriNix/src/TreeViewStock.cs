@@ -770,7 +770,7 @@ namespace GalriNix
 		/// Validates a new portfolio label and renames the portfolio with its file and directory.
 		/// </summary>
 		/// <param name="e"></param>
-		protected void OnAfterLabelEditOld(NodeLabelEditEventArgs e)
+		protected override void OnAfterLabelEdit(NodeLabelEditEventArgs e)
 		{
 			// A null label means the edit was cancelled without a change. An empty label, a label
 			// containing @ . , or !, or a name that already exists reopens the editor with a

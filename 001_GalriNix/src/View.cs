@@ -1023,6 +1023,8 @@ namespace GalriNix
             // imageList
             // 
             this.imageList.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageList.ImageStream")));
+            // View.resx ships no image stream: blank placeholder pictures for the 14 indexes below
+            if (this.imageList.Images.Count == 0) for (int i = 0; i < 14; i++) this.imageList.Images.Add(new System.Drawing.Bitmap(16, 16));
             this.imageList.TransparentColor = System.Drawing.Color.Transparent;
             this.imageList.Images.SetKeyName(0, "");
             this.imageList.Images.SetKeyName(1, "");
@@ -1643,7 +1645,7 @@ private void menuFileShareQuotes_Click(object sender, EventArgs e)
 	{
 			mainClass.ProgramContext.TradeEconomy = null;
 			this.mainClass.RefreshTree();
-			if (mainClass.ProgramContext.OpenProgramContext_Configuration())
+			if (mainClass.ProgramContext.ProgramContext_OpenConfigurationFile())
 			{
 				mainClass.UpdateViewCurrentPath();
 				this.mainClass.RefreshTree();

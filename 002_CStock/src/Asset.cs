@@ -1,6 +1,5 @@
 using System;
 using CUtil;
-using CIndicator;
 
 namespace CStock
 {
@@ -47,10 +46,9 @@ namespace CStock
             }
         }
 		/// <summary>
-		/// Explicit interface implementation: reachable only through an IAsset reference, not
-		/// through Asset.
+		/// Public, so ExcelReader and the trade economy set it on the class as well.
 		/// </summary>
-		DateTime IAsset.DateBuy
+		public DateTime DateBuy
 		{
 			get
 			{
@@ -61,7 +59,7 @@ namespace CStock
 				dateBuy = value; 
 			}
 		}
-		int IAsset.Number
+		public int Number
 		{
 			get
 			{
@@ -83,7 +81,7 @@ namespace CStock
 				bid = value; 
 			}
 		}
-		double IAsset.Value_Current
+		public double Value_Current
 		{
 			get
 			{
@@ -94,7 +92,7 @@ namespace CStock
 				valueCurrent = value; 
 			}
 		}
-		double IAsset.ValueBuy
+		public double ValueBuy
 		{
 			get
 			{
@@ -105,7 +103,7 @@ namespace CStock
 				valueBuy = value; 
 			}
 		}
-		double IAsset.Value_Initial
+		public double Value_Initial
 		{
 			get
 			{
@@ -118,6 +116,18 @@ namespace CStock
 		}
         public Asset()
         {
+            ResetPathFromConfiguration();
+        }
+        /// <summary>
+        /// Assets are stored in the AssetPath of the configuration (Assets reads them from there).
+        /// </summary>
+        public override bool ResetPathFromConfiguration()
+        {
+            ProgramContext pci = ProgramContext.Instance;
+            System.Diagnostics.Debug.Assert(pci != null, "Initialize ProgramContext first ...");
+            if (pci != null && pci.Configuration != null)
+                path = pci.Configuration.Directories.AssetPath;
+            return true;
         }
 	}
 }

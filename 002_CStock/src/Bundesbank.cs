@@ -10,7 +10,6 @@ using System.Collections.Specialized;
 using System.Xml.Serialization;
 using CUtil;
 
-using CStock.Indicators;
 using CStock.Web;
 
 
@@ -293,22 +292,22 @@ namespace CStock
             // A type with no case here leaves the URL empty.
             switch ((WebStockType)dataItem.WebStockType)
             {
-                case WebStockType.fedFundsEffective_Daily:
+                case WebStockType.FED_funds_rate_effective:
                     url = url_Federal_fundsEffective;
                     break;
-                case WebStockType.fedFundsEffective_Monthly:
+                case WebStockType.FED_funds_rate_effective_monthly:
                     url = url_Federal_fundsEffective_monthly;
                     break;
-                case WebStockType.fedCorporatebonds_Monthly:
+                case WebStockType.FED_corporateBonds_monthly:
                     url = url_Federal_corporateBonds_monthly;
                     break;
-                case WebStockType.fedInterestRateSwaps_Daily:
+                case WebStockType.FED_interestRateSwaps_daily:
                     url = url_Federal_interestRateSwaps_daily;
                     break;
-                case WebStockType.fedTreasury10years_Daily:
+                case WebStockType.FED_treasury10years_daily:
                     url = url_Federal_treasury10years_daily;
                     break;
-                case WebStockType.fed_BankPrimeLoan_Daily:
+                case WebStockType.FED_BankPrimeLoan_daily:
                     url = url_Federal_BankPrimeLoan_daily;
                     break;
             }
@@ -321,63 +320,63 @@ namespace CStock
 
             switch ((WebStockType)dataItem.WebStockType)
             {
-                case WebStockType.yield_Germany:
+                case WebStockType.Bundesbank_PublicYield:
                     url = url_publicYieldGermany;
                     break;
                 // rate_Germany and both inflation types share the same series; only the later
                 // conversion differs.
-                case WebStockType.rate_Germany:
+                case WebStockType.Bundesbank_PriceIndex:
                     url = url_inflationGermany;
                     break;
-                case WebStockType.inflation_Germany_Monthly:
+                case WebStockType.Bundesbank_Inflation_OneMonth:
                     url = url_inflationGermany;
                     break;
-                case WebStockType.inflation_Germany_Yearly:
+                case WebStockType.Bundesbank_Inflation:
                     url = url_inflationGermany;
                     break;
-                case WebStockType.lendings_1to2years:
+                case WebStockType.BB_bankLendings1To2Years:
                     url = url_bankLendings1To2Years;
                     break;
-                case WebStockType.ECBInterestRate:
+                case WebStockType.BB_ecb_effectiveRateMonthly:
                     url = url_ecb;
                     break;
-                case WebStockType.euribor3Month:
+                case WebStockType.BB_euribor3Month:
                     url = url_euribor3Month;
                     break;
-                case WebStockType.Euro_GBP:
+                case WebStockType.BB_Euro_GBP:
                     url = url_Euro_GBP;
                     break;
-                case WebStockType.Euro_USD:
+                case WebStockType.BB_Euro_USD:
                     url = url_Euro_USD;
                     break;
-                case WebStockType.Euro_Yen:
+                case WebStockType.BB_euro_Yen:
                     url = url_euro_Yen;
                     break;
-                case WebStockType.Germany_BruttoInlandsprodukt:
+                case WebStockType.BB_German_BIP:
                     url = url_German_BIP;
                     break;
-                case WebStockType.Gold:
+                case WebStockType.BB_gold:
                     url = url_gold;
                     break;
-                case WebStockType.IndustryOrders:
+                case WebStockType.BB_Industry_Orders:
                     url = url_Industry_Orders;
                     break;
-                case WebStockType.IndustryTrades:
+                case WebStockType.BB_Industry_trades:
                     url = url_Industry_trades;
                     break;
-                case WebStockType.unemployment:
+                case WebStockType.BB_unemploymentRate:
                     url = url_unemploymentRate;
                     break;
-                case WebStockType.europeanCentralBank_CashFlow:
+                case WebStockType.ECB_cash_Flow:
                     url = url_ECB_cash_Flow;
                     break;
-                case WebStockType.europeanCentralBank_GoldAndValuteReserves:
+                case WebStockType.ECB_Gold_Valuta:
                     url = url_ECB_Gold_Valuta;
                     break;
-                case WebStockType.europeanCentralBank_M1_M2_M3_Cash:
+                case WebStockType.ECB_M1_M2_M3_Cash:
                     url = url_ECB_M1_M2_M3_Cash;
                     break;
-                case WebStockType.europeanCentralBank_M3:
+                case WebStockType.ECB_M3:
                     url = url_ECB_M3;
                     break;
                 case WebStockType.treasury1Year:
@@ -469,12 +468,12 @@ namespace CStock
         {
             // Only the two inflation types are converted. Every other Bundesbank series is just
             // saved again unchanged.
-            if ((WebStockType)dataItem.WebStockType == WebStockType.inflation_Germany_Yearly)
+            if ((WebStockType)dataItem.WebStockType == WebStockType.Bundesbank_Inflation)
             {
                 AdaptInflation_PerPeriod(365);
             }
 
-            if ((WebStockType)dataItem.WebStockType == WebStockType.inflation_Germany_Monthly)
+            if ((WebStockType)dataItem.WebStockType == WebStockType.Bundesbank_Inflation_OneMonth)
             {
                 AdaptInflation_PerPeriod(30);
             }

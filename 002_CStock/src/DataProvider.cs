@@ -514,14 +514,14 @@ namespace CStock {
 		/// </summary>
 		/// <returns></returns>
         public bool DeSerialize_IntradayPart() {
-            // The existing dataClassIntraday reads the stored data into the new instance, so the
-            // field must be set before this call. Only on success is the field replaced and
-            // re-parented to this provider.
+            // The existing dataClassIntraday (made on demand by the property) reads the stored
+            // data into the new instance. Only on success is the field replaced and re-parented
+            // to this provider.
             var datMyIntra = new DataClassIntraday(this);
             datMyIntra.Parent = (IDataItem) parent;
 
             object o = datMyIntra;
-            if (((IXMLSerializable) dataClassIntraday).DeSerialize(ref o)) {
+            if (((IXMLSerializable) DataClassIntraday).DeSerialize(ref o)) {
                 dataClassIntraday = o as DataClassIntraday;
                 dataClassIntraday.ResetParent(this);
             }

@@ -6,7 +6,6 @@ using System.Collections.Specialized;
 using System.Xml.Serialization;
 using CUtil;
 
-using CStock.Indicators;
 using CStock.Web;
 
 

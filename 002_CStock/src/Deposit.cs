@@ -5,71 +5,71 @@ using CUtil;
 namespace CStock
   {
   /// <summary>
-  /// Properties are implemented explicitly, so they are reachable only through an IDeposit
-  /// reference; subclasses use the protected fields directly.
+  /// Properties are public, so ExcelReader and the trade economy set them on the class;
+  /// subclasses use the protected fields directly.
   /// </summary>
   public class Deposit : StockObjectBase, IDeposit
     {
     #region IDeposit members
 
     protected DateTime dateContract;
-    DateTime IDeposit.DateContract
+    public DateTime DateContract
       {
       get { return dateContract;}
       set { dateContract = value;}
       }
 
     protected DateTime dateExpire;
-    DateTime IDeposit.DateExpire
+    public DateTime DateExpire
       {
       get { return dateExpire; }
       set { dateExpire = value; }
       }
 
     protected DateTime dateBuy;
-    DateTime IDeposit.DateBuy
+    public DateTime DateBuy
       {
       get { return dateBuy; }
       set { dateBuy = value; }
       }
 
     protected double valueBuy;
-    double IDeposit.ValueBuy
+    public double ValueBuy
       {
       get { return valueBuy; }
       set { valueBuy = value; }
       }
 
     protected double valueCurrent;
-    double IDeposit.Value_Current
+    public double Value_Current
       {
       get { return valueCurrent; }
       set { valueCurrent = value; }
       }
 
     protected double cumulatedInterest;
-    double IDeposit.CumulatedInterest
+    public double CumulatedInterest
       {
       get { return cumulatedInterest; }
       set { cumulatedInterest = value; }
       }
 
     protected double interestRateInitial;
-    double IDeposit.InterestRateInitial
+    public double InterestRateInitial
       {
       get { return interestRateInitial; }
       set { interestRateInitial = value; }
       }
     
     protected double interestRateCurrent;
-    double IDeposit.InterestRateCurrent
+    public double InterestRateCurrent
       {
       get { return interestRateCurrent; }
       set { interestRateCurrent = value; }
       }
 
     protected string ownerID;
-    string IDeposit.OwnerID
+    public string OwnerID
       {
       get { return ownerID; }
       set { ownerID = value; }
@@ -77,7 +77,7 @@ namespace CStock
      
 
     protected int number;
-    int IDeposit.Number
+    public int Number
       {
       get { return number; }
       set { number = value; }
@@ -109,6 +109,20 @@ namespace CStock
     /// </summary>
     public Deposit()
       {
+      ResetPathFromConfiguration();
+      }
+
+    /// <summary>
+    /// Deposits are stored in the DepositPath of the configuration (Deposits reads them from
+    /// there).
+    /// </summary>
+    public override bool ResetPathFromConfiguration()
+      {
+      ProgramContext pci = ProgramContext.Instance;
+      System.Diagnostics.Debug.Assert(pci != null, "Initialize ProgramContext first ...");
+      if (pci != null && pci.Configuration != null)
+        path = pci.Configuration.Directories.DepositPath;
+      return true;
       }
 
     #endregion

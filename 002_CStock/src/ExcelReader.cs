@@ -14,7 +14,7 @@ using CUtil.Win32;
 
 namespace CStock
 {
-    public class ExcelReader : ExcelDataReader
+    public class ExcelReader : CUtil.Excel.ExcelDataReader
     {
         #region Test
      
@@ -65,10 +65,9 @@ namespace CStock
                 // callers treat a count below 1 as "no headers".
                 if (!String.IsNullOrEmpty(firstValue))
                 {
-                    // GetUpperBound(0) is the last index, so the loop stops one short and the last
-                    // cell of the header row is never added; a column placed last cannot be found
-                    // by name.
-                    for (int i = 0; i < (row.ItemArray.GetUpperBound(0)); i++)
+                    // GetUpperBound(0) is the last index, so the loop runs up to and including it
+                    // and the last cell of the header row is added too.
+                    for (int i = 0; i <= (row.ItemArray.GetUpperBound(0)); i++)
                     {
                         schCol.Add(row[i] as string);
                     }
@@ -863,10 +862,9 @@ namespace CStock
         private Object FindObjectFromRow(DataRow dr, string columnString)
         {
             int column = columnHeaders.IndexOf(columnString);
-            // Only an index above 0 counts, so a name in the first column is treated as absent, as
-            // is a missing name (-1). Values in column 0 are read directly from dr[0] by the
-            // callers.
-            if (column > 0)
+            // A missing name (-1) is treated as absent; a name in the first column (0) is read
+            // like any other.
+            if (column > -1)
             {
                 object val = dr[columnHeaders.IndexOf(columnString)];
                 if (val != null && val.ToString() != String.Empty)

@@ -46,6 +46,10 @@ namespace CStock
 		/// StockType - True for stock portfolios, false for bond portfolios
 		/// </summary>
 		private bool			stockTypePortfolio		= false;
+		/// <summary>
+		/// CustomPortfolio - True for portfolios made by the user
+		/// </summary>
+		private bool			customPortfolio			= false;
 		[ XmlIgnore]
 		protected DataTable dataTable;
 		[XmlIgnore]
@@ -129,6 +133,22 @@ namespace CStock
 			set
 			{
 				stockTypePortfolio	= value;
+			}
+		}
+		/// <summary>
+		/// A portfolio made by the user; the main window shows it in the custom portfolio tree
+		/// </summary>
+		[Browsable(false)]
+		public bool CustomPortfolio
+		{
+			get
+			{
+				return customPortfolio;
+			}
+
+			set
+			{
+				customPortfolio	= value;
 			}
 		}
 		[XmlIgnore]
@@ -385,12 +405,12 @@ namespace CStock
 				// The event is dated with the configured DateMax, not with a quote date.
 				tradeEvent.Date				= ProgramContext.Instance.Configuration.Dates.DateMax;
 				tradeEvent.Money			= (double) value;
-				tradeEvent.ShareName			= TradeEventEnum.WithDrawOrDeposit.ToString();
-				tradeEvent.ShareID			= TradeEventEnum.WithDrawOrDeposit.ToString();
+				tradeEvent.ShareName			= TradeEventEnum.MoneyTransfer.ToString();
+				tradeEvent.ShareID			= TradeEventEnum.MoneyTransfer.ToString();
 				tradeEvent.Number			= 0;
 				this.tradeEvents.Add( tradeEvent);
 
-				this.RaiseObjectChangedEvent( this, "TransferredMoney", oldVal, value);
+				this.RaiseObjectChangedEvent( this, "TransferedMoney", oldVal, value);
 			}
 		}
 
@@ -631,6 +651,8 @@ namespace CStock
 				// with the next one; the portfolio is saved afterwards.
 				if (!dc.DeSerialize( ref dcOut ) )
 					Debug.Assert(false, "Could not read quotes for " +  dc.Name);
+				else
+					dataItems[ i ].DataClass = dcOut as IDataClass;	// DeSerialize hands the data read back through dcOut
 			}
 			this.Serialize();
 			

@@ -200,9 +200,9 @@ namespace CStock
 		private IConfiguration OpenConfiguration(Stream myStream, String applicationDir)
 		{
 			// read the XML file
-			object myObject = new CUtil.Configuration();
+			object myObject = new CStock.Configuration();
 			CUtil.XMLSerializable.DeSerializeObject(ref myObject, myStream);
-			CUtil.Configuration configuration = myObject as CUtil.Configuration;
+			CStock.Configuration configuration = myObject as CStock.Configuration;
 			// The stored application path is replaced by the directory of the file actually
 			// chosen.
 			configuration.Directories.ApplicationPath=applicationDir;
@@ -340,9 +340,9 @@ namespace CStock
             {
                 myPathBin = rkmSoftwareRoot.GetValue("Path_Bin", null) as string;
 
-                // Registry value names are case-insensitive, so "ID_LAST" finds the value written
-                // as "ID_Last".
-                myID = rkmSoftwareRoot.GetValue("ID_LAST", null) as string;
+                // Read under the name Reg_SaveLastPath writes it with, "ID_Last" (the emulated
+                // registry of Mono does not match value names regardless of case).
+                myID = rkmSoftwareRoot.GetValue("ID_Last", null) as string;
                 rkmSoftwareRoot.Close();
 
                 // The ref arguments are overwritten even when false is returned, so a caller's
@@ -930,10 +930,10 @@ namespace CStock
 					// Fetch current directory
 					String initDir = openFileDialog1.InitialDirectory;
 					// read the XML file
-					object myObject = new CUtil.Configuration();
+					object myObject = new CStock.Configuration();
 
 					CUtil.XMLSerializable.DeSerializeObject(ref myObject, myStream);
-					CUtil.IConfiguration configurationLocal = myObject as CUtil.Configuration;
+					CStock.IConfiguration configurationLocal = myObject as CStock.Configuration;
 
 					String applicationDir = configurationLocal.Directories.ApplicationPath;
 					myStream.Close();

@@ -1,5 +1,6 @@
 using System.Xml.Serialization;
 using System.IO;
+using CUtil;
 
 
 namespace CStock

@@ -1,5 +1,4 @@
 using System;
-using CStock.WebQuoteDownload;
 using System.Windows.Forms;
 using CStock.Web;
 using System.Diagnostics;
@@ -157,7 +156,7 @@ namespace CStock
             {
                 switch (di.WebStockType)
                 {
-                    case WebStockType.stockYAHOO_W_indicators:
+                    case WebStockType.Yahoo:
                         {
 
                             return GetYahooQuotes(di, inThread);

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Windows.Forms;
-using CIndicatorLib;
 using CUtil;
 
 namespace CStock

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Threading;
 
 using CUtil;
-using CInterfaces;
 
 namespace CStock
 {

@@ -67,7 +67,7 @@ namespace CStock
 
         public override bool ResetPathFromConfiguration()
         {
-            CUtil.ProgramContext PC = CUtil.ProgramContext.Instance;
+            CStock.ProgramContext PC = CStock.ProgramContext.Instance;
             Debug.Assert(PC != null);
             if (PC != null)
                 this.path = PC.Configuration.Directories.TradeEconomyPath;
@@ -158,6 +158,7 @@ namespace CStock
                             return eConomyStat_Ret;
                         }
                     }
+                    eConomyStat_Ret = this.economyStatusCollection.Items[ind] as EconomyStatus;
                 }
                 return eConomyStat_Ret;
             }
@@ -185,7 +186,7 @@ namespace CStock
 
         public static ITrader GetTraderByID(string traderID)
         {
-            ITradeEconomy myEconomy = CUtil.ProgramContext.Instance.TradeEconomy;
+            ITradeEconomy myEconomy = CStock.ProgramContext.Instance.TradeEconomy;
             // The central bank is itself a Trader, so its ID is checked before the trader list.
             if (traderID == myEconomy.ID)
                 return myEconomy;
@@ -201,9 +202,9 @@ namespace CStock
         public static IList<string> GetAllShares()
         {
             IList<string> arrShares = new List<string>();
-            for (int i = 0; i < CUtil.ProgramContext.Instance.TradeEconomy.Portfolios.Items.Count; i++)
+            for (int i = 0; i < CStock.ProgramContext.Instance.TradeEconomy.Portfolios.Items.Count; i++)
             {
-                IPortfolio portF = CUtil.ProgramContext.Instance.TradeEconomy.Portfolios.Items[i] as IPortfolio;
+                IPortfolio portF = CStock.ProgramContext.Instance.TradeEconomy.Portfolios.Items[i] as IPortfolio;
                 for (int j = 0; j < portF.DataItems.Count; j++)
                 {
                     IDataItem dataItem = portF.DataItems[j];
@@ -215,7 +216,7 @@ namespace CStock
 
         public static IPortfolio GetPortfolioByID(string portID)
         {
-            ITradeEconomy tradeEconomy = CUtil.ProgramContext.Instance.TradeEconomy;
+            ITradeEconomy tradeEconomy = CStock.ProgramContext.Instance.TradeEconomy;
             for (int i = 0; i < tradeEconomy.Portfolios.Items.Count; i++)
             {
                 if ((tradeEconomy.Portfolios[i] as IXMLSerializable).ID == portID)
@@ -228,7 +229,7 @@ namespace CStock
 
         public static IDataItem GetDataItemByID(string myID)
         {
-            ITradeEconomy tradeEconomy = CUtil.ProgramContext.Instance.TradeEconomy;
+            ITradeEconomy tradeEconomy = CStock.ProgramContext.Instance.TradeEconomy;
             for (int i = 0; i < tradeEconomy.Portfolios.Items.Count; i++)
             {
                 IPortfolio port = tradeEconomy.Portfolios[i] as IPortfolio;
@@ -266,6 +267,10 @@ namespace CStock
                         this.economyStatusCollection.Serialize();
                     if (this.tradeEconomyProfile != null)
                         this.tradeEconomyProfile.Serialize();
+                    if (this.portfolios != null)
+                        this.portfolios.Serialize();
+                    if (this.newsCollection != null)
+                        this.newsCollection.Serialize();
 
                     bool bRC = this.Serialize_DataClasses();
                     return bRC;
@@ -297,7 +302,7 @@ namespace CStock
                 // Deserialization fills a new instance and hands it back through o. The current
                 // instance is not changed.
                 object oo = new TradeEconomy();
-                CUtil.ProgramContext PC = CUtil.ProgramContext.Instance;
+                CStock.ProgramContext PC = CStock.ProgramContext.Instance;
                 PC.Logfile.WriteTimeSpanLog(" -- Deserializing TradeEconomy ");
 
                 if (DeSerializeStatic(ref oo, this.path, this.iD))
@@ -514,7 +519,7 @@ namespace CStock
                             // leaves the original's count to be reduced by hand below.
                             Deposit newDeposit = sellDeposit as Deposit;
                             newDeposit = newDeposit.Clone() as Deposit;
-                            newDeposit.Number = order.NumberOfItems;
+                            ((IDeposit)newDeposit).Number = order.NumberOfItems;
                             sellTrader.Deposits.Items.Add(newDeposit);
                             sellDeposit.Number -= order.NumberOfItems;
                             // Only an exact zero removes the deposit. Selling more items than are
@@ -1181,7 +1186,7 @@ namespace CStock
 
         public static IDataClass GetShareByID(string name)
         {
-            ITradeEconomy tradeEconomy = CUtil.ProgramContext.Instance.TradeEconomy;
+            ITradeEconomy tradeEconomy = CStock.ProgramContext.Instance.TradeEconomy;
             for (int i = 0; i < tradeEconomy.Portfolios.Items.Count; i++)
             {
                 IPortfolio port = tradeEconomy.Portfolios.Items[i] as IPortfolio;
@@ -1385,7 +1390,7 @@ namespace CStock
             set { excelFileName = value; }
         }
 
-        public NewsCollection[] NewsArray
+        public News[] NewsArray
         {
             set
             {
@@ -1404,7 +1409,7 @@ namespace CStock
                     if (this.newsCollection != null && this.newsCollection.Items != null && this.newsCollection.Items.Count > 0)
                     {
                         NewsCollection tS = newsCollection as NewsCollection;
-                        return (NewsCollection[])tS.Items.ToArray(typeof(News));
+                        return (News[])tS.Items.ToArray(typeof(News));
                     }
                 }
                 catch (Exception e) { Debug.Assert(false, "Error getting news " + e.Message); return null; }

@@ -114,7 +114,7 @@ namespace CStock
 				myPortfolio.TradeStepPortfolio.DataItem_SelectedForPortfolio = myPortfolio.DataItems[intCount] as IDataItem;
 
 				DataClass.DeSerialize(dataItem.DataClass, this.Intraday);
-				myPortfolio.TradeStepPortfolio.Date = myPortfolio.TradeStepPortfolio.Date;
+				dataItem.TradeStep.Date = myPortfolio.TradeStepPortfolio.Date;
 			
 				SetAndCheckDate(dataItem);
 
@@ -184,12 +184,18 @@ namespace CStock
 			{
 				myDataItem.TradeStep.TradeSystemIndex = intCount;
 				this.tradeSystem = tradeSystems[intCount] as ITradeSystem;
+				// The step evaluates this trade system, with its own indicators and from 0.
+				myDataItem.TradeStep.TradeSystem = this.tradeSystem;
+				myDataItem.TradeStep.IndicatorsBuy = null;
+				myDataItem.TradeStep.Prognosis = 0;
 				myDataItem.DataClass.Get_Indicators_ForTradeSystem(true, myDataItem.TradeStep.TradeSystem);
 
-				this.PrognosisTradeSystemForDateIndex(myDataItem);
+				if (this.SetIndicatorsForPrognosis(myDataItem))
+					this.PrognosisTradeSystemForDateIndex(myDataItem);
 
 				myDataItem.TradeStep.PrognosisAll.Add(myDataItem.TradeStep.Prognosis);
 			}
+			if (this.gridTrade != null) this.gridTrade.AddRow_Single(myDataItem.TradeStep, false);
 
 			return 0;
 		}
@@ -206,7 +212,33 @@ namespace CStock
 					this.gridTrade.AddRow_Single(myDataItem.TradeStep, false);
 				return -999;
 			}
+			// The prognosis is evaluated for the date found, with the indicators of the trade
+			// system set in the trade step.
+			if (!this.SetIndicatorsForPrognosis(myDataItem)) return -999;
+			this.PrognosisTradeSystemForDateIndex(myDataItem);
+			if (this.gridTrade != null) this.gridTrade.AddRow_Single(myDataItem.TradeStep, false);
 			return myDataItem.TradeStep.Prognosis;
+		}
+
+		/// <summary>
+		/// Gives the trade step of the share the trade system (that of the simulation if it has
+		/// none) and sets its buy and sell indicators where they are missing; the date and date
+		/// index of the step are kept.
+		/// </summary>
+		private bool SetIndicatorsForPrognosis(IDataItem myDataItem)
+		{
+			ITradeStep tradeStep = myDataItem.TradeStep;
+			if (tradeStep.TradeSystem == null) tradeStep.TradeSystem = this.TradeSystem;
+			if (tradeStep.TradeSystem == null) return false;
+			if (tradeStep.IndicatorsBuy == null || tradeStep.IndicatorsSell == null)
+			{
+				DateTime date = tradeStep.Date;
+				int dateIndex = tradeStep.DateIndex;
+				if (!SCore.SetIndicatorsInTradeStep(myDataItem, ProgramContext.Configuration.TradeMoneyType)) return false;
+				tradeStep.Date = date;
+				tradeStep.DateIndex = dateIndex;
+			}
+			return true;
 		}
 		
 		/// <summary>
@@ -492,7 +524,7 @@ namespace CStock
 				{			
 					// Thresholds are stored as text in the condition and parsed back here. A value
 					// that cannot be parsed throws, and the result is dropped.
-					double dbl = Convert.ToDouble(tradeConditions[intCount].ThresholdValueOrIndicator);
+					double dbl = Convert.ToDouble(tradeConditions[intCount].ThresholdValueOrIndicator, Conversions.CultureAmerican);
 					optimizationResult.ThresholdCollection.Add(dbl);
 				}
 
@@ -593,7 +625,7 @@ namespace CStock
 
 					// The sweep writes the threshold into the shared TradeCondition as text, so
 					// after the loop it holds the last value tried and not the best one.
-					MyTradeConditions[iTradeIndex].ThresholdValueOrIndicator = Lower[iTradeIndex].ToString();
+					MyTradeConditions[iTradeIndex].ThresholdValueOrIndicator = Lower[iTradeIndex].ToString(Conversions.CultureAmerican);
 					int nextindex = iTradeIndex + 1;
 					if (nextindex < intC)
 						this.OptimizeLoop(myDataItem, myPortfolio, nextindex, MyTradeConditions, IsDataClass, myTradeWriteMode, myGrid);
@@ -1641,7 +1673,7 @@ namespace CStock
 				// it returns false without any work.
 				if (dc.TradeSystemIndicator == null || forceRefresh)
 				{
-					CIndicators.IIndicator myTradeSystemIndicator = new CIndicators.Indicator();
+					CStock.IIndicator myTradeSystemIndicator = new CIndicators.Indicator();
 					myTradeSystemIndicator.Parent = dc;
 					myTradeSystemIndicator.Evaluate_ForTradeSystem(ts, dc, ProgramContext.Configuration.TradeMoneyType);
 

@@ -18,6 +18,34 @@ namespace CStock
 
 		#region Trade Step
 
+		/// <summary>
+		/// The money type of the configuration under the names the trade steps decide on. The
+		/// declared names stand for the same types: TradeWithAllMoney, AllMoney and the default
+		/// SECUTIRITYTYPE_MONEY trade all money (P_TRADE_MONEY_TYPE_MAX), TradeWith10000 buys a
+		/// portion of MaxMoneyForBuyPerShare (P_TRADE_MONEY_TYPE_ONE_SHARE), TradeOneShare one
+		/// share (P_TRADE_MONEY_TYPE_TRADE_ONE_SHARE) and TradeWith10000AllTheTime that portion on
+		/// every buy signal (P_TRADE_MONEY_TYPE_PERIODIC_INVEST).
+		/// </summary>
+		private static TradeMoneyType MoneyTypeOfConfiguration()
+		{
+			TradeMoneyType moneyType = ProgramContext.Configuration.TradeMoneyType;
+			switch (moneyType)
+			{
+				case TradeMoneyType.TradeWithAllMoney:
+				case TradeMoneyType.AllMoney:
+				case TradeMoneyType.SECUTIRITYTYPE_MONEY:
+					return TradeMoneyType.P_TRADE_MONEY_TYPE_MAX;
+				case TradeMoneyType.TradeWith10000:
+					return TradeMoneyType.P_TRADE_MONEY_TYPE_ONE_SHARE;
+				case TradeMoneyType.TradeOneShare:
+					return TradeMoneyType.P_TRADE_MONEY_TYPE_TRADE_ONE_SHARE;
+				case TradeMoneyType.TradeWith10000AllTheTime:
+					return TradeMoneyType.P_TRADE_MONEY_TYPE_PERIODIC_INVEST;
+				default:
+					return moneyType;
+			}
+		}
+
 		private static void CheckAbort()
 		{
 			if (TradeSystemStaticFunctions.Abort)
@@ -243,10 +271,9 @@ namespace CStock
 			ITradeStep myTradeStep = myDataItem.TradeStep;
 			if (myTradeStep.NumberOfShares > 0 && ProgramContext.Configuration.TradeStopWin)
 			{
-				// This test has the same form as the stop-loss test above it, so with equal
-				// percentages the stop loss always matches first and this check is never reached
-				// for that step.
-				if (myTradeStep.QuoteShareLastTrade / myTradeStep.QuoteShare > (1 + ProgramContext.Configuration.TradeStopWinPercentage / 100))
+				// Stop win sells a long position that has risen by the percentage since the last
+				// trade: with 10 percent, bought at 100 it sells once the quote passes 110.
+				if (myTradeStep.QuoteShare / myTradeStep.QuoteShareLastTrade > (1 + ProgramContext.Configuration.TradeStopWinPercentage / 100))
 				{
 					myTradeStep.TradeType = TradeType.TP_SELL_STOP_WIN;
 					myTradeStep.NumberOfSharesTraded = -myTradeStep.NumberOfShares;
@@ -509,7 +536,7 @@ namespace CStock
 		{
 			if (myTradeStep.NumberOfSharesTraded != 0)
 			{
-				if (ProgramContext.Configuration.TradeMoneyType == TradeMoneyType.P_TRADE_MONEY_TYPE_TRADE_ONE_SHARE)
+				if (MoneyTypeOfConfiguration() == TradeMoneyType.P_TRADE_MONEY_TYPE_TRADE_ONE_SHARE)
 				{
 					myTradeStep.BankingCosts = myTradeStep.QuoteShare * myTradeStep.BankingCostsPercentage / 100;
 				}
@@ -561,7 +588,7 @@ namespace CStock
 			ITradeStep myTradeStep = myDataItem.TradeStep;
 			EvaluateBuyShort(myDataItem);
 
-			if (ProgramContext.Configuration.TradeMoneyType != TradeMoneyType.P_TRADE_MONEY_TYPE_TRADE_ONE_SHARE)
+			if (MoneyTypeOfConfiguration() != TradeMoneyType.P_TRADE_MONEY_TYPE_TRADE_ONE_SHARE)
 			{
 				// Outside one-share mode nothing is bought when money is below the minimal
 				// transaction amount; BuyOccured still runs, but with the trade type left as set
@@ -619,7 +646,7 @@ namespace CStock
 		private static void EvaluateMoneyBuyConditions(IDataItem myDataItem, double MyMoneyNecessary)
 		{
 			ITradeStep myTradeStep = myDataItem.TradeStep;
-			switch (ProgramContext.Configuration.TradeMoneyType)
+			switch (MoneyTypeOfConfiguration())
 			{
 				// All Money
 				case TradeMoneyType.P_TRADE_MONEY_TYPE_MAX:
@@ -734,7 +761,7 @@ namespace CStock
 
 		private static void SellPerformanceForTradeOneShare(ITradeStep myTradeStep)
 		{
-			if (ProgramContext.Configuration.TradeMoneyType == TradeMoneyType.P_TRADE_MONEY_TYPE_TRADE_ONE_SHARE)
+			if (MoneyTypeOfConfiguration() == TradeMoneyType.P_TRADE_MONEY_TYPE_TRADE_ONE_SHARE)
 			{
 				// LastBuyTransaction is negative (money paid) and TransactionCosts on a sell is
 				// positive, so their sum is the gain of one buy and sell round trip. Buying at 100
@@ -878,7 +905,7 @@ namespace CStock
 				if (myTradeStep.NumberOfShares < 0)
 				{
 					// An existing short is only added to in periodic-invest mode.
-					if (ProgramContext.Configuration.TradeMoneyType == TradeMoneyType.P_TRADE_MONEY_TYPE_PERIODIC_INVEST)
+					if (MoneyTypeOfConfiguration() == TradeMoneyType.P_TRADE_MONEY_TYPE_PERIODIC_INVEST)
 					{
 						myTradeStep.TradeTypeMoneyPossible = TradeType.TP_SELL_TRADE_MONEY;
 					}

@@ -12,7 +12,6 @@ using System.Xml.Serialization;
 
 using CUtil;
 using CStock.Web;
-using CStock.IndicatorsLib;
 
 namespace CStock
 {
@@ -263,22 +262,22 @@ namespace CStock
             string url = string.Empty;
             switch (dataItem.WebStockType)
             {
-                case WebStockType.Federal_fundsEffective:
+                case WebStockType.FED_funds_rate_effective:
                     url = url_Federal_fundsEffective;
                     break;
-                case WebStockType.Federal_fundsEffective_monthly:
+                case WebStockType.FED_funds_rate_effective_monthly:
                     url = url_Federal_fundsEffective_monthly;
                     break;
-                case WebStockType.Federal_corporateBonds_monthly:
+                case WebStockType.FED_corporateBonds_monthly:
                     url = url_Federal_corporateBonds_monthly;
                     break;
-                case WebStockType.Federal_interestRateSwaps_daily:
+                case WebStockType.FED_interestRateSwaps_daily:
                     url = url_Federal_interestRateSwaps_daily;
                     break;
-                case WebStockType.Federal_treasury10years_daily:
+                case WebStockType.FED_treasury10years_daily:
                     url = url_Federal_treasury10years_daily;
                     break;
-                case WebStockType.Federal_BankPrimeLoan_daily:
+                case WebStockType.FED_BankPrimeLoan_daily:
                     url = url_Federal_BankPrimeLoan_daily;
                     break;
                 default:
@@ -292,51 +291,51 @@ namespace CStock
             string url =string.Empty;
             switch (dataItem.WebStockType)
             {
-                case WebStockType.publicYieldGermany:
+                case WebStockType.Bundesbank_PublicYield:
                     url = url_publicYieldGermany;
                     break;
                 // All three inflation types use the same series. They differ only in the
                 // conversion done afterwards in AdaptQuotes_Inflation.
-                case WebStockType.inflationEurope:
+                case WebStockType.Bundesbank_PriceIndex:
                     url = url_inflationGermany;
                     break;
-                case WebStockType.inflationGermany:
+                case WebStockType.Bundesbank_Inflation:
                     url = url_inflationGermany;
                     break;
-                case WebStockType.inflationGermany_monthly:
+                case WebStockType.Bundesbank_Inflation_OneMonth:
                     url = url_inflationGermany;
                     break;
-                case WebStockType.bankLendings1To2Years:
+                case WebStockType.BB_bankLendings1To2Years:
                     url = url_bankLendings1To2Years;
                     break;
-                case WebStockType.ecb:
+                case WebStockType.BB_ecb_effectiveRateMonthly:
                     url = url_ecb;
                     break;
-                case WebStockType.euribor3Month:
+                case WebStockType.BB_euribor3Month:
                     url = url_euribor3Month;
                     break;
-                case WebStockType.Euro_GBP:
+                case WebStockType.BB_Euro_GBP:
                     url = url_Euro_GBP;
                     break;
-                case WebStockType.Euro_USD:
+                case WebStockType.BB_Euro_USD:
                     url = url_Euro_USD;
                     break;
-                case WebStockType.euro_Yen:
+                case WebStockType.BB_euro_Yen:
                     url = url_euro_Yen;
                     break;
-                case WebStockType.German_BIP:
+                case WebStockType.BB_German_BIP:
                     url = url_German_BIP;
                     break;
-                case WebStockType.gold:
+                case WebStockType.BB_gold:
                     url = url_gold;
                     break;
-                case WebStockType.Industry_Orders:
+                case WebStockType.BB_Industry_Orders:
                     url = url_Industry_Orders;
                     break;
-                case WebStockType.Industry_trades:
+                case WebStockType.BB_Industry_trades:
                     url = url_Industry_trades;
                     break;
-                case WebStockType.unemploymentRate:
+                case WebStockType.BB_unemploymentRate:
                     url = url_unemploymentRate;
                     break;
 
@@ -357,7 +356,7 @@ namespace CStock
                 case WebStockType.treasury1Year:
                     url = url_treasury1Year;
                     break;
-                case WebStockType.treasury10Year:
+                case WebStockType.treasury10Years:
                     url = url_treasury10Years;
                     break;
 
@@ -417,9 +416,9 @@ namespace CStock
         /// </summary>
         private void AdaptQuotes_Inflation() 
         {
-            if (this.dataItem.WebStockType == WebStockType.inflationGermany)
+            if (this.dataItem.WebStockType == WebStockType.Bundesbank_Inflation)
                 AdaptInflation_PerPeriod(365);
-            if (this.dataItem.WebStockType == WebStockType.inflationGermany_monthly)
+            if (this.dataItem.WebStockType == WebStockType.Bundesbank_Inflation_OneMonth)
                 AdaptInflation_PerPeriod(30);
 
             this.dataItem.DataClass.Serialize();

@@ -6,7 +6,6 @@ using System.Xml.Serialization;
 
 using CUtil;
 using CStock.Web;
-using CStock.IndicatorsLib;
 
 namespace CStock
 {

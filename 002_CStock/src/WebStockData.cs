@@ -1,5 +1,4 @@
 using CUtil;
-using CInterfaces;
 
 namespace CStock
 {

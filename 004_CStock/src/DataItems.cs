@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.Windows.Forms;
 
 using CUtil;
-using CUtil.CDataGrid;
 
 
 namespace CStock

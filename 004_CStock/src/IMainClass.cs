@@ -135,5 +135,15 @@ namespace CStock
         /// The target custom portfolio is given by its name.
         /// </summary>
         void AddAssetToCustomPortfolio(string portfName);
+
+        /// <summary>
+        /// Trade work station menu entry.
+        /// </summary>
+        void DoMenuTWS();
+
+        /// <summary>
+        /// Shows the news of the trade economy.
+        /// </summary>
+        void DoMenuNews();
         }
 }

@@ -46,6 +46,12 @@ namespace CStock
 		/// If true, this is a stock market portfolio
 		/// </summary>				
 		bool StockTypePortfolio {get;set;}
+
+		/// <summary>				
+		/// If true, a portfolio made by the user (menu New Portfolio); the two trees of the
+		/// main window are filtered on it
+		/// </summary>				
+		bool CustomPortfolio {get;set;}
 		
 		
 		/// <summary>				Owner of share </summary>

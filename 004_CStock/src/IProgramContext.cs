@@ -29,7 +29,7 @@ namespace CStock
         bool GetEconomyFromExcelFile(string excelFileName);
         bool ReadWriteExcel_Simulations(string excelFileName);
         CStock.ITradeEconomy TradeEconomy { get; set; }
-        CUtil.IErrorDialog ErrorDialog { get; }
+        CStock.IErrorDialog ErrorDialog { get; }
         System.Windows.Forms.HelpProvider HelpProvider { get; }
         string Helpfile { get; }
         CUtil.IIndicatorComposed IndicatorComposed { get; set; }

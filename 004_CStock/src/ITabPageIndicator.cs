@@ -12,6 +12,6 @@ namespace CStock
         /// Needs the program context in addition to the data class being added.
         /// </summary>
         void AddTabPageDataClass(CStock.IDataClass newDataClass, CStock.IProgramContext newGalriNixView);
-        void SetTabPageIndicatorClass(CUtil.IIndicator viewIndicator);
+        void SetTabPageIndicatorClass(CStock.IIndicator viewIndicator);
     }
 }

@@ -1,5 +1,4 @@
 using CUtil;
-using Ixtatec.util;
 
 namespace CStock
 {

@@ -16,8 +16,8 @@ namespace CStock
         void DoMenuUpdateStandardPorfolio_Quotes();
         void DoMenuUpdateResetAllStandardPorfolios();
         void DoMenuIntradayQuoteLast();
-        void DoMenuTreeShareShowInGrid();
-        void DoTreeMenuMenuPortfolioShowInGrid();
+        void DoMenuShareShowInGrid();
+        void DoMenuPortfolioShowInGrid();
         void DoMenuShowSelectedIndicatorValues();
         void DoMenuUpdateQuotes();
         void DoMenuUpdateFinancialData();

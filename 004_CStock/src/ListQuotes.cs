@@ -92,6 +92,8 @@ namespace CStock
 				object obj = data;
 				if (data.DeSerialize(ref obj))
 				{
+					// DeSerialize hands the object read back through obj
+					data = obj as IDataClass;
 					IListQuotes listQuote = data.QuoteCollection;
 					for (int i=0;i<listQuote.Count;i++)
 					{

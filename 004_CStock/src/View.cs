@@ -17,6 +17,11 @@ namespace CStock
         tradeView = 3,
         chartView = 4,
         intradayView = 5,
+        IntradayView = 6,
+        SelectedIndicatorsView = 7,
+        TradeSystemView = 8,
+        UserTradeView = 9,
+        FundamentalDataView = 10,
     }
 
     /// <summary>

@@ -255,20 +255,19 @@ namespace CTrading {
 			}
 			comboBoxPeriodIndicator2.SelectedItem = tradeCondition.PeriodIndicator2.ToString();
 			comboBoxPeriod.SelectedItem = tradeCondition.Period.ToString();
-			// When the condition has no indicator name it takes the first listed indicator, but
-			// the combo box is not selected here, so it shows empty until the user picks one; this
+			// When the condition has no indicator name it takes the first listed indicator, and
+			// the combo box selects it below, so it is shown and saved; this
 			// needs at least one name from IndEvaluator.IndicatorsAvailableNames or Items[0]
 			// throws.
 			if ( null == tradeCondition.IndicatorName ) {
 				tradeCondition.IndicatorName
 					= comboBoxIndicatorName.Items[0].ToString();
-			} else {
-				comboBoxIndicatorName.SelectedItem = tradeCondition.IndicatorName;
 			}
 			checkBoxIsIndicator.Checked = tradeCondition.ThresholdIsIndicator;
 			if ( !comboBoxIndicatorName.Items.Contains(tradeCondition.IndicatorName) ) {
 				comboBoxIndicatorName.Items.Add(tradeCondition.IndicatorName);
 			}
+			comboBoxIndicatorName.SelectedItem = tradeCondition.IndicatorName;
 			if ( null == tradeCondition.ThresholdValueOrIndicator ) {
 				tradeCondition.ThresholdValueOrIndicator = "0";
 			}

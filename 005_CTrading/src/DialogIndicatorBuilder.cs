@@ -45,6 +45,11 @@ namespace CTrading
             }
 
             this.Text = "New Indicator name: " + indicatorComposed.Name;
+
+            // A held indicator shows its elements, so OK does not save an empty formula over it.
+            if (indicatorComposed.IsGlobal)
+                this.comboGlobalType.SelectedIndex = 1;
+            this.ShowAllConditionControls();
         }
         #endregion
 

@@ -30,10 +30,8 @@ namespace CIndicators
 
             CanShowOnChart = 3;
 
-            // All three series are the close, so high equals low and the range is zero on every
-            // bar.
-            IList<double> highList = this.Parent.SeriesClose;
-            IList<double> lowList = this.Parent.SeriesClose;
+            IList<double> highList = this.Parent.SeriesHigh;
+            IList<double> lowList = this.Parent.SeriesLow;
             IList<double> clo = this.Parent.SeriesClose;
 
             IList<long> volume = Parent.SeriesVolume;

@@ -3,12 +3,9 @@ using System.Collections.Generic;
 using System.Collections;
 using System.Diagnostics;
 
-using Utilities;
-using Utilities_Tests;
 
 using CUtil;
 using CStock;
-using CFund;
 using System.Windows.Forms;
 
 namespace CIndicators
@@ -59,11 +56,11 @@ namespace CIndicators
         /// Adds one value per input item over a window of Interval items, rounded to 3 decimals, so
         /// 1.23456 becomes 1.235. DataClassDates must have at least arrf.Count entries.
         /// </summary>
-        void EvaluateHelper(IList<float> arrf)
+        void EvaluateHelper(IList<double> arrf)
         {
             for (int i = 0; i < arrf.Count; i++)
             {
-                float t = Indicator_Expectation(i, Interval, arrf, Intraday);
+                double t = Indicator_Expectation(i, Interval, arrf, Intraday);
                 t = (float)Math.Round(t, 3);
                 values.Add(new QuoteBase(DataClassDates[i], t));
             }
@@ -91,7 +88,7 @@ namespace CIndicators
 
             // Refresh first, so arrf is read after the source has been evaluated.
             ind.Evaluate_Or_CheckIfUpToDate(false);
-            IList<float> arrf = ind.ValuesFloat;
+            IList<double> arrf = ind.ValuesFloat;
 
             this.EvaluateHelper(arrf);
 

@@ -109,6 +109,7 @@ namespace CIndicators
                 numberOfItemsEvaluated = value;
             }
         }
+        [XmlIgnore]
         public IList<double> ResultCollection
         {
             get
@@ -120,6 +121,7 @@ namespace CIndicators
                 resultCollection = value;
             }
         }
+        [XmlIgnore]
         public IList<double> ResultPercentage
         {
             get
@@ -131,6 +133,7 @@ namespace CIndicators
                 resultPercentage = value;
             }
         }
+        [XmlIgnore]
         public System.Collections.ArrayList ResultDoublePercentageCollection
         {
             get

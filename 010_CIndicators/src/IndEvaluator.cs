@@ -211,6 +211,8 @@ namespace CIndicators
 
                 foreach (Type type in types)
                 {
+                    if (type.BaseType == null)
+                        continue;
                     string strname = type.BaseType.Name;
 
                     if (type.BaseType == typeof(Indicator))
@@ -248,6 +250,8 @@ namespace CIndicators
 
             foreach (Type type in types)
             {
+                if (type.BaseType == null)
+                    continue;
                 string strname = type.BaseType.Name;
 
                 if (type.BaseType == typeof(Indicator) || type.BaseType != null && type.BaseType.BaseType == typeof(Indicator))
@@ -863,8 +867,8 @@ namespace CIndicators
                         }
 
 
-                        double valLocal = IndicatorComposed_OperatorOnValue(indicatorElement.OperatoR, indicatorElement.Factor, valSub);
-                        newValues[k] = IndicatorComposed_OperatorOnValue(indicatorElement.OperatorFactor, newValues[k], valLocal);
+                        double valLocal = IndicatorComposed_OperatorOnValue(indicatorElement.OperatorFactor, indicatorElement.Factor, valSub);
+                        newValues[k] = IndicatorComposed_OperatorOnValue(indicatorElement.OperatoR, newValues[k], valLocal);
                     }
                 }
                 else

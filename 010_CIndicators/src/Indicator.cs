@@ -684,6 +684,14 @@ namespace CIndicators
 			ITradeStep tradeStep		= new TradeStep(shareItem);
 
 			tradeStep.ResetDatesFromQuotes(true, dataClass, tradeWithAllMoney);
+			// The conditions read their indicators from the trade step: set them up for ts on it.
+			tradeStep.TradeSystem		= ts;
+			ITradeStep tradeStepItem	= shareItem.TradeStep;
+			shareItem.TradeStep			= tradeStep;
+			bool indicatorsSet			= TradeSystemStaticFunctions.SetIndicatorsInTradeStep(shareItem, tradeWithAllMoney);
+			shareItem.TradeStep			= tradeStepItem;
+			if (!indicatorsSet)
+				return;
 			
 			// dummy
 			interval					= 5;
@@ -1458,18 +1466,18 @@ namespace CIndicators
 		/// <summary>
 		/// Reference to the volume - array of double
 		/// </summary>
-		public int[] VolumeArr
+		public long[] VolumeArr
 		{
 			get
 			{
 				IDataClass dayCandlesContainer0 = parent as IDataClass;
 				if (dayCandlesContainer0 != null)
 				{
-					// Volume is converted only when it is a List<int>.
-					List<int> lf = dayCandlesContainer0.SeriesVolume as List<int>;
+					// Volume is converted only when it is a List<long>.
+					List<long> lf = dayCandlesContainer0.SeriesVolume as List<long>;
 					if (lf != null && lf.Count > 0)
 					{
-						int[] ret	= lf.ToArray();
+						long[] ret	= lf.ToArray();
 						return ret;
 					}
 					return null;
@@ -1482,7 +1490,7 @@ namespace CIndicators
 		{
 			get
 			{
-				int[] vol			= VolumeArr;
+				long[] vol			= VolumeArr;
 				double[] ret		= null;
 				if (vol != null)
 				{

@@ -119,7 +119,7 @@ namespace CIndicators
 
 			IList<DateTime> arrDates = base.Parent.SeriesTime;
 
-			NameObjectCollection arrEquCalculated = base.Parent.EquityGrowthCollection;				
+			NameObjectCollection arrEquCalculated = ((IDataClass)base.Parent).EquityGrowthCollection;				
 
 			// The close series, dates and equity collection read above are not passed on; the
 			// curve comes only from the quote collection and the economy statuses.

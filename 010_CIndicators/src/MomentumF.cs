@@ -3,8 +3,6 @@ using System.Diagnostics;
 using CUtil;
 using CStock;
 using System.Windows.Forms;
-using Utilities;
-using Utilities_Tests;
 namespace CIndicators
 {
     /// <summary>

@@ -2,12 +2,9 @@ using System.Collections.Generic;
 using System.Collections;
 using System.Diagnostics;
 
-using Utilities;
-using Utilities_Tests;
 
 using CUtil;
 using CStock;
-using CFund;
 using System.Windows.Forms;
 
 namespace CIndicators
@@ -39,7 +36,7 @@ namespace CIndicators
                 return false;
 
 
-            IList<float> items1 = ind.ValuesFloat;
+            IList<double> items1 = ind.ValuesFloat;
 
             // Share types are not checked for availability.
             if (!isShareType)

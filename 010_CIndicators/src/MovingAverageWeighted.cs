@@ -27,7 +27,7 @@ namespace CIndicators
     /// <returns></returns>
     override public bool Evaluate(DateTime MystartDate)
     {
-      if (!base.EvaluateStart("MovingAverageExponential"))
+      if (!base.EvaluateStart("MovingAverageWeighted"))
         return false;
 
       CanShowOnChart = 1;

@@ -34,10 +34,9 @@ namespace CIndicators
         {
             get
             {
-                // Created lazily on first access. The shared instance is an InterestCB, not a
-                // NewsYield.
+                // Created lazily on first access.
                 if (instance == null)
-                    instance = new InterestCB();
+                    instance = new NewsYield();
                 return instance;
             }
         }

@@ -3,12 +3,9 @@ using System.Collections.Generic;
 using System.Collections;
 using System.Diagnostics;
 
-using Utilities;
-using Utilities_Tests;
 
 using CUtil;
 using CStock;
-using CFund;
 using System.Windows.Forms;
 
 namespace CIndicators
@@ -34,14 +31,14 @@ namespace CIndicators
         /// <summary>
         /// each day, calculate the expectation over the last 3 items
         /// </summary>
-        bool Expectation(IList<float> items1, IList<DateTime> arrDateTime)
+        bool Expectation(IList<double> items1, IList<DateTime> arrDateTime)
         {
             // One output point per input item, dated by the same index, so arrDateTime needs at
             // least items1.Count entries. Empty input adds nothing and still returns true.
             for (int i = 0; i < items1.Count; i++)
             {
                 // The window is fixed at 3 items here, not taken from interval.
-                float t = Indicator_Expectation(i, 3, items1, Intraday);
+                double t = Indicator_Expectation(i, 3, items1, Intraday);
                 t = (float)Math.Round(t, 3);
                 values.Add(new QuoteBase(arrDateTime[i], t));
             }
@@ -58,7 +55,7 @@ namespace CIndicators
             if (!EvaluateStart("TrendExpectationF"))
                 return false;
 
-            IList<float> items1 = ind.ValuesFloat;
+            IList<double> items1 = ind.ValuesFloat;
 
             // Share types skip the availability check and go straight to the refresh.
             if (!isShareType)
@@ -78,7 +75,7 @@ namespace CIndicators
 
             // Only the close of each trend minimum quote is kept. These are dated with the
             // source's dates, so Lqb must not hold more items than the source has dates.
-            items1 = new List<float>();
+            items1 = new List<double>();
             for (int i = 0; i < Lqb.Count; i++)
             {
                 items1.Add(Lqb[i].CLOSEc);

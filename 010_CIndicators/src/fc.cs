@@ -276,7 +276,7 @@ namespace CIndicators
 				{
 					interv = i;
 				}
-				GaussExtrapolation.GaussParameters(arrDates,arrFloat, i,interv,calc_gr,ref m, ref b); 
+				CIndicators.GaussExtrapolation.GaussParameters(arrDates,arrFloat, i,interv,calc_gr,ref m, ref b); 
 				// Lowers the slope so the fitted line does not rise above any point in the block.
 				// This makes the line a lower bound of the lows.
 				for (int k = i; k > i - myInterval; k--)

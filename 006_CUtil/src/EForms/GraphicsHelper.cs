@@ -5,6 +5,7 @@ using System.Drawing.Printing;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using CUtil.Win32;
+using CUtil;
 
 namespace EForms
 {

@@ -11,7 +11,6 @@ using System.Xml;
 using System.IO;
 
 using CUtil;
-using CInterfaces;
 using CStock;
 
 using SourceGrid;
@@ -525,15 +524,15 @@ namespace CGrid
 		{
 			row = new ICellVirtual[grid1.Columns.Count];
 
-			Cell cell0 = CreateIndexCell(grid1.RowsCount);
-			grid1[0, 0] = cell0;
-
 			grid1.Rows.Insert(grid1.RowsCount);
 
 			for(Int32 i = 0; i < grid1.Columns.Count;i++)
 			{
-				grid1[grid1.RowsCount, i].Value = null;
+				grid1[grid1.RowsCount - 1, i].Value = null;
 			}
+
+			Cell cell0 = CreateIndexCell(grid1.RowsCount);
+			grid1[grid1.RowsCount - 1, 0] = cell0;
 		}
 
 
@@ -571,16 +570,17 @@ namespace CGrid
 							row[1] = cell_name;
 				
 							grid1.Rows.Insert(grid1.RowsCount);
+							grid1[grid1.RowsCount - 1, 1] = cell_name;
 
 							Cell cellVal = CreateCellWithCustomFormat();
 							cellVal.Editor = editordouble;
 							cellVal.Editor.EnableEdit = !cellsReadOnly;
 							cellVal.View = views[2];
-							grid1[grid1.RowsCount, i] = cellVal;
+							grid1[grid1.RowsCount - 1, 2] = cellVal;
 							
 							if(val.GetType().BaseType != typeof(ArrayList))
 							{
-								grid1[grid1.RowsCount, 2].Value = val;
+								grid1[grid1.RowsCount - 1, 2].Value = val;
 								row[2] = cell_name;
 							}
 							Debug.WriteLine(val.GetType().BaseType.ToString());
@@ -717,12 +717,12 @@ namespace CGrid
 				string fieldName = columnHeader.GetKey(i-2).ToString();
 				object val = coll[fieldName];
 
-				grid1[grid1.RowsCount, i].Editor = editors[i];
+				grid1[grid1.RowsCount - 1, i].Editor = editors[i];
 
 				Cell cell_val_pan2 = CreateCellWithCustomFormat();
 				cell_val_pan2.View = views[i];
 				cell_val_pan2.Value = val;
-				grid1[grid1.RowsCount, i] = cell_val_pan2;
+				grid1[grid1.RowsCount - 1, i] = cell_val_pan2;
 			}
 		}
 
@@ -1057,12 +1057,12 @@ namespace CGrid
 				string fieldName = columnHeader.GetKey(i-2).ToString();
 				object val = list[i-2];
 
-				grid1[grid1.RowsCount, i].Editor = editors[i];
+				grid1[grid1.RowsCount - 1, i].Editor = editors[i];
 
 				Cell cell_val_pan2 = CreateCellWithCustomFormat();
 				cell_val_pan2.View = views[i];
 				cell_val_pan2.Value = val;
-				grid1[grid1.RowsCount, i] = cell_val_pan2;
+				grid1[grid1.RowsCount - 1, i] = cell_val_pan2;
 			}
 		}
 		#region GridConfigXml read/Write

@@ -3,7 +3,6 @@ namespace TestCases.Excel
     using System.Diagnostics;
 
     using CStock;
-    using CStock.Enumerations;
 
     using NUnit.Framework;
 

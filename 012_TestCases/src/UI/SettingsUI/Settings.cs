@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Xml.Serialization;
 using CUtil ;
 using CStock ;
-using NUnit.Framework ;
 using System.ComponentModel;
 
 namespace TestCases.UI.SettingsUI

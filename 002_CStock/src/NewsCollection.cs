@@ -1,0 +1,114 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using CUtil;
+
+namespace CStock
+{
+	/// <summary>
+	/// The news of the economy: every file of the news folder.
+	/// </summary>
+	public class NewsCollection : StockObjectCollection, INewsCollection
+	{
+		/// <summary>
+		/// Creates an empty news collection for the news folder of the configuration.
+		/// </summary>
+		public NewsCollection() : base()
+		{
+			this.iD = "News";
+			this.ResetPathFromConfiguration();
+		}
+
+		/// <summary>
+		/// The path is the news folder of the configuration.
+		/// </summary>
+		public override bool ResetPathFromConfiguration()
+		{
+			ProgramContext pc = ProgramContext.Instance;
+			Debug.Assert(pc != null, "Initialize ProgramContext first ...");
+			if (pc != null && pc.Configuration != null)
+				this.path = pc.Configuration.Directories.NewsPath;
+			return true;
+		}
+
+		/// <summary>
+		/// News by index; null out of range
+		/// </summary>
+		public new INews this[int index]
+		{
+			get
+			{
+				if (index >= 0 && index < this.items.Count)
+					return this.items[index] as INews;
+				return null;
+			}
+			set
+			{
+				if (index >= 0 && index < this.items.Count)
+					this.items[index] = value;
+			}
+		}
+
+		/// <summary>
+		/// News by ID; null if there is none
+		/// </summary>
+		public new INews this[string myID]
+		{
+			get { return base[myID] as INews; }
+		}
+
+		/// <summary>
+		/// Saves every news item in the news folder.
+		/// </summary>
+		public override bool Serialize()
+		{
+			this.ResetPathFromConfiguration();
+			bool ok = true;
+			for (int i = 0; i < this.items.Count; i++)
+			{
+				INews news = this.items[i] as INews;
+				if (news == null)
+					continue;
+				news.ResetPathFromConfiguration();
+				if (!news.Serialize())
+					ok = false;
+			}
+			return ok;
+		}
+
+		/// <summary>
+		/// Clears the collection and reads every *.xml file of the news folder, sorted by date.
+		/// </summary>
+		public override object DeSerialize()
+		{
+			this.items.Clear();
+			this.ResetPathFromConfiguration();
+			if (string.IsNullOrEmpty(this.path) || !Directory.Exists(this.path))
+				return this;
+			FileInfo[] files = new DirectoryInfo(this.path).GetFiles("*.xml");
+			for (int i = 0; i < files.Length; i++)
+			{
+				string id = IOUtil.ExtractNameFromFileName(files[i].Name);
+				if (string.IsNullOrEmpty(id))
+					continue;
+				News news = new News();
+				news.ID = id;
+				object obj = new News();
+				if (news.DeSerialize(ref obj) && obj is News)
+				{
+					this.items.Add(obj);
+				}
+			}
+			this.items.Sort(new NewsDateComparer());
+			return this;
+		}
+
+		private class NewsDateComparer : System.Collections.IComparer
+		{
+			public int Compare(object x, object y)
+			{
+				return ((INews)x).Date.CompareTo(((INews)y).Date);
+			}
+		}
+	}
+}

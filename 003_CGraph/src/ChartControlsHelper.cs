@@ -1,0 +1,111 @@
+using System;
+using System.Collections;
+using System.Data;
+using System.Drawing;
+
+namespace CGraph
+{
+	/// <summary>
+	/// Draws given data (arrays or a table of quotes) directly on a ChartControl's plot surface,
+	/// without a share or program context: a line, candles, or candles with their close line. The
+	/// table holds the columns Open, Low, High, Close, AdjClose, Volume and Date.
+	/// </summary>
+	public static class ChartControlsHelper
+	{
+		// starts the surface anew: grid first, so that it lies under the plots
+		private static void ResetSurface(ChartControl chartControl)
+		{
+			chartControl.ResetChart();
+			chartControl.PlotSurface.Add(new NPlot.Grid());
+		}
+
+		// legend, interactions, colours and the drawing
+		private static void Finish(ChartControl chartControl)
+		{
+			NPlot.Windows.PlotSurface2D ps = chartControl.PlotSurface;
+			ps.PlotBackColor = Color.White;
+			if (ps.XAxis1 != null)
+			{
+				ps.XAxis1.Color = Color.Black;
+				if (chartControl.ChartNumber > 0)
+					ps.XAxis1.HideTickText = true;
+			}
+			if (ps.YAxis1 != null)
+				ps.YAxis1.Color = Color.Black;
+			chartControl.AddAllInteractions();
+			chartControl.PlotLegend();
+
+			ChartWindow cw = chartControl.ChartWindow as ChartWindow;
+			if (cw != null)
+				cw.ShowChart(chartControl);
+			ps.Refresh();
+		}
+
+		private static NPlot.CandlePlot CandlePlotFromTable(DataTable dataTable)
+		{
+			NPlot.CandlePlot cp = new NPlot.CandlePlot();
+			cp.DataSource = dataTable;
+			cp.AbscissaData = "Date";
+			cp.OpenData = "Open";
+			cp.LowData = "Low";
+			cp.HighData = "High";
+			cp.CloseData = "Close";
+			cp.BearishColor = Color.Red;
+			cp.BullishColor = Color.Green;
+			cp.Style = NPlot.CandlePlot.Styles.Filled;
+			cp.Label = "Candles";
+			return cp;
+		}
+
+		/// <summary>
+		/// A line through (xAxisArray[i], yAxisArray[i]) on the chart; x are dates.
+		/// </summary>
+		public static void Test_LinePlot(ChartControl chartControl, ArrayList xAxisArray, ArrayList yAxisArray)
+		{
+			ResetSurface(chartControl);
+			NPlot.LinePlot lp = new NPlot.LinePlot();
+			lp.AbscissaData = xAxisArray;
+			lp.OrdinateData = yAxisArray;
+			lp.Color = Color.Blue;
+			lp.Pen.Width = chartControl.PenWidth;
+			lp.Label = "Line";
+			chartControl.PlotSurface.Add(lp);
+			Finish(chartControl);
+		}
+
+		/// <summary>
+		/// The quotes of the table as candles on the chart.
+		/// </summary>
+		public static void Test_CandlePlot(ChartControl chartControl, DataTable dataTable)
+		{
+			ResetSurface(chartControl);
+			chartControl.PlotSurface.Add(CandlePlotFromTable(dataTable));
+			Finish(chartControl);
+		}
+
+		/// <summary>
+		/// The quotes of the table as candles together with their close line, on the chart.
+		/// </summary>
+		public static void Test_PlotThreeCharts(ChartControl chartControl, DataTable dataTable)
+		{
+			ResetSurface(chartControl);
+			chartControl.PlotSurface.Add(CandlePlotFromTable(dataTable));
+
+			ArrayList xs = new ArrayList();
+			ArrayList ys = new ArrayList();
+			foreach (DataRow dr in dataTable.Rows)
+			{
+				xs.Add(Convert.ToDateTime(dr["Date"]));
+				ys.Add(Convert.ToDouble(dr["Close"]));
+			}
+			NPlot.LinePlot lp = new NPlot.LinePlot();
+			lp.AbscissaData = xs;
+			lp.OrdinateData = ys;
+			lp.Color = Color.Blue;
+			lp.Pen.Width = chartControl.PenWidth;
+			lp.Label = "Close";
+			chartControl.PlotSurface.Add(lp);
+			Finish(chartControl);
+		}
+	}
+}

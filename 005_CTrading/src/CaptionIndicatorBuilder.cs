@@ -1,0 +1,73 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace CTrading
+{
+	/// <summary>
+	/// Caption strip above the element rows (ConditionIndicatorBuilder) of the custom indicator
+	/// builder: one label over each column of the rows below.
+	/// </summary>
+	public class CaptionIndicatorBuilder : System.Windows.Forms.UserControl
+	{
+		/// <summary>
+		/// The rows sit this far right of the strip's left edge.
+		/// </summary>
+		private const int rowOffset = 10;
+
+		private System.ComponentModel.Container components = null;
+
+		/// <summary>
+		/// A caption strip with the column labels.
+		/// </summary>
+		public CaptionIndicatorBuilder()
+		{
+			InitializeComponent();
+		}
+
+		// column captions at the x positions and widths of ConditionIndicatorBuilder's controls
+		private void AddCaption(string name, string text, int x, int width)
+		{
+			Label l = new Label();
+			l.Name = name;
+			l.Text = text;
+			l.Location = new Point(rowOffset + x, 14);
+			l.Size = new Size(width, 24);
+			l.TextAlign = ContentAlignment.BottomLeft;
+			this.Controls.Add(l);
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing)
+			{
+				if (components != null)
+				{
+					components.Dispose();
+				}
+			}
+			base.Dispose(disposing);
+		}
+
+		#region Component Designer generated code
+		private void InitializeComponent()
+		{
+			this.SuspendLayout();
+			AddCaption("labelOperator", "Operator", ConditionIndicatorBuilder.XOperator, 56);
+			AddCaption("labelFactor", "Factor", ConditionIndicatorBuilder.XFactor, 56);
+			AddCaption("labelOperatorFactor", "Op. Factor", ConditionIndicatorBuilder.XOperatorFactor, 64);
+			AddCaption("labelFunction", "Function of", ConditionIndicatorBuilder.XFunction, 200);
+			AddCaption("labelFunctionInterval", "Interval", ConditionIndicatorBuilder.XFunctionInterval, 56);
+			AddCaption("labelIsShare", "Share", ConditionIndicatorBuilder.XIsShare, 40);
+			AddCaption("labelIndicatorOrShare", "Indicator or Share", ConditionIndicatorBuilder.XIndicatorOrShare, 224);
+			AddCaption("labelIndicatorInterval", "Interval", ConditionIndicatorBuilder.XIndicatorInterval, 56);
+			// 
+			// CaptionIndicatorBuilder
+			// 
+			this.Name = "CaptionIndicatorBuilder";
+			this.Size = new System.Drawing.Size(1008, 40);
+			this.ResumeLayout(false);
+		}
+		#endregion
+	}
+}

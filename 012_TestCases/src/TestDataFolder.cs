@@ -1,0 +1,42 @@
+using System;
+using System.IO;
+using System.Threading;
+using CStock;
+using NUnit.Framework;
+
+// WinForms fixtures need a single-threaded apartment.
+[assembly: Apartment(ApartmentState.STA)]
+
+namespace TestCases
+{
+	/// <summary>
+	/// Gives the whole run its own data folder: the registry's last path points at a fresh temporary
+	/// folder holding a stored trade economy, so the program context opens without the first-start
+	/// message box and no run depends on another.
+	/// </summary>
+	[SetUpFixture]
+	public class TestDataFolder
+	{
+		public static string PathBin;
+
+		[OneTimeSetUp]
+		public void CreateDataFolder()
+		{
+			PathBin = Path.Combine(Path.GetTempPath(), "galrinix_test_" + Guid.NewGuid().ToString("N")) + "/";
+			string economyDir = PathBin + "Data/Default/TradeEconomy";
+			Directory.CreateDirectory(economyDir);
+			File.WriteAllText(economyDir + "/CentralBank.xml", "<?xml version=\"1.0\"?>\n<TradeEconomy><ID>CentralBank</ID></TradeEconomy>\n");
+			// A fresh key: no Excel workbook of an earlier run is opened at start.
+			try { ProgramContext.Reg_ResetLastPath(); }
+			catch (ArgumentException) { }
+			ProgramContext.Reg_SaveLastPath(PathBin, "Default");
+		}
+
+		[OneTimeTearDown]
+		public void RemoveDataFolder()
+		{
+			try { Directory.Delete(PathBin, true); }
+			catch (IOException) { }
+		}
+	}
+}
