@@ -214,7 +214,7 @@ namespace CStock
 				// Closing a short position: the ratio compares today's quote to the quote of the
 				// last trade. With a 10 percent limit, a short opened at 100 is closed once the
 				// quote passes 110, since 110.5 / 100 = 1.105 > 1.10.
-				if (myTradeStep.QuoteShare / myTradeStep.QuoteShareLastTrade > (1 + ProgramContext.Configuration.TradeStopLossPercentage / 100))
+				if (myTradeStep.QuoteShare / myTradeStep.QuoteShareLastTrade > (1 + ProgramContext.Configuration.TradeStopLossPercentage / 100.0))
 				{
 					return StopLossOccured(myDataItem);
 				}
@@ -256,7 +256,7 @@ namespace CStock
 			{
 				// For a long position the ratio is inverted, so a drop from 100 to 90 gives 100 /
 				// 90 = 1.11, which exceeds a 10 percent limit of 1.10 and triggers the stop loss.
-				if (myTradeStep.QuoteShareLastTrade / myTradeStep.QuoteShare > (1 + ProgramContext.Configuration.TradeStopLossPercentage / 100))
+				if (myTradeStep.QuoteShareLastTrade / myTradeStep.QuoteShare > (1 + ProgramContext.Configuration.TradeStopLossPercentage / 100.0))
 				{
 					myTradeStep.TradeType = TradeType.TP_SELL_STOP_LOSS;
 					myTradeStep.NumberOfSharesTraded = -myTradeStep.NumberOfShares;
@@ -273,7 +273,7 @@ namespace CStock
 			{
 				// Stop win sells a long position that has risen by the percentage since the last
 				// trade: with 10 percent, bought at 100 it sells once the quote passes 110.
-				if (myTradeStep.QuoteShare / myTradeStep.QuoteShareLastTrade > (1 + ProgramContext.Configuration.TradeStopWinPercentage / 100))
+				if (myTradeStep.QuoteShare / myTradeStep.QuoteShareLastTrade > (1 + ProgramContext.Configuration.TradeStopWinPercentage / 100.0))
 				{
 					myTradeStep.TradeType = TradeType.TP_SELL_STOP_WIN;
 					myTradeStep.NumberOfSharesTraded = -myTradeStep.NumberOfShares;

@@ -1,0 +1,173 @@
+using CIndicators;
+using CStock;
+using CUtil;
+using NUnit.Framework;
+
+namespace TestCases.TradeSimulations
+{
+	/// <summary>
+	/// The buy and sell rules of TradeSystemStaticFunctions and the stop loss, stop win and money
+	/// types of TradeStepFactory, on a share of DataClassFactory quotes traded by the RSI of 14 days.
+	/// </summary>
+	[TestFixture] public class TradeRulesTest
+	{
+		IConfiguration configuration;
+		IDataItem dataItem;
+		TradeMoneyType moneyType;
+		bool stopLoss, stopWin;
+
+		[SetUp] public void Init()
+		{
+			configuration = ProgramContext.Instance.Configuration;
+			moneyType = configuration.TradeMoneyType;
+			stopLoss = configuration.TradeStopLoss;
+			stopWin = configuration.TradeStopWin;
+			dataItem = new DataClassFactory().Create_NewDataClass_And_TestData("Rules", 100, 300);
+		}
+
+		[TearDown] public void Restore()
+		{
+			configuration.TradeMoneyType = moneyType;
+			configuration.TradeStopLoss = stopLoss;
+			configuration.TradeStopWin = stopWin;
+		}
+
+		static TradeCondition Condition(string andOrOr, string greaterOrLess, double threshold)
+		{
+			TradeCondition tc = new TradeCondition();
+			tc.AndOrOr = andOrOr;
+			tc.IndicatorName = "RSI";
+			tc.Period = 14;
+			tc.GreaterOrLess = greaterOrLess;
+			tc.ThresholdValueOrIndicator = threshold.ToString(Conversions.CultureAmerican);
+			return tc;
+		}
+
+		/// <summary>
+		/// A trade system that buys on every day and never sells on a signal.
+		/// </summary>
+		static TradeSystem AlwaysBuy()
+		{
+			TradeSystem ts = new TradeSystem();
+			ts.AddBuyCondition(Condition("And", ">", -1));
+			ts.AddSellCondition(Condition("And", "<", -1));
+			return ts;
+		}
+
+		[Test] public void BuySellRules()
+		{
+			TradeSystem ts = AlwaysBuy();
+			TradeCondition byIndicator = Condition("And", ">", 0);
+			byIndicator.ThresholdIsIndicator = true;
+			byIndicator.ThresholdValueOrIndicator = "RSI";
+			byIndicator.PeriodIndicator2 = 28;
+			ts.AddBuyCondition(byIndicator);
+			BuyAt200(ts);
+			ITradeStep step = dataItem.TradeStep;
+
+			double rsi;
+			Assert.IsTrue(TradeSystemStaticFunctions.EvaluateSingleTradeCondition(true, 0, ts.BuyConditionsCollection[0] as ITradeCondition, ts, step, out rsi));
+			Assert.IsTrue(rsi > 0 && rsi < 100);
+			double rsi28 = dataItem.DataClass.Get_Indicator_ByName("RSI_28").Values[200].CLOSEc;
+			double unused;
+			Assert.AreEqual(rsi > rsi28, TradeSystemStaticFunctions.EvaluateSingleTradeCondition(true, 1, byIndicator, ts, step, out unused));
+
+			string[] ops = { ">", "<", ">=", "<=" };
+			bool[] belowValue = { true, false, true, false };
+			for (int i = 0; i < ops.Length; i++)
+			{
+				Assert.AreEqual(belowValue[i], TradeSystemStaticFunctions.EvaluateSingleTradeCondition(true, 0, Condition("And", ops[i], rsi - 1), ts, step, out unused), ops[i]);
+				Assert.AreEqual(!belowValue[i], TradeSystemStaticFunctions.EvaluateSingleTradeCondition(true, 0, Condition("And", ops[i], rsi + 1), ts, step, out unused), ops[i]);
+			}
+
+			// A failing "And" condition blocks the signal, a failing "Or" condition does not.
+			Assert.IsFalse(TradeSystemStaticFunctions.Static_SellCondition(step, ts));
+			TradeSystem andOr = AlwaysBuy();
+			andOr.AddBuyCondition(Condition("Or", "<", rsi - 1));
+			Assert.IsTrue(BuyAt200(andOr));
+			andOr.AddBuyCondition(Condition("And", "<", rsi - 1));
+			Assert.IsFalse(BuyAt200(andOr));
+		}
+
+		bool BuyAt200(TradeSystem ts)
+		{
+			TradeStepFactory.FirstInit_TradeStep(dataItem, ts);
+			dataItem.TradeStep.DateIndex = 200;
+			return TradeSystemStaticFunctions.Static_BuyCondition(dataItem.TradeStep, ts);
+		}
+
+		/// <summary>
+		/// Steps the always-buying system through all quotes; every stop loss and stop win must
+		/// lie beyond 3 percent of the quote of the last trade.
+		/// </summary>
+		[Test] public void StopLossAndStopWin()
+		{
+			configuration.TradeMoneyType = TradeMoneyType.AllMoney;
+			configuration.TradeStopLoss = true;
+			configuration.TradeStopLossPercentage = 3;
+			configuration.TradeStopWin = true;
+			configuration.TradeStopWinPercentage = 3;
+			TradeSystem ts = AlwaysBuy();
+			ITradeStep step = dataItem.TradeStep;
+			step.TradeSimulationInitiaded = false;
+			int stops = 0;
+			for (int i = 0; i < 299; i++)
+			{
+				double lastTrade = step.QuoteShareLastTrade;
+				TradeStepFactory.StepShareIncreaseDate(dataItem, ts, false, null, false);
+				if (step.TradeType == TradeType.TP_SELL_STOP_LOSS)
+					Assert.Greater(lastTrade / step.QuoteShareLastTrade, 1.03);
+				else if (step.TradeType == TradeType.TP_SELL_STOP_WIN)
+					Assert.Greater(step.QuoteShareLastTrade / lastTrade, 1.03);
+				else
+					continue;
+				Assert.AreEqual(0, step.NumberOfShares);
+				stops++;
+			}
+			Assert.Greater(stops, 0);
+		}
+
+		/// <summary>
+		/// Buys on two days in a row with each money type, 3000 a buy out of 10000.
+		/// </summary>
+		[Test] public void MoneyTypes()
+		{
+			TradeMoneyType[] types = { TradeMoneyType.AllMoney, TradeMoneyType.TradeWith10000, TradeMoneyType.TradeOneShare, TradeMoneyType.TradeWith10000AllTheTime };
+			TradeSystem ts = AlwaysBuy();
+			ITradeStep step = dataItem.TradeStep;
+			foreach (TradeMoneyType type in types)
+			{
+				configuration.TradeMoneyType = type;
+				Assert.IsTrue(TradeStepFactory.Reset_Share_ForSimulation(dataItem, ts, false, type, false));
+				step.MaxMoneyForBuyPerShare = 3000;
+				step.DateIndex = 100;
+				double quote = step.QuoteShare;
+				TradeStepFactory.StepShare(dataItem, null, false);
+				int first = step.NumberOfShares;
+				step.DateIndex++;
+				TradeStepFactory.StepShare(dataItem, null, false);
+				int second = step.NumberOfShares - first;
+				switch (type)
+				{
+					case TradeMoneyType.AllMoney:
+						Assert.AreEqual(System.Convert.ToInt32(10000 / quote), first);
+						Assert.AreEqual(0, second);
+						break;
+					case TradeMoneyType.TradeWith10000:
+						Assert.AreEqual(System.Convert.ToInt32(3000 / quote), first);
+						Assert.AreEqual(0, second);
+						break;
+					case TradeMoneyType.TradeOneShare:
+						Assert.AreEqual(1, first);
+						Assert.AreEqual(0, second);
+						Assert.AreEqual(0, step.Money);
+						break;
+					default:
+						Assert.AreEqual(System.Convert.ToInt32(3000 / quote), first);
+						Assert.AreEqual(System.Convert.ToInt32(3000 / step.QuoteShare), second);
+						break;
+				}
+			}
+		}
+	}
+}
