@@ -78,7 +78,11 @@ namespace TestCases.TradeSimulations
 		{
 			simulation.Optimize(portfolio, dataItem, true, null);
 			// 3 buy thresholds (20, 30, 40) times 3 sell thresholds (60, 70, 80)
-			Assert.AreEqual(9, dataItem.TradeStep.TradeSystem.OptimizationResults.Count);
+			ArrayList thresholds = new ArrayList();
+			foreach (IOptimizationResult result in dataItem.TradeStep.TradeSystem.OptimizationResults)
+				if (!thresholds.Contains(string.Join(";", result.Thresholds)))
+					thresholds.Add(string.Join(";", result.Thresholds));
+			Assert.AreEqual(9, thresholds.Count);
 			Assert.IsTrue(File.Exists(DataFile(programContext.Configuration.Directories.OptimizationOutputPath,
 				dataItem.DataClass.Name + " _ " + tradeSystemName + ".xls")));
 			simulation.OptimizePortfolio_1_Overall(portfolio, null);
@@ -111,10 +115,37 @@ namespace TestCases.TradeSimulations
 				Assert.IsTrue(tef.Create_TestData());
 				ITradeEconomy te = tef.StockObjectBase as ITradeEconomy;
 				programContext.TradeEconomy = te;
+				// A buyer whose trade system always buys and a seller of 50 shares whose system
+				// always sells.
+				IDataItem share = te.Portfolios[0].DataItems[0];
+				int quotes = share.DataClass.QuoteCollection.Count;
+				ITrader buyer = te.Traders[0];
+				buyer.Money_Current = 100000;
+				buyer.TradeSystem1 = TradeRulesTest.Signals(true, false);
+				Trader seller = new Trader();
+				seller.ID = "Seller";
+				IPortfolio port = seller.Portfolio_GetOrCreate("SellerPortfolio");
+				IDataItem held = share.Clone() as IDataItem;
+				held.Number = 50;
+				port.DataItems.Add(held, port);
+				seller.TradeSystem1 = TradeRulesTest.Signals(false, true);
+				foreach (ITradeSystem ts in new ITradeSystem[] { buyer.TradeSystem1, seller.TradeSystem1 })
+				{
+					ts.ShareID = share.ID;
+					ts.PortfolioID = te.Portfolios[0].ID;
+				}
+				te.Traders.Add(seller);
+
 				System.DateTime date = te.Date_Current;
 				Assert.IsTrue(te.AddOneDay());
 				Assert.AreEqual(date.AddDays(1), te.Date_Current);
-				Assert.Greater(te.StatusReport.Rows.Count, 0);
+				Assert.AreEqual(0, held.Number);
+				Assert.AreEqual(50, buyer.Portfolios.GetDataItemByID(share.ID).Number);
+				Assert.Greater(seller.Money_Current, 0);
+				Assert.AreEqual(100000, buyer.Money_Current + seller.Money_Current, 0.001);
+				Assert.AreEqual(quotes + 1, share.DataClass.QuoteCollection.Count);
+				System.Data.DataRowCollection rows = te.StatusReport.Rows;
+				Assert.AreEqual(te.Date_Current.ToString(), rows[rows.Count - 1][1]);
 				Assert.IsTrue(tef.Evaluate_Economy());
 				Assert.IsTrue(te.Serialize());
 
@@ -122,6 +153,7 @@ namespace TestCases.TradeSimulations
 				Assert.IsTrue(loaded.DeSerialize());
 				ITradeEconomy te2 = loaded.StockObjectBase as ITradeEconomy;
 				Assert.AreEqual(te.Traders.Items.Count, te2.Traders.Items.Count);
+				Assert.AreEqual(seller.Money_Current, te2.Traders["Seller"].Money_Current);
 				for (int i = 0; i < te.Portfolios.Items.Count; i++)
 					Assert.IsNotNull(te2.Portfolios[te.Portfolios[i].ID]);
 				Assert.AreEqual(te.Date_Current, te2.Date_Current);

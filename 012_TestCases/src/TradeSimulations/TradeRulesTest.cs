@@ -44,14 +44,21 @@ namespace TestCases.TradeSimulations
 		}
 
 		/// <summary>
-		/// A trade system that buys on every day and never sells on a signal.
+		/// A trade system whose buy and sell signals hold on every day or on none.
 		/// </summary>
-		static TradeSystem AlwaysBuy()
+		internal static TradeSystem Signals(bool buy, bool sell)
 		{
 			TradeSystem ts = new TradeSystem();
-			ts.AddBuyCondition(Condition("And", ">", -1));
-			ts.AddSellCondition(Condition("And", "<", -1));
+			ts.AddBuyCondition(Condition("And", buy ? ">" : "<", -1));
+			TradeCondition tcSell = Condition("And", sell ? ">" : "<", -1);
+			tcSell.BuyOrSell = "Sell";
+			ts.AddSellCondition(tcSell);
 			return ts;
+		}
+
+		static TradeSystem AlwaysBuy()
+		{
+			return Signals(true, false);
 		}
 
 		[Test] public void BuySellRules()
