@@ -822,14 +822,6 @@ namespace CStock
 				myPortfolio.TradeStepPortfolio.Date = myPortfolio.TradeStepPortfolio.Date.AddDays(1);
 				if (myPortfolio.TradeStepPortfolio.TradeWriteMode != TradeWriteModes.WriteExcelSheetForTest)
 				{
-					for (int intCount = 0; intCount < myPortfolio.DataItems.Count; intCount++) 
-					{
-						TradeStep dataItem = myPortfolio.DataItems[intCount].TradeStep as TradeStep;
-						// Each share's DateIndex was advanced in EndDataItemTransactions. It is
-						// moved back here at every day boundary.
-						dataItem.DateIndex--;
-					}
-
 					if (myPortfolio.TradeStepPortfolio.TradeWriteMode == TradeWriteModes.WriteTrade)
 						TradeStepFactory.WritePortfolioTradeInList(null, myPortfolio.TradeStepPortfolio, myGrid, true);
 			

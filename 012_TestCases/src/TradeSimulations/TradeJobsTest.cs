@@ -59,6 +59,9 @@ namespace TestCases.TradeSimulations
 		[Test] public void SimulationPortfolio_StepAndReset()
 		{
 			Assert.IsTrue(simulation.SimulationPortfolio_PerDate(portfolio, TradeWriteModes.WriteTrade, false, null));
+			// Day by day the share has been stepped through to its last quote.
+			Assert.AreEqual(dataItem.TradeStep.DateMaxIndex, dataItem.TradeStep.DateIndex);
+			Assert.Greater(dataItem.TradeStep.TradeEvents.Count, 0);
 			Assert.IsTrue(simulation.SimulationPortfolio_Individual(portfolio, TradeWriteModes.WriteTrade, null, false));
 			Assert.Greater(dataItem.TradeStep.TradeEvents.Count, 0);
 
