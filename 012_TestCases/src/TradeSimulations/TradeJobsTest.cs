@@ -89,6 +89,7 @@ namespace TestCases.TradeSimulations
 			Assert.IsTrue(File.Exists(DataFile(programContext.Configuration.Directories.OptimizationOutputPath,
 				dataItem.DataClass.Name + " _ " + tradeSystemName + ".xls")));
 			simulation.OptimizePortfolio_1_Overall(portfolio, null);
+			Assert.AreEqual(9, dataItem.TradeStep.TradeSystem.OptimizationResults.Count);
 		}
 
 		[Test] public void Prognosis()
@@ -175,6 +176,7 @@ namespace TestCases.TradeSimulations
 			programContext.TradeEconomy.TradeSystemName = tradeSystemName;
 			Assert.IsTrue(simulation.SetDefaultTradeSystem());
 			Assert.AreEqual(tradeSystemName, simulation.TradeSystem.ID);
+			Assert.AreEqual("70", (simulation.TradeSystem.SellConditionsCollection[0] as ITradeCondition).ThresholdValueOrIndicator);
 			Assert.IsFalse(simulation.SetTradeSystem("NoSuchTradeSystem"));
 		}
 	}
