@@ -14,7 +14,7 @@ namespace TestCases.TradeSimulations
 		IConfiguration configuration;
 		IDataItem dataItem;
 		TradeMoneyType moneyType;
-		bool stopLoss, stopWin;
+		bool stopLoss, stopWin, shortSell;
 
 		[SetUp] public void Init()
 		{
@@ -22,6 +22,7 @@ namespace TestCases.TradeSimulations
 			moneyType = configuration.TradeMoneyType;
 			stopLoss = configuration.TradeStopLoss;
 			stopWin = configuration.TradeStopWin;
+			shortSell = configuration.TradeShortSellAllowed;
 			dataItem = new DataClassFactory().Create_NewDataClass_And_TestData("Rules", 100, 300);
 		}
 
@@ -30,6 +31,7 @@ namespace TestCases.TradeSimulations
 			configuration.TradeMoneyType = moneyType;
 			configuration.TradeStopLoss = stopLoss;
 			configuration.TradeStopWin = stopWin;
+			configuration.TradeShortSellAllowed = shortSell;
 		}
 
 		static TradeCondition Condition(string andOrOr, string greaterOrLess, double threshold)
@@ -104,8 +106,9 @@ namespace TestCases.TradeSimulations
 		}
 
 		/// <summary>
-		/// Steps the always-buying system through all quotes; every stop loss and stop win must
-		/// lie beyond 3 percent of the quote of the last trade.
+		/// Steps through all quotes a system that always buys (long) and one that always sells
+		/// (short); every stop loss and stop win must lie beyond 3 percent of the quote of the
+		/// last trade.
 		/// </summary>
 		[Test] public void StopLossAndStopWin()
 		{
@@ -114,24 +117,28 @@ namespace TestCases.TradeSimulations
 			configuration.TradeStopLossPercentage = 3;
 			configuration.TradeStopWin = true;
 			configuration.TradeStopWinPercentage = 3;
-			TradeSystem ts = AlwaysBuy();
 			ITradeStep step = dataItem.TradeStep;
-			step.TradeSimulationInitiaded = false;
-			int stops = 0;
-			for (int i = 0; i < 299; i++)
+			foreach (bool isShort in new bool[] { false, true })
 			{
-				double lastTrade = step.QuoteShareLastTrade;
-				TradeStepFactory.StepShareIncreaseDate(dataItem, ts, false, null, false);
-				if (step.TradeType == TradeType.TP_SELL_STOP_LOSS)
-					Assert.Greater(lastTrade / step.QuoteShareLastTrade, 1.03);
-				else if (step.TradeType == TradeType.TP_SELL_STOP_WIN)
-					Assert.Greater(step.QuoteShareLastTrade / lastTrade, 1.03);
-				else
-					continue;
-				Assert.AreEqual(0, step.NumberOfShares);
-				stops++;
+				configuration.TradeShortSellAllowed = isShort;
+				TradeSystem ts = Signals(!isShort, isShort);
+				step.TradeSimulationInitiaded = false;
+				int stops = 0;
+				for (int i = 0; i < 299; i++)
+				{
+					double lastTrade = step.QuoteShareLastTrade;
+					TradeStepFactory.StepShareIncreaseDate(dataItem, ts, false, null, false);
+					if (step.TradeType == TradeType.TP_SELL_STOP_LOSS)
+						Assert.Greater(lastTrade / step.QuoteShareLastTrade, 1.03);
+					else if (step.TradeType == TradeType.TP_SELL_STOP_WIN || step.TradeType == TradeType.TP_BUY_STOP_LOSS)
+						Assert.Greater(step.QuoteShareLastTrade / lastTrade, 1.03);
+					else
+						continue;
+					Assert.AreEqual(0, step.NumberOfShares);
+					stops++;
+				}
+				Assert.Greater(stops, 0);
 			}
-			Assert.Greater(stops, 0);
 		}
 
 		/// <summary>
