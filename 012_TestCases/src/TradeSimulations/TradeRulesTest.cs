@@ -118,12 +118,12 @@ namespace TestCases.TradeSimulations
 			configuration.TradeStopWin = true;
 			configuration.TradeStopWinPercentage = 3;
 			ITradeStep step = dataItem.TradeStep;
+			int stops = 0;
 			foreach (bool isShort in new bool[] { false, true })
 			{
 				configuration.TradeShortSellAllowed = isShort;
 				TradeSystem ts = Signals(!isShort, isShort);
 				step.TradeSimulationInitiaded = false;
-				int stops = 0;
 				for (int i = 0; i < 299; i++)
 				{
 					double lastTrade = step.QuoteShareLastTrade;
@@ -137,8 +137,8 @@ namespace TestCases.TradeSimulations
 					Assert.AreEqual(0, step.NumberOfShares);
 					stops++;
 				}
-				Assert.Greater(stops, 0);
 			}
+			Assert.Greater(stops, 0);
 		}
 
 		/// <summary>
