@@ -8,45 +8,15 @@ namespace CTrading
 	/// Caption strip above the element rows (ConditionIndicatorBuilder) of the custom indicator
 	/// builder: one label over each column of the rows below.
 	/// </summary>
-	public class CaptionIndicatorBuilder : System.Windows.Forms.UserControl
+	public class CaptionIndicatorBuilder : CaptionStrip
 	{
-		/// <summary>
-		/// The rows sit this far right of the strip's left edge.
-		/// </summary>
-		private const int rowOffset = 10;
-
-		private System.ComponentModel.Container components = null;
-
 		/// <summary>
 		/// A caption strip with the column labels.
 		/// </summary>
 		public CaptionIndicatorBuilder()
+			: base(14, 24)
 		{
 			InitializeComponent();
-		}
-
-		// column captions at the x positions and widths of ConditionIndicatorBuilder's controls
-		private void AddCaption(string name, string text, int x, int width)
-		{
-			Label l = new Label();
-			l.Name = name;
-			l.Text = text;
-			l.Location = new Point(rowOffset + x, 14);
-			l.Size = new Size(width, 24);
-			l.TextAlign = ContentAlignment.BottomLeft;
-			this.Controls.Add(l);
-		}
-
-		protected override void Dispose(bool disposing)
-		{
-			if (disposing)
-			{
-				if (components != null)
-				{
-					components.Dispose();
-				}
-			}
-			base.Dispose(disposing);
 		}
 
 		#region Component Designer generated code

@@ -8,45 +8,15 @@ namespace CTrading
 	/// Caption strip above the condition rows (ConditionTradeSystem) of the trade system dialog:
 	/// one label over each column of the rows below.
 	/// </summary>
-	public class CaptionTradeSystem : System.Windows.Forms.UserControl
+	public class CaptionTradeSystem : CaptionStrip
 	{
-		/// <summary>
-		/// The rows sit this far right of the strip's left edge.
-		/// </summary>
-		private const int rowOffset = 10;
-
-		private System.ComponentModel.Container components = null;
-
 		/// <summary>
 		/// A caption strip with the column labels.
 		/// </summary>
 		public CaptionTradeSystem()
+			: base(8, 30)
 		{
 			InitializeComponent();
-		}
-
-		// column captions at the x positions and widths of ConditionTradeSystem's controls
-		private void AddCaption(string name, string text, int x, int width)
-		{
-			Label l = new Label();
-			l.Name = name;
-			l.Text = text;
-			l.Location = new Point(rowOffset + x, 8);
-			l.Size = new Size(width, 30);
-			l.TextAlign = ContentAlignment.BottomLeft;
-			this.Controls.Add(l);
-		}
-
-		protected override void Dispose(bool disposing)
-		{
-			if (disposing)
-			{
-				if (components != null)
-				{
-					components.Dispose();
-				}
-			}
-			base.Dispose(disposing);
 		}
 
 		#region Component Designer generated code
