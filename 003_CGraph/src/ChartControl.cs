@@ -1080,17 +1080,17 @@ namespace CGraph
                         // into dates through the same quotes list, so that list must not change in
                         // between.
                         int d = GetIndexOfQuote(this.quotes, te);
-                        if (d > 0)
+                        if (d >= 0)
                         {
-                            string s = te.TradeType.ToString();
+                            string s = te.TradeType.ToString().ToUpper();
                             // Classification is by the name of the trade type, so a type whose
                             // name contains both words is counted as a buy and as a sell.
-                            if (s.Contains("Buy"))
+                            if (s.Contains("BUY"))
                             {
                                 buyCollectionX.Add(d);
                                 buyCollectionY.Add(this.quotes[d].CLOSEc);
                             }
-                            if (s.Contains("Sell"))
+                            if (s.Contains("SELL"))
                             {
                                 sellCollectionX.Add(d);
                                 sellCollectionY.Add(this.quotes[d].CLOSEc);

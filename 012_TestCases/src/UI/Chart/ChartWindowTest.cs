@@ -1,0 +1,163 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using CGraph;
+using CStock;
+using CTrading;
+using CUtil;
+using NUnit.Framework;
+using ZedGraph;
+
+namespace TestCases.UI.Chart
+{
+	/// <summary>
+	/// A chart window (shown non-modally) for a share of 200 made-up daily closes on a sine wave,
+	/// with a chart profile putting an exponential moving average on the share's chart, the RSI
+	/// and a second share on chart 1. The curves the charts draw are read from the ZedGraph pane
+	/// behind the NPlot stand-in.
+	/// </summary>
+	[TestFixture] public class ChartWindowTest
+	{
+		ProgramContext programContext;
+		Portfolio portfolio;
+		IDataItem dataItem;
+		IDataItem otherShare;
+		ChartWindow window;
+
+		[SetUp] public void Init()
+		{
+			programContext = ProgramContext.Instance;
+			programContext.Configuration.IntradayModus = false;
+			DataClassFactory factory = new DataClassFactory();
+			dataItem = factory.Create_NewDataClass_And_TestData("Chart", 100, 200);
+			otherShare = factory.Create_NewDataClass_And_TestData("Chart", 50, 200);
+			// the RSI crosses 30 and 70, so the test trade system trades
+			IListQuotes quotes = dataItem.DataClass.QuoteCollection;
+			for (int i = 0; i < quotes.Count; i++)
+				quotes[i].CLOSEc = Math.Round(100 + 30 * Math.Sin(i / 8.0), 2);
+			dataItem.DataClass.Serialize();
+			portfolio = new Portfolio();
+			portfolio.ID = "ChartPortfolio";
+			portfolio.DataItems.Add(dataItem, portfolio);
+			portfolio.DataItems.Add(otherShare, portfolio);
+			programContext.TradeEconomy.Portfolios.Items.Add(portfolio);
+
+			Profile profile = new Profile();
+			profile.ID = "ChartWindowTest";
+			profile.ChartLine.Add(Line(0, "MovingAverageExponential_10", false));
+			profile.ChartLine.Add(Line(1, "RSI_14", false));
+			profile.ChartLine.Add(Line(1, otherShare.ID, true));
+			Assert.IsTrue(profile.Serialize());
+			dataItem.ProfileName = profile.ID;
+
+			window = new ChartWindow();
+			Assert.IsTrue(window.Initialize_ChartData(programContext, dataItem));
+			window.Show();
+		}
+
+		[TearDown] public void Done()
+		{
+			window.Close();
+			programContext.TradeEconomy.Portfolios.Items.Remove(portfolio);
+		}
+
+		internal static ChartLine Line(int chart, string name, bool isEquity)
+		{
+			ChartLine cl = new ChartLine();
+			cl.ChartNumber = chart;
+			cl.IndicatorOrShareName = name;
+			cl.IsEquity = isEquity;
+			return cl;
+		}
+
+		// the curve with this label on a chart of the window, null if none
+		CurveItem Curve(int chart, string label)
+		{
+			foreach (CurveItem ci in ((ZedGraphControl)window.Charts[chart].PlotSurface.Controls[0]).GraphPane.CurveList)
+				if (ci.Label.Text == label)
+					return ci;
+			return null;
+		}
+
+		// the curve holds the dates and closes of the quotes
+		static void AssertCurve<T>(IList<T> quotes, CurveItem curve) where T : IQuoteBase
+		{
+			Assert.AreEqual(quotes.Count, curve.Points.Count);
+			for (int i = 0; i < quotes.Count; i++)
+			{
+				Assert.AreEqual(new XDate(quotes[i].DATE).XLDate, curve.Points[i].X, 1e-6);
+				Assert.AreEqual(quotes[i].CLOSEc, curve.Points[i].Y, 1e-9);
+			}
+		}
+
+		[Test] public void Initialize_ChartData_PlotsQuotesAndProfileLines()
+		{
+			IDataClass dc = dataItem.DataClass;
+			AssertCurve(dc.QuoteCollection, Curve(0, dc.Name));
+			AssertCurve(dc.IndicatorsJustGetEm["MovingAverageExponential_10"].Values, Curve(0, "MovingAverageExponential_10"));
+			AssertCurve(dc.IndicatorsJustGetEm["RSI_14"].Values, Curve(1, "RSI_14"));
+			AssertCurve(otherShare.DataClass.QuoteCollection, Curve(1, otherShare.DataClass.Name));
+			Assert.IsNull(Curve(0, "RSI_14"));
+			Assert.IsNull(Curve(1, dc.Name));
+			Assert.IsTrue(window.Charts[1].Visible);
+			Assert.IsFalse(window.Charts[2].Visible);
+		}
+
+		[Test] public void ScrollAllCharts_OtherChartsFollow()
+		{
+			IListQuotes quotes = dataItem.DataClass.QuoteCollection;
+			Assert.IsTrue(window.ScrollAllCharts(10, -10));
+			foreach (ChartControl c in window.Charts.GetRange(0, 2))
+			{
+				Assert.AreEqual(quotes[10].DATE.Ticks, c.PlotSurface.XAxis1.WorldMin);
+				Assert.AreEqual(quotes[quotes.Count - 11].DATE.Ticks, c.PlotSurface.XAxis1.WorldMax);
+			}
+		}
+
+		[Test] public void PlotEvents_MarksTradesOfSimulation()
+		{
+			TradeSystemFactory tsf = new TradeSystemFactory();
+			tsf.Create("ChartTS");
+			tsf.Create_TestData();
+			Assert.IsTrue(tsf.Serialize());
+			TradeSimulation simulation = (TradeSimulation)programContext.TradeEconomy.TradeSimulation;
+			Assert.IsTrue(simulation.SetTradeSystem("ChartTS"));
+			Assert.IsTrue(simulation.SimulationShare(dataItem, TradeWriteModes.Nothing, false, false, null));
+
+			Assert.IsTrue(window.Charts[0].PlotEvents(true, false, programContext));
+			CurveItem buys = Curve(0, "Buy Events");
+			CurveItem sells = Curve(0, "Sell Events");
+			int nBuy = 0, nSell = 0;
+			foreach (TradeEvent te in dataItem.TradeStep.TradeEvents)
+			{
+				CurveItem marks = te.TradeType == TradeType.TP_BUY ? buys : sells;
+				int n = te.TradeType == TradeType.TP_BUY ? nBuy++ : nSell++;
+				Assert.AreEqual(new XDate(te.Date).XLDate, marks.Points[n].X, 1e-6);
+				Assert.AreEqual(dataItem.DataClass.QuoteCollection[te.Date].CLOSEc, marks.Points[n].Y, 1e-9);
+			}
+			Assert.Greater(nBuy, 0);
+			Assert.AreEqual(nBuy, buys.Points.Count);
+			Assert.AreEqual(nSell, sells.Points.Count);
+		}
+
+		[Test] public void DialogProfile_OkSavesLineAndWindowRedraws()
+		{
+			DialogProfile dialog = new DialogProfile(dataItem);
+			TreeNode node = new TreeNode("RSI_14");
+			node.Tag = "INDICATOR";
+			((TreeView)dialog.Controls["treeViewStockBase1"]).Nodes[2].Nodes.Add(node);
+			// a button clicks only when it can be selected: shown (not modally)
+			dialog.Show();
+			((Button)dialog.Controls["buttonOK"]).PerformClick();
+			dialog.Dispose();
+
+			ChartLine saved = Profile.GetProfileByName("ChartWindowTest").ChartLine[3];
+			Assert.AreEqual(2, saved.ChartNumber);
+			Assert.AreEqual("RSI_14", saved.IndicatorOrShareName);
+			Assert.IsFalse(saved.IsEquity);
+			Assert.IsTrue(window.RefreshWindow(false));
+			Assert.IsTrue(window.Charts[2].Visible);
+			Assert.IsNotNull(Curve(2, "RSI_14"));
+		}
+	}
+}
