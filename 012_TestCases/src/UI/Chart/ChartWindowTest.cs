@@ -103,6 +103,38 @@ namespace TestCases.UI.Chart
 			Assert.IsFalse(window.Charts[2].Visible);
 		}
 
+		[Test] public void Initialize_ChartData_CandlesAndIntraday()
+		{
+			DataClassFactory factory = new DataClassFactory();
+			IDataItem share = factory.Create_NewDataClass_And_TestData("Candle", 100, 60);
+			share.ChartCandleStick = true;
+			window.Close();
+			window = new ChartWindow();
+			Assert.IsTrue(window.Initialize_ChartData(programContext, share));
+			IPointList candles = Curve(0, share.DataClass.Name).Points;
+			IListQuotes quotes = share.DataClass.QuoteCollection;
+			Assert.AreEqual(quotes.Count, candles.Count);
+			StockPt last = (StockPt)candles[candles.Count - 1];
+			Quote q = quotes[quotes.Count - 1];
+			Assert.AreEqual(new double[] { q.OPENc, q.HIGH, q.LOW, q.CLOSEc }, new double[] { last.Open, last.High, last.Low, last.Close });
+
+			Assert.IsTrue(factory.Create_SampleQuotes_Intraday(100, 2, 4));
+			share.ChartCandleStick = false;
+			programContext.Configuration.IntradayModus = true;
+			try
+			{
+				window.Close();
+				window = new ChartWindow();
+				Assert.IsTrue(window.Initialize_ChartData(programContext, share));
+				StringAssert.StartsWith("Intraday Chart", window.Text);
+				AssertCurve(share.DataClass.QuotesChart(programContext.Configuration), Curve(0, share.DataClass.Name));
+			}
+			finally
+			{
+				programContext.Configuration.IntradayModus = false;
+			}
+		}
+
 		[Test] public void ScrollAllCharts_OtherChartsFollow()
 		{
 			IListQuotes quotes = dataItem.DataClass.QuoteCollection;
