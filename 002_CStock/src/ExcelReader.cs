@@ -178,13 +178,14 @@ namespace CStock
                         DateTime dateVal;
                         // A row is added to the price series only when it has both a time and a
                         // close, so SeriesClose and SeriesTime always grow together and stay the
-                        // same length.
+                        // same length. The time goes first: a series read while SeriesTime is
+                        // empty renews all series, which would drop a close added before.
                         if (val2 != null && val2.ToString() != String.Empty && val1 != null && val1.ToString() != String.Empty)
                         {
                             dateVal = GetDateValue(val2);
                             double valDouble = Convert.ToDouble(val1.ToString(), Conversions.CultureAmerican);
-                            dc.SeriesClose.Add(valDouble);
                             dc.SeriesTime.Add(dateVal);
+                            dc.SeriesClose.Add(valDouble);
 
                             // Open, high, low and volume are added only when their cell is filled,
                             // so these series can end up shorter than SeriesClose and lose their
@@ -660,50 +661,51 @@ namespace CStock
 
                         val = dr[columnHeaders.IndexOf("OrderType")];
                         // OrderType is not checked for null or empty; an empty cell falls through
-                        // to the default case.
+                        // to the default case. The text is mapped to the type the trade economy
+                        // sorts orders by (TradeEconomy.CreateOrderColections).
                         switch (val.ToString())
                         {
                             case "Buy_Asset":
-                                order.OrderType = OrderType.Buy_Asset;
+                                order.OrderType = OrderType.IssueAssetSellBuy;
                                 break;
                             case "Sell_Asset":
-                                order.OrderType = OrderType.Sell_Asset;
+                                order.OrderType = OrderType.IssueAssetSellSell;
                                 break;
                             case "Buy_Deposit":
-                                order.OrderType = OrderType.Buy_Deposit;
+                                order.OrderType = OrderType.IssueTraderDepositBuy;
                                 break;
                             case "Sell_Deposit":
-                                order.OrderType = OrderType.Sell_Deposit;
+                                order.OrderType = OrderType.IssueTraderDepositSell;
                                 break;
                             case "Buy_Stock":
-                                order.OrderType = OrderType.Buy_Stock;
+                                order.OrderType = OrderType.BuyOpen;
                                 break;
                             case "Sell_Stock":
-                                order.OrderType = OrderType.Sell_Stock;
+                                order.OrderType = OrderType.SellClose;
                                 break;
                             case "Buy_Bond":
-                                order.OrderType = OrderType.Buy_Bond;
+                                order.OrderType = OrderType.OfferCBonds;
                                 break;
                             case "Sell_Bond":
-                                order.OrderType = OrderType.Sell_Bond;
+                                order.OrderType = OrderType.IssueCBBondsSell;
                                 break;
                             case "Buy_Asset_CB":
-                                order.OrderType = OrderType.Buy_Asset_CB;
+                                order.OrderType = OrderType.IssueAssetSellBuy;
                                 break;
                             case "Sell_Asset_CB":
-                                order.OrderType = OrderType.Sell_Asset_CB;
+                                order.OrderType = OrderType.IssueAssetSellSell;
                                 break;
                             case "Buy_Deposit_CB":
-                                order.OrderType = OrderType.Buy_Deposit_CB;
+                                order.OrderType = OrderType.IssueBankDepositBuy;
                                 break;
                             case "Sell_Deposit_CB":
-                                order.OrderType = OrderType.Sell_Deposit_CB;
+                                order.OrderType = OrderType.IssueBankDepositSell;
                                 break;
-                            // Unknown text falls back to Buy_Asset, even though the message to the
+                            // Unknown text falls back to an asset buy, even though the message to the
                             // user says BuyStock.
                             default:
                                 MessageBox.Show("Order type not set - default is : BuyStock");
-                                order.OrderType = OrderType.Buy_Asset;
+                                order.OrderType = OrderType.IssueAssetSellBuy;
                                 break;
                         }
 

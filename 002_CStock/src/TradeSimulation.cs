@@ -1535,9 +1535,10 @@ namespace CStock
 		{
 			get 
 			{
-				if (programContext == null)
+				// Lazily caches the shared instance, renewed once a new program context has
+				// replaced it (a disposed context has no log file).
+				if (programContext == null || programContext.Logfile == null)
 				{
-					// Lazily caches the shared instance.
 					programContext = CStock.ProgramContext.Instance; 
 				}
 				return programContext;
