@@ -49,6 +49,9 @@ namespace TestCases.Excel
 
 			// the share of the portfolio with the quotes of its own workbook, and the stock order
 			IDataItem siemens = economy.Portfolios["Shares1"].DataItems[0];
+			// the ID stands in the first column, the exchange in the last
+			Assert.AreEqual("Siemens", siemens.ID);
+			Assert.AreEqual("XETRA", siemens.Exchange);
 			Assert.AreEqual("SIE", siemens.Symbol);
 			Assert.AreEqual(10, siemens.Number);
 			Assert.AreEqual(5, siemens.DataClass.QuoteCollection.Count);
