@@ -1535,9 +1535,10 @@ namespace CStock
 		{
 			get 
 			{
-				if (programContext == null)
+				if (programContext == null || programContext.Logfile == null)
 				{
-					// Lazily caches the shared instance.
+					// Caches the shared instance until it is disposed (Reset configuration and
+					// Open configuration make a new one).
 					programContext = CStock.ProgramContext.Instance; 
 				}
 				return programContext;

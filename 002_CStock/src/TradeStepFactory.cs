@@ -1054,10 +1054,10 @@ namespace CStock
 			[System.Diagnostics.DebuggerStepThrough()]
 			get
 			{
-				if (programContext == null)
+				if (programContext == null || programContext.Logfile == null)
 				{
-					// The context is looked up once and cached in a static field for all later
-					// calls.
+					// The context is cached in a static field until it is disposed (its log file
+					// is then gone): Reset configuration and Open configuration make a new one.
 					programContext = CStock.ProgramContext.Instance;
 				}
 				return programContext;
