@@ -110,5 +110,27 @@ namespace TestCases.UI
 				Assert.AreEqual(di.TradeStep.DateMaxIndex, di.TradeStep.DateIndex, "every quote was stepped");
 			});
 		}
+
+		[Test] public void Tree_SelectPortfolio_And_Rename()
+		{
+			RunProgram(delegate(MainClass main, Form form)
+			{
+				TreeViewStock market = Find<TreeViewStock>(form).Find(t => !(t is TreeViewCustomPorfolios));
+				market.SelectedNode = Node(market, "Default");
+				IPortfolio def = main.ProgramContext.TradeEconomy.Portfolio_Selected;
+				Assert.AreEqual("Default", def.ID);
+				Assert.AreSame(def, main.PropertyGrid.SelectedObject, "the property grid shows the selected portfolio");
+
+				main.DoMenuNewPorfolio();
+				TreeViewCustomPorfolios custom = Find<TreeViewCustomPorfolios>(form)[0];
+				TreeNode node = Node(custom, "NewPortfolio");
+				string dir = main.ProgramContext.Configuration.Directories.PortfolioPath;
+				typeof(TreeView).GetMethod("OnAfterLabelEdit", BindingFlags.NonPublic | BindingFlags.Instance)
+					.Invoke(custom, new object[] { new NodeLabelEditEventArgs(node, "Renamed") });
+				Assert.IsNotNull(main.ProgramContext.TradeEconomy.Portfolios["Renamed"]);
+				Assert.IsTrue(File.Exists(dir + "\\Renamed.xml"));
+				Assert.IsFalse(File.Exists(dir + "\\NewPortfolio.xml"), "the old file goes");
+			});
+		}
 	}
 }
