@@ -1535,10 +1535,10 @@ namespace CStock
 		{
 			get 
 			{
-				// Lazily caches the shared instance, renewed once a new program context has
-				// replaced it (a disposed context has no log file).
 				if (programContext == null || programContext.Logfile == null)
 				{
+					// Caches the shared instance until it is disposed (Reset configuration and
+					// Open configuration make a new one).
 					programContext = CStock.ProgramContext.Instance; 
 				}
 				return programContext;
