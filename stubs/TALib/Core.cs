@@ -26,19 +26,10 @@ namespace TicTacTec.TA.Library
         public static RetCode Sma(int startIdx, int endIdx, double[] inReal, int optInTimePeriod,
             out int outBegIdx, out int outNBElement, double[] outReal)
         {
-            outBegIdx = 0;
-            outNBElement = 0;
-            RetCode rc = CheckRange(startIdx, endIdx);
-            if (rc != RetCode.Success)
-                return rc;
-            if (inReal == null || outReal == null || optInTimePeriod < 2 || optInTimePeriod > MaxPeriod)
-                return RetCode.BadParam;
-
             int lookback = optInTimePeriod - 1;
-            if (startIdx < lookback)
-                startIdx = lookback;
-            if (startIdx > endIdx)
-                return RetCode.Success;
+            RetCode rc = Begin(ref startIdx, endIdx, optInTimePeriod, 2, lookback, out outBegIdx, out outNBElement, inReal, outReal);
+            if (rc != RetCode.Success || startIdx > endIdx)
+                return rc;
 
             double periodTotal = 0.0;
             int trailingIdx = startIdx - lookback;
@@ -67,15 +58,7 @@ namespace TicTacTec.TA.Library
         public static RetCode Ema(int startIdx, int endIdx, double[] inReal, int optInTimePeriod,
             out int outBegIdx, out int outNBElement, double[] outReal)
         {
-            outBegIdx = 0;
-            outNBElement = 0;
-            RetCode rc = CheckRange(startIdx, endIdx);
-            if (rc != RetCode.Success)
-                return rc;
-            if (inReal == null || outReal == null || optInTimePeriod < 2 || optInTimePeriod > MaxPeriod)
-                return RetCode.BadParam;
-
-            return IntEma(startIdx, endIdx, inReal, optInTimePeriod, PerToK(optInTimePeriod),
+            return Combine(startIdx, endIdx, inReal, optInTimePeriod, new double[] { 1.0 },
                 out outBegIdx, out outNBElement, outReal);
         }
 
@@ -86,19 +69,10 @@ namespace TicTacTec.TA.Library
         public static RetCode Wma(int startIdx, int endIdx, double[] inReal, int optInTimePeriod,
             out int outBegIdx, out int outNBElement, double[] outReal)
         {
-            outBegIdx = 0;
-            outNBElement = 0;
-            RetCode rc = CheckRange(startIdx, endIdx);
-            if (rc != RetCode.Success)
-                return rc;
-            if (inReal == null || outReal == null || optInTimePeriod < 2 || optInTimePeriod > MaxPeriod)
-                return RetCode.BadParam;
-
             int lookback = optInTimePeriod - 1;
-            if (startIdx < lookback)
-                startIdx = lookback;
-            if (startIdx > endIdx)
-                return RetCode.Success;
+            RetCode rc = Begin(ref startIdx, endIdx, optInTimePeriod, 2, lookback, out outBegIdx, out outNBElement, inReal, outReal);
+            if (rc != RetCode.Success || startIdx > endIdx)
+                return rc;
 
             double divider = (optInTimePeriod * (optInTimePeriod + 1)) / 2.0;
             int outIdx = 0;
@@ -122,45 +96,8 @@ namespace TicTacTec.TA.Library
         public static RetCode Dema(int startIdx, int endIdx, double[] inReal, int optInTimePeriod,
             out int outBegIdx, out int outNBElement, double[] outReal)
         {
-            outBegIdx = 0;
-            outNBElement = 0;
-            RetCode rc = CheckRange(startIdx, endIdx);
-            if (rc != RetCode.Success)
-                return rc;
-            if (inReal == null || outReal == null || optInTimePeriod < 2 || optInTimePeriod > MaxPeriod)
-                return RetCode.BadParam;
-
-            int lookbackEma = optInTimePeriod - 1;
-            int lookbackTotal = lookbackEma * 2;
-            if (startIdx < lookbackTotal)
-                startIdx = lookbackTotal;
-            if (startIdx > endIdx)
-                return RetCode.Success;
-
-            double k = PerToK(optInTimePeriod);
-            double[] firstEma = new double[endIdx - startIdx + 1 + lookbackTotal];
-            int firstBeg, firstNb;
-            rc = IntEma(startIdx - lookbackEma, endIdx, inReal, optInTimePeriod, k, out firstBeg, out firstNb, firstEma);
-            if (rc != RetCode.Success || firstNb == 0)
-                return rc;
-
-            double[] secondEma = new double[firstNb];
-            int secondBeg, secondNb;
-            rc = IntEma(0, firstNb - 1, firstEma, optInTimePeriod, k, out secondBeg, out secondNb, secondEma);
-            if (rc != RetCode.Success || secondNb == 0)
-                return rc;
-
-            int firstIdx = secondBeg;
-            int outIdx = 0;
-            while (outIdx < secondNb)
-            {
-                outReal[outIdx] = (2.0 * firstEma[firstIdx++]) - secondEma[outIdx];
-                outIdx++;
-            }
-
-            outBegIdx = firstBeg + secondBeg;
-            outNBElement = outIdx;
-            return RetCode.Success;
+            return Combine(startIdx, endIdx, inReal, optInTimePeriod, new double[] { 2.0, -1.0 },
+                out outBegIdx, out outNBElement, outReal);
         }
 
         /// <summary>
@@ -169,52 +106,8 @@ namespace TicTacTec.TA.Library
         public static RetCode Tema(int startIdx, int endIdx, double[] inReal, int optInTimePeriod,
             out int outBegIdx, out int outNBElement, double[] outReal)
         {
-            outBegIdx = 0;
-            outNBElement = 0;
-            RetCode rc = CheckRange(startIdx, endIdx);
-            if (rc != RetCode.Success)
-                return rc;
-            if (inReal == null || outReal == null || optInTimePeriod < 2 || optInTimePeriod > MaxPeriod)
-                return RetCode.BadParam;
-
-            int lookbackEma = optInTimePeriod - 1;
-            int lookbackTotal = lookbackEma * 3;
-            if (startIdx < lookbackTotal)
-                startIdx = lookbackTotal;
-            if (startIdx > endIdx)
-                return RetCode.Success;
-
-            double k = PerToK(optInTimePeriod);
-            double[] firstEma = new double[endIdx - startIdx + 1 + lookbackTotal];
-            int firstBeg, firstNb;
-            rc = IntEma(startIdx - (lookbackEma * 2), endIdx, inReal, optInTimePeriod, k, out firstBeg, out firstNb, firstEma);
-            if (rc != RetCode.Success || firstNb == 0)
-                return rc;
-
-            double[] secondEma = new double[firstNb];
-            int secondBeg, secondNb;
-            rc = IntEma(0, firstNb - 1, firstEma, optInTimePeriod, k, out secondBeg, out secondNb, secondEma);
-            if (rc != RetCode.Success || secondNb == 0)
-                return rc;
-
-            double[] thirdEma = new double[secondNb];
-            int thirdBeg, thirdNb;
-            rc = IntEma(0, secondNb - 1, secondEma, optInTimePeriod, k, out thirdBeg, out thirdNb, thirdEma);
-            if (rc != RetCode.Success || thirdNb == 0)
-                return rc;
-
-            int firstIdx = thirdBeg + secondBeg;
-            int secondIdx = thirdBeg;
-            int outIdx = 0;
-            while (outIdx < thirdNb)
-            {
-                outReal[outIdx] = (3.0 * firstEma[firstIdx++]) - (3.0 * secondEma[secondIdx++]) + thirdEma[outIdx];
-                outIdx++;
-            }
-
-            outBegIdx = firstBeg + secondBeg + thirdBeg;
-            outNBElement = outIdx;
-            return RetCode.Success;
+            return Combine(startIdx, endIdx, inReal, optInTimePeriod, new double[] { 3.0, -3.0, 1.0 },
+                out outBegIdx, out outNBElement, outReal);
         }
 
         /// <summary>
@@ -226,112 +119,16 @@ namespace TicTacTec.TA.Library
         {
             outBegIdx = 0;
             outNBElement = 0;
-            RetCode rc = CheckRange(startIdx, endIdx);
-            if (rc != RetCode.Success)
-                return rc;
-            if (inReal == null || outReal == null || optInTimePeriod < 2 || optInTimePeriod > MaxPeriod
-                || optInVFactor < 0.0 || optInVFactor > 1.0)
+            if (optInVFactor < 0.0 || optInVFactor > 1.0)
                 return RetCode.BadParam;
 
-            int lookbackTotal = 6 * (optInTimePeriod - 1);
-            if (startIdx <= lookbackTotal)
-                startIdx = lookbackTotal;
-            if (startIdx > endIdx)
-                return RetCode.Success;
-
-            int today = startIdx - lookbackTotal;
-            double k = PerToK(optInTimePeriod);
-            double oneMinusK = 1.0 - k;
-            int i;
-
-            // Each stage is seeded with the simple average of its first optInTimePeriod values.
-            double tempReal = inReal[today++];
-            for (i = optInTimePeriod - 1; i > 0; i--)
-                tempReal += inReal[today++];
-            double e1 = tempReal / optInTimePeriod;
-
-            tempReal = e1;
-            for (i = optInTimePeriod - 1; i > 0; i--)
-            {
-                e1 = (k * inReal[today++]) + (oneMinusK * e1);
-                tempReal += e1;
-            }
-            double e2 = tempReal / optInTimePeriod;
-
-            tempReal = e2;
-            for (i = optInTimePeriod - 1; i > 0; i--)
-            {
-                e1 = (k * inReal[today++]) + (oneMinusK * e1);
-                e2 = (k * e1) + (oneMinusK * e2);
-                tempReal += e2;
-            }
-            double e3 = tempReal / optInTimePeriod;
-
-            tempReal = e3;
-            for (i = optInTimePeriod - 1; i > 0; i--)
-            {
-                e1 = (k * inReal[today++]) + (oneMinusK * e1);
-                e2 = (k * e1) + (oneMinusK * e2);
-                e3 = (k * e2) + (oneMinusK * e3);
-                tempReal += e3;
-            }
-            double e4 = tempReal / optInTimePeriod;
-
-            tempReal = e4;
-            for (i = optInTimePeriod - 1; i > 0; i--)
-            {
-                e1 = (k * inReal[today++]) + (oneMinusK * e1);
-                e2 = (k * e1) + (oneMinusK * e2);
-                e3 = (k * e2) + (oneMinusK * e3);
-                e4 = (k * e3) + (oneMinusK * e4);
-                tempReal += e4;
-            }
-            double e5 = tempReal / optInTimePeriod;
-
-            tempReal = e5;
-            for (i = optInTimePeriod - 1; i > 0; i--)
-            {
-                e1 = (k * inReal[today++]) + (oneMinusK * e1);
-                e2 = (k * e1) + (oneMinusK * e2);
-                e3 = (k * e2) + (oneMinusK * e3);
-                e4 = (k * e3) + (oneMinusK * e4);
-                e5 = (k * e4) + (oneMinusK * e5);
-                tempReal += e5;
-            }
-            double e6 = tempReal / optInTimePeriod;
-
-            while (today <= startIdx)
-            {
-                e1 = (k * inReal[today++]) + (oneMinusK * e1);
-                e2 = (k * e1) + (oneMinusK * e2);
-                e3 = (k * e2) + (oneMinusK * e3);
-                e4 = (k * e3) + (oneMinusK * e4);
-                e5 = (k * e4) + (oneMinusK * e5);
-                e6 = (k * e5) + (oneMinusK * e6);
-            }
-
-            tempReal = optInVFactor * optInVFactor;
-            double c1 = -(tempReal * optInVFactor);
-            double c2 = 3.0 * (tempReal - c1);
-            double c3 = (-6.0 * tempReal) - (3.0 * (optInVFactor - c1));
-            double c4 = 1.0 + (3.0 * optInVFactor) - c1 + (3.0 * tempReal);
-
-            int outIdx = 0;
-            outReal[outIdx++] = (c1 * e6) + (c2 * e5) + (c3 * e4) + (c4 * e3);
-            while (today <= endIdx)
-            {
-                e1 = (k * inReal[today++]) + (oneMinusK * e1);
-                e2 = (k * e1) + (oneMinusK * e2);
-                e3 = (k * e2) + (oneMinusK * e3);
-                e4 = (k * e3) + (oneMinusK * e4);
-                e5 = (k * e4) + (oneMinusK * e5);
-                e6 = (k * e5) + (oneMinusK * e6);
-                outReal[outIdx++] = (c1 * e6) + (c2 * e5) + (c3 * e4) + (c4 * e3);
-            }
-
-            outBegIdx = startIdx;
-            outNBElement = outIdx;
-            return RetCode.Success;
+            double v2 = optInVFactor * optInVFactor;
+            double c1 = -(v2 * optInVFactor);
+            double c2 = 3.0 * (v2 - c1);
+            double c3 = (-6.0 * v2) - (3.0 * (optInVFactor - c1));
+            double c4 = 1.0 + (3.0 * optInVFactor) - c1 + (3.0 * v2);
+            return Combine(startIdx, endIdx, inReal, optInTimePeriod, new double[] { 0.0, 0.0, c4, c3, c2, c1 },
+                out outBegIdx, out outNBElement, outReal);
         }
 
         #endregion
@@ -344,41 +141,16 @@ namespace TicTacTec.TA.Library
         public static RetCode Trix(int startIdx, int endIdx, double[] inReal, int optInTimePeriod,
             out int outBegIdx, out int outNBElement, double[] outReal)
         {
-            outBegIdx = 0;
-            outNBElement = 0;
-            RetCode rc = CheckRange(startIdx, endIdx);
-            if (rc != RetCode.Success)
-                return rc;
-            if (inReal == null || outReal == null || optInTimePeriod < 1 || optInTimePeriod > MaxPeriod)
-                return RetCode.BadParam;
-
-            int emaLookback = optInTimePeriod - 1;
-            int totalLookback = (emaLookback * 3) + 1;
-            if (startIdx < totalLookback)
-                startIdx = totalLookback;
-            if (startIdx > endIdx)
-                return RetCode.Success;
-
-            double k = PerToK(optInTimePeriod);
-            int count = (endIdx - startIdx) + 1 + totalLookback;
-            double[] buffer = new double[count];
-            int begIdx, nbElement;
-            rc = IntEma(startIdx - totalLookback, endIdx, inReal, optInTimePeriod, k, out begIdx, out nbElement, buffer);
-            if (rc != RetCode.Success || nbElement == 0)
+            int lookback = optInTimePeriod - 1;
+            RetCode rc = Begin(ref startIdx, endIdx, optInTimePeriod, 1, (lookback * 3) + 1, out outBegIdx, out outNBElement,
+                inReal, outReal);
+            if (rc != RetCode.Success || startIdx > endIdx)
                 return rc;
 
-            // The second and third smoothing work on the packed output of the one before.
-            double[] second = new double[nbElement];
-            rc = IntEma(0, nbElement - 1, buffer, optInTimePeriod, k, out begIdx, out nbElement, second);
-            if (rc != RetCode.Success || nbElement == 0)
-                return rc;
-            double[] third = new double[nbElement];
-            rc = IntEma(0, nbElement - 1, second, optInTimePeriod, k, out begIdx, out nbElement, third);
-            if (rc != RetCode.Success || nbElement == 0)
-                return rc;
-
+            // The smoothing starts a day early: each rate of change needs the day before.
+            double[] third = EmaStages(startIdx - 1, endIdx, inReal, optInTimePeriod, 3)[2];
             int outIdx = 0;
-            for (int i = 1; i < nbElement; i++)
+            for (int i = 1; i < third.Length; i++)
             {
                 double previous = third[i - 1];
                 outReal[outIdx++] = previous != 0.0 ? ((third[i] / previous) - 1.0) * 100.0 : 0.0;
@@ -396,20 +168,10 @@ namespace TicTacTec.TA.Library
         public static RetCode Mfi(int startIdx, int endIdx, double[] inHigh, double[] inLow, double[] inClose,
             double[] inVolume, int optInTimePeriod, out int outBegIdx, out int outNBElement, double[] outReal)
         {
-            outBegIdx = 0;
-            outNBElement = 0;
-            RetCode rc = CheckRange(startIdx, endIdx);
-            if (rc != RetCode.Success)
+            RetCode rc = Begin(ref startIdx, endIdx, optInTimePeriod, 2, optInTimePeriod, out outBegIdx, out outNBElement,
+                inHigh, inLow, inClose, inVolume, outReal);
+            if (rc != RetCode.Success || startIdx > endIdx)
                 return rc;
-            if (inHigh == null || inLow == null || inClose == null || inVolume == null || outReal == null
-                || optInTimePeriod < 2 || optInTimePeriod > MaxPeriod)
-                return RetCode.BadParam;
-
-            int lookbackTotal = optInTimePeriod;
-            if (startIdx < lookbackTotal)
-                startIdx = lookbackTotal;
-            if (startIdx > endIdx)
-                return RetCode.Success;
 
             double[] positive = new double[optInTimePeriod];
             double[] negative = new double[optInTimePeriod];
@@ -417,7 +179,7 @@ namespace TicTacTec.TA.Library
             double posSumMF = 0.0;
             double negSumMF = 0.0;
 
-            int today = startIdx - lookbackTotal;
+            int today = startIdx - optInTimePeriod;
             double prevValue = (inHigh[today] + inLow[today] + inClose[today]) / 3.0;
             today++;
 
@@ -449,13 +211,84 @@ namespace TicTacTec.TA.Library
 
         #region Helpers
 
-        private static RetCode CheckRange(int startIdx, int endIdx)
+        /// <summary>
+        /// Checks the range, the arrays and the period, sets no result yet and moves startIdx past
+        /// the warm-up (lookback). Nothing is left to compute when startIdx then lies after endIdx.
+        /// </summary>
+        private static RetCode Begin(ref int startIdx, int endIdx, int optInTimePeriod, int minPeriod, int lookback,
+            out int outBegIdx, out int outNBElement, params double[][] arrays)
         {
+            outBegIdx = 0;
+            outNBElement = 0;
             if (startIdx < 0)
                 return RetCode.OutOfRangeStartIndex;
             if (endIdx < 0 || endIdx < startIdx)
                 return RetCode.OutOfRangeEndIndex;
+            foreach (double[] array in arrays)
+            {
+                if (array == null)
+                    return RetCode.BadParam;
+            }
+            if (optInTimePeriod < minPeriod || optInTimePeriod > MaxPeriod)
+                return RetCode.BadParam;
+            if (startIdx < lookback)
+                startIdx = lookback;
             return RetCode.Success;
+        }
+
+        /// <summary>
+        /// Sum of factors[s] times the exponential stage s (stage 0 the EMA of the input, each
+        /// further stage the EMA of the one before), from the day all stages are warmed up.
+        /// </summary>
+        private static RetCode Combine(int startIdx, int endIdx, double[] inReal, int optInTimePeriod, double[] factors,
+            out int outBegIdx, out int outNBElement, double[] outReal)
+        {
+            int stages = factors.Length;
+            int lookback = optInTimePeriod - 1;
+            RetCode rc = Begin(ref startIdx, endIdx, optInTimePeriod, 2, lookback * stages, out outBegIdx, out outNBElement,
+                inReal, outReal);
+            if (rc != RetCode.Success || startIdx > endIdx)
+                return rc;
+
+            double[][] stage = EmaStages(startIdx, endIdx, inReal, optInTimePeriod, stages);
+            int count = stage[stages - 1].Length;
+            for (int j = 0; j < count; j++)
+            {
+                double sum = 0.0;
+                for (int s = 0; s < stages; s++)
+                    sum += factors[s] * stage[s][j + ((stages - 1 - s) * lookback)];
+                outReal[j] = sum;
+            }
+
+            outBegIdx = startIdx;
+            outNBElement = count;
+            return RetCode.Success;
+        }
+
+        /// <summary>
+        /// Chained exponential averages, stage 0 of the input, each further stage of the one
+        /// before, each seeded with the simple average of its first values. Element j of stage s
+        /// belongs to input index startIdx - (stages - 1 - s) * (period - 1) + j; startIdx must
+        /// leave room for the warm-up of all stages.
+        /// </summary>
+        private static double[][] EmaStages(int startIdx, int endIdx, double[] inReal, int optInTimePeriod, int stages)
+        {
+            int lookback = optInTimePeriod - 1;
+            double k = PerToK(optInTimePeriod);
+            double[][] stage = new double[stages][];
+            double[] source = inReal;
+            int from = startIdx - ((stages - 1) * lookback);
+            int to = endIdx;
+            for (int s = 0; s < stages; s++)
+            {
+                stage[s] = new double[to - from + 1];
+                int begIdx, nbElement;
+                IntEma(from, to, source, optInTimePeriod, k, out begIdx, out nbElement, stage[s]);
+                source = stage[s];
+                from = lookback;
+                to = nbElement - 1;
+            }
+            return stage;
         }
 
         private static double PerToK(int period)
