@@ -415,8 +415,8 @@ namespace CIndicators
 			{
 				CheckIndicator();
 
-				// The close values are copied only while the cache is empty. Once filled, this
-				// list is returned as it is.
+				// The close values are copied only while the cache is empty (as Evaluate leaves
+				// it). Once filled, this list is returned as it is.
 				if (valuesFloatHidden.Count < 1)
 				{
 					for (int i = 0; i < values.Count; i++)
@@ -547,6 +547,7 @@ namespace CIndicators
 				// Values are cleared first, so a failed evaluation leaves an empty series rather
 				// than stale data.
 				values.Clear();
+				valuesFloatHidden.Clear();
 
 				switch (indicatorType)
 				{

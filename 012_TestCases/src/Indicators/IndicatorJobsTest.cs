@@ -80,7 +80,7 @@ namespace TestCases.Indicators
 
 		/// <summary>
 		/// Every built-in indicator computes one value a quote; one is kept under
-		/// &lt;share&gt;\Indicators and read back; re-evaluating keeps the values.
+		/// &lt;share&gt;\Indicators and read back; re-evaluating follows the quotes.
 		/// </summary>
 		[Test] public void ComputeSaveReadBack()
 		{
@@ -104,10 +104,12 @@ namespace TestCases.Indicators
 			Assert.AreNotSame(wma, readBack);
 			Assert.AreEqual(wma.ValuesFloat, readBack.ValuesFloat);
 
+			// the last close 6 higher: the weighted average (weight 5 of 15) rises by 2
 			double last = wma.ValuesFloat[39];
+			dc.SeriesClose[39] += 6;
 			dc.ReEvaluates();
 			Assert.AreEqual(40, wma.Values.Count);
-			Assert.AreEqual(last, wma.ValuesFloat[39], 1e-9);
+			Assert.AreEqual(last + 2, wma.ValuesFloat[39], 1e-9);
 		}
 
 		/// <summary>
