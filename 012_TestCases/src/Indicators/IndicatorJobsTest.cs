@@ -70,7 +70,7 @@ namespace TestCases.Indicators
 
 		[Test] public void ListIndicators()
 		{
-			NewShare("IndList", 5, i => 100);
+			Assert.IsNotNull(ProgramContext.Instance);
 			SaveTemplate("ListedTemplate", false, Element(Operators.Add, 1, Operators.Multiply, "CLOSE", 0));
 			var names = IndEvaluator.IndicatorsAvailableNames;
 			foreach (string name in new string[] { "OPEN", "VOLUME", "RSI", "TRIX", "ListedTemplate" })

@@ -106,5 +106,35 @@ namespace TestCases.Indicators
 				Assert.AreEqual((3 - x) * (2 / x) / (1 + x) - 2 * x, composed[i], 1e-9, "at " + i);
 			}
 		}
+
+		/// <summary>
+		/// Elements of a function of an indicator, "MovingAverageF3(CLOSE)", and of another
+		/// share of the trade economy: "+ EMA3 of the closes + the other share".
+		/// </summary>
+		[Test] public void ComposedFunctionAndShare()
+		{
+			IDataClass other = IndicatorJobsTest.NewShare("RuleOther", closes.Length, i => 10 * closes[i]);
+			IDataClass dc = IndicatorJobsTest.NewShare("RuleFunction", closes.Length, i => closes[i]);
+			IndicatorElement ma = IndicatorJobsTest.Element(Operators.Add, 1, Operators.Multiply, "CLOSE", 0);
+			ma.IndicatorFunction = "MovingAverageF";
+			ma.IndicatorFunctionInterval = 3;
+			IndicatorElement share = IndicatorJobsTest.Element(Operators.Add, 1, Operators.Multiply, "RuleOther", 0);
+			share.IsShare = true;
+			IndicatorJobsTest.SaveTemplate("FunctionOf", false, ma, share);
+			Portfolio portfolio = new Portfolio();
+			portfolio.ID = "RulePortfolio";
+			portfolio.DataItems.Add(other.Parent, portfolio);
+			IPortfolios portfolios = ProgramContext.Instance.TradeEconomy.Portfolios;
+			portfolios.Items.Add(portfolio);
+			IList<double> composed = Values(dc, "FunctionOf_0");
+			portfolios.Items.Remove(portfolio);
+			double ema = closes[0];
+			for (int i = 0; i < closes.Length; i++)
+			{
+				if (i > 0)
+					ema = 0.5 * closes[i] + 0.5 * ema;
+				Assert.AreEqual(ema + 10 * closes[i], composed[i], 1e-9, "at " + i);
+			}
+		}
 	}
 }
