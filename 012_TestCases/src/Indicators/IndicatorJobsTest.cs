@@ -88,14 +88,18 @@ namespace TestCases.Indicators
 			foreach (IIndicator builtIn in IndEvaluator.GetIndicatorsBuiltIn())
 			{
 				if (builtIn.NameBase == "InterestCB")
-					continue;
+					continue;	// needs the economy's statuses: EconomyIndicatorsTest
 				IIndicator ind = dc.CreateIndicator(builtIn.NameBase + "_5");
 				Assert.AreEqual(40, ind.Values.Count, builtIn.NameBase);
 			}
 			IIndicator wma = dc.Get_Indicator_ByName("MovingAverageWeighted_5");
-			string file = ((Indicator)wma).Path + "\\MovingAverageWeighted_5.xml";
+			string file = ((IXMLSerializable)dc).Path + "\\IndKeep\\Indicators\\MovingAverageWeighted_5.xml";
 			Assert.IsTrue(File.Exists(file.Replace('\\', '/')), file);
 
+			// the last close 6 higher: the kept values are read back as they were; re-evaluated,
+			// the weighted average (weight 5 of 15) rises by 2
+			double last = wma.ValuesFloat[39];
+			dc.SeriesClose[39] += 6;
 			Indicator template = new Indicator();
 			template.NameBase = "MovingAverageWeighted";
 			template.Interval = 5;
@@ -103,10 +107,6 @@ namespace TestCases.Indicators
 			IIndicator readBack = IndEvaluator.Indicator_XMLOrEvaluate(template);
 			Assert.AreNotSame(wma, readBack);
 			Assert.AreEqual(wma.ValuesFloat, readBack.ValuesFloat);
-
-			// the last close 6 higher: the weighted average (weight 5 of 15) rises by 2
-			double last = wma.ValuesFloat[39];
-			dc.SeriesClose[39] += 6;
 			dc.ReEvaluates();
 			Assert.AreEqual(40, wma.Values.Count);
 			Assert.AreEqual(last + 2, wma.ValuesFloat[39], 1e-9);
