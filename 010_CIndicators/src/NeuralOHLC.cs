@@ -74,12 +74,12 @@ namespace CIndicators
                 if (res > 0)
                 {
                     tmp = tmp * 1.2f;
-                    values.Add(new QuoteBase(DataClassDates[i], tmp));
+                    values.Add(new QuoteBase(DataClassDates[i + neuralValuesFromPast + intervalPrognosis], tmp));
                 }
                 else
                 {
                     tmp = tmp * 0.8f;
-                    values.Add(new QuoteBase(DataClassDates[i], tmp));
+                    values.Add(new QuoteBase(DataClassDates[i + neuralValuesFromPast + intervalPrognosis], tmp));
                 }                
                 Debug.WriteLine("TrainingResults, desired " + c[i + neuralValuesFromPast + intervalPrognosis] +" --computed : " + res + " ;test: "+test.Output[0].ToString());
             }     

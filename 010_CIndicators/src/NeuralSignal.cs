@@ -69,7 +69,7 @@ namespace CIndicators
                 res=(double)trainer[i];
                 res = DeNormalizeResult(res);
                 // Stores the denormalized output, between -1 and 1, rather than a scaled close.
-                values.Add(new QuoteBase(DataClassDates[i], res));
+                values.Add(new QuoteBase(DataClassDates[i + neuralValuesFromPast + intervalPrognosis], res));
                 // The helper value printed is 21 steps after the one used as target.
                 Debug.WriteLine("TrainingResults, desired " + indicatorHelp2.Values[i + neuralValuesFromPast + intervalPrognosis].CLOSEc.ToString() + " --computed : " + res);
             }            

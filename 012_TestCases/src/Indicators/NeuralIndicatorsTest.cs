@@ -33,16 +33,19 @@ namespace TestCases.Indicators
 		/// <summary>
 		/// On quotes rising 3 % a day, NeuralOHLC predicts a rise after its window of 21 days
 		/// (the close a day later, raised by 20 %); NeuralSignal, trained on the sign of AResult
-		/// (the rise to come), gives a positive signal where that sign is positive.
+		/// (the rise to come), gives a positive signal where that sign is positive. Each value
+		/// has the date of its quote.
 		/// </summary>
 		[Test] public void NeuralIndicatorsOnRisingQuotes()
 		{
 			IDataClass dc = IndicatorJobsTest.NewShare("NeuralShare", 40, i => 100 * Math.Pow(1.03, i));
-			IList<double> ohlc = dc.CreateIndicator("NeuralOHLC_5").ValuesFloat;
-			IList<double> signal = dc.CreateIndicator("NeuralSignal_5").ValuesFloat;
+			IIndicator neuralOHLC = dc.CreateIndicator("NeuralOHLC_5");
+			IIndicator neuralSignal = dc.CreateIndicator("NeuralSignal_5");
+			IList<double> ohlc = neuralOHLC.ValuesFloat;
+			IList<double> signal = neuralSignal.ValuesFloat;
 			IList<double> aresult = dc.CreateIndicator("AResult_5").ValuesFloat;
-			Assert.AreEqual(40, ohlc.Count);
-			Assert.AreEqual(40, signal.Count);
+			Assert.AreEqual(dc.SeriesTime, neuralOHLC.ValuesDateTime);
+			Assert.AreEqual(dc.SeriesTime, neuralSignal.ValuesDateTime);
 			for (int i = 22; i < 40; i++)
 				Assert.AreEqual(1.2 * 100 * Math.Pow(1.03, i), ohlc[i], 1e-3, "NeuralOHLC " + i);
 			for (int i = 21; i < 40; i++)
