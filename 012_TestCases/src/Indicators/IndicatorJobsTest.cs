@@ -19,7 +19,7 @@ namespace TestCases.Indicators
 		/// </summary>
 		public static IDataClass NewShare(string id, int n, Func<int, double> closeOf)
 		{
-			IProgramContext pc = ProgramContext.Instance;
+			Assert.IsNotNull(ProgramContext.Instance);	// the run's data folder
 			DataClassDaily dc = new DataClassDaily();
 			dc.ID = id;
 			DataItem di = new DataItem();
@@ -42,9 +42,10 @@ namespace TestCases.Indicators
 		}
 
 		/// <summary>
-		/// Saves a composed-indicator template of the elements under IndicatorsComposed.
+		/// Saves a composed-indicator template of the elements under IndicatorsComposed; the
+		/// list of indicators is read again.
 		/// </summary>
-		public static IndicatorComposed SaveTemplate(string id, bool isGlobal, params IndicatorElement[] elements)
+		public static void SaveTemplate(string id, bool isGlobal, params IndicatorElement[] elements)
 		{
 			IndicatorComposed template = new IndicatorComposed();
 			template.ID = id;
@@ -54,9 +55,11 @@ namespace TestCases.Indicators
 				template.IndicatorElements.Add(element);
 			Assert.IsTrue(template.Serialize());
 			IndEvaluator.IndicatorsAvailable = null;
-			return template;
 		}
 
+		/// <summary>
+		/// The element "op factor opFactor indicator_interval", e.g. "+ 2 * MovingAverageExponential_5".
+		/// </summary>
 		public static IndicatorElement Element(Operators op, double factor, Operators opFactor, string indicator, int interval)
 		{
 			IndicatorElement element = new IndicatorElement();
