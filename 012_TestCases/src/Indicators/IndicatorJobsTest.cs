@@ -19,7 +19,7 @@ namespace TestCases.Indicators
 		/// </summary>
 		public static IDataClass NewShare(string id, int n, Func<int, double> closeOf)
 		{
-			IProgramContext pc = ProgramContext.Instance;
+			Assert.IsNotNull(ProgramContext.Instance);	// the run's data folder
 			DataClassDaily dc = new DataClassDaily();
 			dc.ID = id;
 			DataItem di = new DataItem();
@@ -42,9 +42,10 @@ namespace TestCases.Indicators
 		}
 
 		/// <summary>
-		/// Saves a composed-indicator template of the elements under IndicatorsComposed.
+		/// Saves a composed-indicator template of the elements under IndicatorsComposed; the
+		/// list of indicators is read again.
 		/// </summary>
-		public static IndicatorComposed SaveTemplate(string id, bool isGlobal, params IndicatorElement[] elements)
+		public static void SaveTemplate(string id, bool isGlobal, params IndicatorElement[] elements)
 		{
 			IndicatorComposed template = new IndicatorComposed();
 			template.ID = id;
@@ -54,9 +55,11 @@ namespace TestCases.Indicators
 				template.IndicatorElements.Add(element);
 			Assert.IsTrue(template.Serialize());
 			IndEvaluator.IndicatorsAvailable = null;
-			return template;
 		}
 
+		/// <summary>
+		/// The element "op factor opFactor indicator_interval", e.g. "+ 2 * MovingAverageExponential_5".
+		/// </summary>
 		public static IndicatorElement Element(Operators op, double factor, Operators opFactor, string indicator, int interval)
 		{
 			IndicatorElement element = new IndicatorElement();
@@ -70,7 +73,7 @@ namespace TestCases.Indicators
 
 		[Test] public void ListIndicators()
 		{
-			NewShare("IndList", 5, i => 100);
+			Assert.IsNotNull(ProgramContext.Instance);
 			SaveTemplate("ListedTemplate", false, Element(Operators.Add, 1, Operators.Multiply, "CLOSE", 0));
 			var names = IndEvaluator.IndicatorsAvailableNames;
 			foreach (string name in new string[] { "OPEN", "VOLUME", "RSI", "TRIX", "ListedTemplate" })
@@ -80,7 +83,7 @@ namespace TestCases.Indicators
 
 		/// <summary>
 		/// Every built-in indicator computes one value a quote; one is kept under
-		/// &lt;share&gt;\Indicators and read back; re-evaluating keeps the values.
+		/// &lt;share&gt;\Indicators and read back; re-evaluating follows the quotes.
 		/// </summary>
 		[Test] public void ComputeSaveReadBack()
 		{
@@ -88,14 +91,18 @@ namespace TestCases.Indicators
 			foreach (IIndicator builtIn in IndEvaluator.GetIndicatorsBuiltIn())
 			{
 				if (builtIn.NameBase == "InterestCB")
-					continue;
+					continue;	// needs the economy's statuses: EconomyIndicatorsTest
 				IIndicator ind = dc.CreateIndicator(builtIn.NameBase + "_5");
 				Assert.AreEqual(40, ind.Values.Count, builtIn.NameBase);
 			}
 			IIndicator wma = dc.Get_Indicator_ByName("MovingAverageWeighted_5");
-			string file = ((Indicator)wma).Path + "\\MovingAverageWeighted_5.xml";
+			string file = ((IXMLSerializable)dc).Path + "\\IndKeep\\Indicators\\MovingAverageWeighted_5.xml";
 			Assert.IsTrue(File.Exists(file.Replace('\\', '/')), file);
 
+			// the last close 6 higher: the kept values are read back as they were; re-evaluated,
+			// the weighted average (weight 5 of 15) rises by 2
+			double last = wma.ValuesFloat[39];
+			dc.SeriesClose[39] += 6;
 			Indicator template = new Indicator();
 			template.NameBase = "MovingAverageWeighted";
 			template.Interval = 5;
@@ -103,11 +110,9 @@ namespace TestCases.Indicators
 			IIndicator readBack = IndEvaluator.Indicator_XMLOrEvaluate(template);
 			Assert.AreNotSame(wma, readBack);
 			Assert.AreEqual(wma.ValuesFloat, readBack.ValuesFloat);
-
-			double last = wma.ValuesFloat[39];
 			dc.ReEvaluates();
 			Assert.AreEqual(40, wma.Values.Count);
-			Assert.AreEqual(last, wma.ValuesFloat[39], 1e-9);
+			Assert.AreEqual(last + 2, wma.ValuesFloat[39], 1e-9);
 		}
 
 		/// <summary>
