@@ -1051,8 +1051,7 @@ namespace GalriNix
 		public void DoMenuShowTradeEvents(bool simulationPortfolio)
 		{
 			SelectTabPageAndSetProgramContext(ViewsAvailable.UserTradeView.ToString());
-			System.Windows.Forms.ListView listview = gridTrade as System.Windows.Forms.ListView;
-			listview.Items.Clear();
+			gridTrade.ClearGridRows();
 			gridTrade.CreateGrid(GridTypes.TRADEEVENTS, true);
 		}
 

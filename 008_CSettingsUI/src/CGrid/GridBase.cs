@@ -578,7 +578,7 @@ namespace CGrid
 							cellVal.View = views[2];
 							grid1[grid1.RowsCount - 1, 2] = cellVal;
 							
-							if(val.GetType().BaseType != typeof(ArrayList))
+							if(val == null || val.GetType().BaseType != typeof(ArrayList))
 							{
 								grid1[grid1.RowsCount - 1, 2].Value = val;
 								row[2] = cell_name;

@@ -16,8 +16,8 @@ namespace CGrid
 		}
 
 		/// <summary>
-		/// Fills one row per share of the portfolio: name and ID, then the share's web quote, or else
-		/// its last intraday quote. Creates the grid for GridTypes.INTRADAY if it is not created yet.
+		/// Fills one row per share of the portfolio: name and ID, then the share's web quote once filled,
+		/// or else its last intraday quote. Creates the grid for GridTypes.INTRADAY if it is not created yet.
 		/// </summary>
 		/// <returns>false if there is no portfolio or the grid cannot be created</returns>
 		public bool FillPortfolioGrid(IPortfolio port)
@@ -38,7 +38,8 @@ namespace CGrid
 					continue;
 				AddRow_Single(di, false);
 
-				object quote = di.QuoteWeb;
+				// the web quote only once it has been filled (its date set)
+				object quote = di.QuoteWeb.DATE != DateTime.MinValue ? di.QuoteWeb : null;
 				if(quote == null && di.DataClass != null && di.DataClass.DataClassIntraday != null)
 				{
 					IListQuotes quotes = di.DataClass.DataClassIntraday.QuoteCollection;

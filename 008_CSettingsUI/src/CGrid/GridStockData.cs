@@ -11,42 +11,24 @@ namespace CGrid
 	/// </summary>
 	public class GridStockData : GridShareDetails, IGridStockData
 	{
-		private delegate void ShowPortfolioHandler(IPortfolio port);
-
 		public GridStockData() : base()
 		{
+			portfolioGridType = GridTypes.StockData;
 		}
 
 		/// <summary>
-		/// Shows one row per share of the portfolio: the data item's values (number, buy quote,
-		/// value, performance), then its last quote with the change coloured.
+		/// Adds the row of one share: the data item's values (number, buy quote, value,
+		/// performance), then its last quote.
 		/// </summary>
-		public override void ShowPortfolio(IPortfolio port)
+		protected override void AddShareRow(IDataItem di)
 		{
-			if(this.InvokeRequired)
-			{
-				this.Invoke(new ShowPortfolioHandler(ShowPortfolio), new object[] {port});
-				return;
-			}
-			if(!CreateGrid(GridTypes.StockData, true))
-				return;
-			if(port == null || port.DataItems == null)
-				return;
+			AddRow_Single(di, false);
 
-			for(int i = 0; i < port.DataItems.Count; i++)
+			IDataClass dc = di.DataClass;
+			if(dc != null && dc.QuoteCollection != null && dc.QuoteCollection.Count > 0)
 			{
-				IDataItem di = port.DataItems[i];
-				if(di == null)
-					continue;
-				AddRow_Single(di, false);
-
-				IDataClass dc = di.DataClass;
-				if(dc != null && dc.QuoteCollection != null && dc.QuoteCollection.Count > 0)
-				{
-					AddRow_Single_Update(dc.QuoteCollection[dc.QuoteCollection.Count - 1], Grid.RowsCount);
-				}
+				AddRow_Single_Update(dc.QuoteCollection[dc.QuoteCollection.Count - 1], Grid.RowsCount);
 			}
-			RefreshGrid();
 		}
 	}
 }
