@@ -2506,10 +2506,11 @@ namespace Quarovan.Controls
 			{
 				// The result comes from the tag rather than the caption, so translated captions do
 				// not change the returned value.
-				msgForm.DialogResult = getDialogResult(buttonTag);
-				// Must be set before Close. formClosing reads it to allow the close and to keep
+				// Must be set before the result: setting the result of a modal form already
+				// closes it under Mono. formClosing reads it to allow the close and to keep
 				// this result instead of the default button's.
 				buttonPressed = true;
+				msgForm.DialogResult = getDialogResult(buttonTag);
 				msgForm.Close();
 			}
 		}
