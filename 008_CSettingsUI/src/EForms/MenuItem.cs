@@ -26,6 +26,8 @@ namespace EForms
             : base()
         {
             this.OwnerDraw = true;
+            // Mono asks an item for its size only when a MeasureItem handler is attached.
+            this.MeasureItem += new MeasureItemEventHandler(MeasureSelf);
         }
 
         /// <summary>
@@ -102,10 +104,8 @@ namespace EForms
         /// Measures the item: icon column, text, gap and shortcut text, submenu arrow; a separator
         /// is a thin line.
         /// </summary>
-        protected override void OnMeasureItem(MeasureItemEventArgs e)
+        private void MeasureSelf(object sender, MeasureItemEventArgs e)
         {
-            base.OnMeasureItem(e);
-
             if (IsSeparator)
             {
                 e.ItemHeight = separatorHeight;
