@@ -138,17 +138,21 @@ namespace TestCases.UI.Grid
 		}
 
 		/// <summary>
-		/// The share data list: a line per quote.
+		/// "Show selected indicator values": a line per quote with the close and each computed
+		/// indicator's value.
 		/// </summary>
-		[Test] public void ShareQuotesList()
+		[Test] public void SelectedIndicatorValues()
 		{
-			IListQuotes quotes = port.DataItems[0].DataClass.QuoteCollection;
+			IDataItem di = port.DataItems[2];
+			IIndicator ema = di.DataClass.CreateIndicator("MovingAverageExponential_5");
 			ListViewShareData list = new ListViewShareData();
-			list.FillQuotes(quotes);
+			list.FillSelectedIndicators(di, false);
 
+			IListQuotes quotes = di.DataClass.QuoteCollection;
 			Assert.AreEqual(quotes.Count, list.Items.Count);
-			Assert.AreEqual(quotes[0].DATE.ToShortDateString(), list.Items[0].Text);
-			Assert.AreEqual(quotes[0].CLOSEc.ToString("0.00"), list.Items[0].SubItems[4].Text);
+			Assert.AreEqual(ema.ID, list.Columns[2].Text);
+			Assert.AreEqual(quotes[9].CLOSEc.ToString("0.00"), list.Items[9].SubItems[1].Text);
+			Assert.AreEqual(ema.Values[9].CLOSEc.ToString("0.00"), list.Items[9].SubItems[2].Text);
 		}
 
 		/// <summary>
