@@ -23,12 +23,23 @@ namespace TestCases
 		public void CreateDataFolder()
 		{
 			PathBin = Path.Combine(Path.GetTempPath(), "galrinix_test_" + Guid.NewGuid().ToString("N")) + "/";
-			string economyDir = PathBin + "Data/Default/TradeEconomy";
-			Directory.CreateDirectory(economyDir);
-			File.WriteAllText(economyDir + "/CentralBank.xml", "<?xml version=\"1.0\"?>\n<TradeEconomy><ID>CentralBank</ID></TradeEconomy>\n");
 			// A fresh key: no Excel workbook of an earlier run is opened at start.
 			try { ProgramContext.Reg_ResetLastPath(); }
 			catch (ArgumentException) { }
+			StoreEconomy();
+		}
+
+		/// <summary>
+		/// Points the registry's last path at the run's folder and stores the trade economy there
+		/// again where a test has removed it, so that the next program context opens without the
+		/// first-start message box.
+		/// </summary>
+		public static void StoreEconomy()
+		{
+			string economyDir = PathBin + "Data/Default/TradeEconomy";
+			Directory.CreateDirectory(economyDir);
+			if (!File.Exists(economyDir + "/CentralBank.xml"))
+				File.WriteAllText(economyDir + "/CentralBank.xml", "<?xml version=\"1.0\"?>\n<TradeEconomy><ID>CentralBank</ID></TradeEconomy>\n");
 			ProgramContext.Reg_SaveLastPath(PathBin, "Default");
 		}
 

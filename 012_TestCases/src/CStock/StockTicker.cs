@@ -12,7 +12,7 @@ namespace CStock
 	/// Summary description for StockTicker.
 	/// </summary>
 	/// 
-	[TestFixture] public class StockTicker
+	[TestFixture, Category("Web")] public class StockTicker
 	{
 		private string       _symbols;
 		private string       _path;

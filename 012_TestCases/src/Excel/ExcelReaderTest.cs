@@ -34,12 +34,14 @@ namespace TestCases.Excel
         }
 
         [Test]
+        [Category("NeedsData")]
         public void ReadCBook1xls()
         {
             this.excelReader.Read_C_book1_xls();
         }
 
         [Test]
+        [Category("NeedsData")]
         public void Update_DAX_FromExel()
         {
             // Absolute path; when the file is absent the read fails and the test passes without
@@ -55,6 +57,7 @@ namespace TestCases.Excel
         }
 
         [Test]
+        [Category("NeedsData")]
         public void Update_DowJones_FromExel()
         {
             string fileName = @"c:\DowJones.xls";
@@ -68,6 +71,7 @@ namespace TestCases.Excel
         }
 
         [Test]
+        [Category("NeedsData")]
         public void Update_Bonds_FromExel()
         {
             string fileName = @"c:\Bonds.xls";
@@ -79,6 +83,7 @@ namespace TestCases.Excel
         }
 
         [Test]
+        [Category("NeedsData")]
         public void CreatePortfolio_DAX_FromExcel()
         {
             string fileName = @"c:\DAX.xls";
@@ -90,6 +95,7 @@ namespace TestCases.Excel
         }
 
         [Test]
+        [Category("NeedsData")]
         public void GetSingleShareValue_Siemens()
         {
             // The tests below do nothing and pass when the simple simulation sheet cannot be read.
@@ -98,6 +104,7 @@ namespace TestCases.Excel
         }
 
         [Test]
+        [Category("NeedsData")]
         public void GetPortfolios()
         {
             if (this.excelReader.ReadExcelFile_SetDataSet(this.excelFileName))
@@ -105,6 +112,7 @@ namespace TestCases.Excel
         }
 
         [Test]
+        [Category("NeedsData")]
         public void GetTraders()
         {
             if (this.excelReader.ReadExcelFile_SetDataSet(this.excelFileName))
@@ -112,6 +120,7 @@ namespace TestCases.Excel
         }
 
         [Test]
+        [Category("NeedsData")]
         public void GetOrders()
         {
             if (this.excelReader.ReadExcelFile_SetDataSet(this.excelFileName))
@@ -121,6 +130,7 @@ namespace TestCases.Excel
         }
 
         [Test]
+        [Category("NeedsData")]
         public void GetAssets()
         {
             if (this.excelReader.ReadExcelFile_SetDataSet(this.excelFileName))
@@ -130,6 +140,7 @@ namespace TestCases.Excel
         }
 
         [Test]
+        [Category("NeedsData")]
         public void GetDeposits()
         {
             if (this.excelReader.ReadExcelFile_SetDataSet(this.excelFileName))
@@ -139,6 +150,7 @@ namespace TestCases.Excel
         }
 
         [Test]
+        [Category("NeedsData")]
         public void GetEconomy()
         {
             if (this.excelReader.ReadExcelFile_SetDataSet(this.excelFileName))
@@ -146,6 +158,7 @@ namespace TestCases.Excel
         }
 
         [Test]
+        [Category("NeedsData")]
         public void Context_Open_Save()
         {
             if (this.excelReader.ReadExcelFile_SetDataSet(this.excelFileName))
@@ -171,6 +184,7 @@ namespace TestCases.Excel
             this.programContext.Delete();
         }
         [Test]
+        [Category("NeedsData")]
         public void ChangeEconomyPath_NewTest()
         {
             if (this.excelReader.ReadExcelFile_SetDataSet(this.excelFileName))
@@ -183,6 +197,7 @@ namespace TestCases.Excel
         }
 
         [Test]
+        [Category("NeedsData")]
         public void CreateEconomy_NewTest_WithRandomShareData()
         {
             if (this.excelReader.ReadExcelFile_SetDataSet(this.excelFileName))

@@ -11,6 +11,7 @@ namespace TestCases.Excel
     /// days and writes the results back through the context.
     /// </summary>
     [TestFixture]
+    [Category("NeedsData")]
     public class Excel_EconomySimulations : ProgramContext_TestCases
     {
         #region Public Methods and Operators

@@ -16,6 +16,8 @@ namespace TestCases.Indicators
 		[SetUp] public void Init() 
 		{
 			DataClassTest dataClassTest = new DataClassTest();
+			dataClassTest.DataClassTestSetup();
+			Assert.IsTrue(dataClassTest.DataClassFactory.Create_TestData());
 			dataClass = (dataClassTest.DataClassFactory.StockObjectBase as IDataClass);
 		}
 
@@ -49,6 +51,8 @@ namespace TestCases.Indicators
 			if (o != null) 
 			{
 				indicator = o as Indicator;
+				// The parent is not stored with the indicator.
+				indicator.Parent = dataClass;
 				Debug.WriteLine(indicator.Values.Count.ToString());
 			}
 		}

@@ -33,6 +33,7 @@ namespace TestCases.Indicators
         public void Init()
         {
             DataClassTest dataClassTest = new DataClassTest();
+            dataClassTest.DataClassTestSetup();
             // The "as" cast gives null if the factory object is not an IDataClass, which makes the
             // indicator tests fail on use.
             this.dataClass = ((IFactory)dataClassTest.DataClassFactory).StockObjectBase as IDataClass;

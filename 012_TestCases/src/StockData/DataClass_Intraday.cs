@@ -75,8 +75,10 @@ namespace TestCases.StockData
         [Test]
         public void DeSerialize_TestCaseShare()
         {
-            // The ID is reset first because deserializing looks up the stored object by this ID.
+            // The ID is reset first because deserializing looks up the stored object by this ID;
+            // the object is stored first, so that there is one to read.
             this.dataClassFactory.StockObjectBase.ID = shareName;
+            this.dataClassFactory.Serialize();
             Assert.IsTrue(this.dataClassFactory.DeSerialize());
         }
 

@@ -26,6 +26,7 @@ namespace TestCases.StockData
 
 			DataClassTest dataClassTest = 
 				new DataClassTest();
+			dataClassTest.DataClassTestSetup();
 
 			IDataClass dataClass = 
 				(dataClassTest.DataClassFactory.StockObjectBase) as IDataClass;

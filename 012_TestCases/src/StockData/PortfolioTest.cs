@@ -31,6 +31,7 @@ namespace TestCases.StockData
 		{
 			// make sure a datafile exists for testing
 			DataClassTest dataClassTest = new DataClassTest();
+			dataClassTest.DataClassTestSetup();
 
 			int numberOfDataValues = 200;
 			IDataItem dataItem1 = 

@@ -42,7 +42,7 @@ namespace TestCases.StockData
 			System.Diagnostics.Debug.WriteLine("TimeSpan for ConfigurationTest: " + timeSpan.ToString());
 		} 
 
-		[Test] public void CreateNewProgramContext_Test()
+		[Test, Category("Modal")] public void CreateNewProgramContext_Test()
 		{
 			// create new ProgramContext
 			string id = "Test";
@@ -58,14 +58,14 @@ namespace TestCases.StockData
 			programContext.OpenLastSaved();
 		}
 
-		[Test] public void ProgramContext_OpenOrCreate_Default() 
+		[Test, Category("Modal")] public void ProgramContext_OpenOrCreate_Default() 
 		{
 			programContext = CStock.ProgramContext.CreateProgramContext(false);
 			var id = "Default";
 			programContext.ProgramContext_OpenOrCreate(id, false);
 		}
 
-		[Test] public void ProgramContext_OpenOrCreate_NewTest()
+		[Test, Category("Modal")] public void ProgramContext_OpenOrCreate_NewTest()
 		{
 			programContext = CStock.ProgramContext.CreateProgramContext(false);
 			var id = "NewTest";

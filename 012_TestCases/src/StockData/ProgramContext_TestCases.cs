@@ -19,6 +19,7 @@ namespace TestCases.StockData
         [SetUp]
         public void SetupProgramContext_TestCases()
         {
+            TestDataFolder.StoreEconomy();
             ProgramFactory programFactory = new ProgramFactory();
             programFactory.Create_TestData();
             // The "as" cast leaves programContext null if the factory object is not a

@@ -11,7 +11,7 @@ namespace TestCases.TradeSimulations
 	/// <summary>
 	/// Summary description for ShareTest.
 	/// </summary>
-	[TestFixture] public class TradeSimulationTest : TestCases.StockData.DataClassTest
+	[TestFixture, Category("NeedsData")] public class TradeSimulationTest : TestCases.StockData.DataClassTest
 	{
 		private GridBase	gridTrade ;
 

@@ -7,7 +7,7 @@ namespace TestCases.Web
 	/// <summary>
 	/// Summary description for FundamenatlDataTest.
 	/// </summary>
-	[TestFixture] 
+	[TestFixture, Category("Web")] 
 	public class FundamenatlDataTest
 	{
 		public FundamenatlDataTest()

@@ -9,7 +9,7 @@ namespace TestCases.Web
 	/// <summary>
 	/// Summary description for Nasdaq.
 	/// </summary>
-	[TestFixture] public class Nasdaq
+	[TestFixture, Category("Web")] public class Nasdaq
 	{
 		[SetUp] public void Init() {
 		}

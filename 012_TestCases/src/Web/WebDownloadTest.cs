@@ -6,7 +6,7 @@ using CStock;
 
 namespace TestCases.Web
 {     
-    [TestFixture]
+    [TestFixture, Category("Web")]
     public class WebDownloadTest
     {
         #region (Static) Helper Methods

@@ -7,7 +7,7 @@ namespace TestCases.Web
 	/// <summary>
 	/// Summary description for WebDownloadYahoo_Test.
 	/// </summary>
-	[TestFixture] public class WebDownloadYahoo_Test : TestCases.StockData.ProgramContext_TestCases 
+	[TestFixture, Category("Web")] public class WebDownloadYahoo_Test : TestCases.StockData.ProgramContext_TestCases 
 	{
 		public WebDownloadYahoo_Test()
 		{

@@ -5,7 +5,7 @@ namespace TestCases.UI.Chart
 	using CGraph;
 	using NUnit.Framework;
 
-	[TestFixture] public class LinePlot
+	[TestFixture, Category("Modal")] public class LinePlot
 	{
 		ArrayList yAxisArray;
 		ArrayList xAxisArray;

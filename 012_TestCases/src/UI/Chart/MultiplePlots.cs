@@ -10,11 +10,9 @@ using NUnit.Framework;
 namespace TestCases.UI.Chart
 {
 	/// <summary>
-	/// Uses the chart window built in SharePlotTest's constructor. NUnit makes one fixture
-	/// instance, so tests here reuse whatever window the previous test left. Only
-	/// Bollinger_Volume_Old rebuilds it.
+	/// Uses the chart window built in SharePlotTest's SetUp, a fresh one for every test.
 	/// </summary>
-	[TestFixture] public class MultiplePlots : SharePlotTest
+	[TestFixture, Category("Modal")] public class MultiplePlots : SharePlotTest
 	{
 		[SetUp] public void Init() {}
 

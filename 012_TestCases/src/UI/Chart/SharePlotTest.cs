@@ -10,17 +10,17 @@ namespace TestCases.UI.Chart
 	using TestCases.StockData;
 
 	/// <summary>
-	/// The chart window and a 200-value data item are built once per fixture instance in the
-	/// constructor, not before each test.
+	/// The chart window and a 200-value data item are built before each test, after the program
+	/// context and the data class factory.
 	/// </summary>
-	[TestFixture] public class SharePlotTest : DataClassTest
+	[TestFixture, Category("Modal")] public class SharePlotTest : DataClassTest
 	{
 		ArrayList yAxisArray;
 		ArrayList xAxisArray;
 		protected ChartWindow chartWindow;
 		IDataItem dataItem;
 
-		public SharePlotTest() 
+		[SetUp] public void SharePlotTestSetup() 
 		{
 			CreateChartWithProgramContext();
 		}

@@ -8,6 +8,7 @@ namespace TestCases.UI.Dialogs
     /// Opens a modal window, so a user has to close it before the test can finish.
     /// </summary>
     [TestFixture]
+    [Category("Modal")]
     public class ChartTest
     {
         #region Fields

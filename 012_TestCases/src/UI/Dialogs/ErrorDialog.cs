@@ -3,6 +3,7 @@ namespace TestCases.UI.Dialogs
     using NUnit.Framework;
 
     [TestFixture]
+    [Category("Modal")]
     public class ErrorDialog
     {
         #region Public Methods
@@ -15,7 +16,7 @@ namespace TestCases.UI.Dialogs
         [Test]
         public void Show()
         {
-            ErrorDialogTest dialog = new ErrorDialogTest();
+            CStock.ErrorDialog dialog = new CStock.ErrorDialog();
             // Modal; blocks the test run until a user closes the dialog.
             dialog.ShowDialog();
         }

@@ -7,7 +7,7 @@ using TestCases.StockData;
 
 namespace TestCases.UI.Dialogs
 {
-	[TestFixture] public class ExcelReaderDialogTest : ProgramContext_TestCases
+	[TestFixture, Category("Modal")] public class ExcelReaderDialogTest : ProgramContext_TestCases
 	{
 		ExcelReader excelReader;
 

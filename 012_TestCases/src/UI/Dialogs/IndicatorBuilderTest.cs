@@ -12,7 +12,7 @@ namespace TestCases.UI.Dialogs
 		DialogIndicatorBuilder DialogIndicatorBuilder;
 		[SetUp] public void Init() {}
 
-		[Test] public void Show()
+		[Test, Category("Modal")] public void Show()
 		{
 			DialogIndicatorBuilder = new DialogIndicatorBuilder(programContext);
 			// ShowDialog is modal, so the test blocks until the dialog is closed by hand.

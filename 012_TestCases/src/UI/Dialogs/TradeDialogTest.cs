@@ -7,7 +7,7 @@ using TestCases.StockData;
 
 namespace TestCases.UI.Dialogs
 {
-	[TestFixture] public class TradeDialogTest : ProgramContext_TestCases
+	[TestFixture, Category("Modal")] public class TradeDialogTest : ProgramContext_TestCases
 	{
 		[SetUp] public void Init() {}
 

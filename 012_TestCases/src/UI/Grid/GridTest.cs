@@ -21,7 +21,7 @@ namespace TestCases.UI.Grid
 			gridWindow = new GridWindow();
 		}
 
-		[Test] public void Quotes()
+		[Test, Category("Modal")] public void Quotes()
 		{
 			gridWindow.GridBase.CreateGrid(CUtil.GridTypes.ShareValuesWithVolumne, true);
 
@@ -50,13 +50,13 @@ namespace TestCases.UI.Grid
 			gridWindow.ShowDialog();  
 		}
 
-		[Test] public void ShareDetails()
+		[Test, Category("Modal")] public void ShareDetails()
 		{
 			gridWindow.GridBase.CreateGrid(CUtil.GridTypes.Profile, true);
 			gridWindow.ShowDialog();  
 		}
 
-		[Test] public void TradeSystem_SingleLine()
+		[Test, Category("Modal")] public void TradeSystem_SingleLine()
 		{
 			// One row for the whole trading system here; TradeSystem below adds a row per property
 			// instead.
@@ -68,7 +68,7 @@ namespace TestCases.UI.Grid
 			gridWindow.GridBase.AddRow_Single(tsFactory.StockObjectBase, false);
 			gridWindow.ShowDialog();
 		}
-		[Test] public void TradeSystem()
+		[Test, Category("Modal")] public void TradeSystem()
 		{
 			gridWindow.GridBase.CreateGrid(CUtil.GridTypes.TraderSystem, true);
 

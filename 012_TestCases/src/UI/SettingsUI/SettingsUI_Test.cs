@@ -21,7 +21,7 @@ namespace TestCases.UI.SettingsUI
 		string	tradeSystem = "TestTrader";
 		string	traderEconomyProfile = "EconomyProfile";
 
-		[Test] public void Settings_Sample()
+		[Test, Category("Modal")] public void Settings_Sample()
 		{
 			Settings	s = new Settings() ;
 			SettingsTestForm	form = new SettingsTestForm() ;
