@@ -49,6 +49,7 @@ namespace CStock
 		private string expiry;
 		private string externalID;
 		private string profileName;
+		private IProfile profile;
 		private string symbol_Intraday;
 		private IList<TradeEvent> tradeEventsList;
 
@@ -449,11 +450,17 @@ namespace CStock
 		public string ProfileName
 		{
 			get { return this.profileName; }
-			set { this.profileName = value; }
+			set
+			{
+				if (value != this.profileName)
+					this.profile = null;
+				this.profileName = value;
+			}
 		}
 
 		/// <summary>
-		/// The chart profile named by ProfileName; the default profile when the name is not set
+		/// The chart profile named by ProfileName (read once, again after the name changes); the
+		/// default profile when the name is not set
 		/// </summary>
 		[XmlIgnore]
 		[Browsable(false)]
@@ -461,14 +468,16 @@ namespace CStock
 		{
 			get
 			{
+				if (this.profile != null)
+					return this.profile;
 				if (string.IsNullOrEmpty(this.profileName))
 				{
 					IProfile pDefault = CStock.Profile.GetProfileDefault();
 					if (pDefault != null)
 						this.profileName = pDefault.ID;
-					return pDefault;
+					return this.profile = pDefault;
 				}
-				return CStock.Profile.GetProfileByName(this.profileName);
+				return this.profile = CStock.Profile.GetProfileByName(this.profileName);
 			}
 		}
 

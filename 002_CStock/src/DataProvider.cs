@@ -131,6 +131,20 @@ namespace CStock {
             return ((IXMLSerializable) myDataClass).DeSerialize(ref o);
         }
 
+        /// <summary>
+        /// Reads the stored data into a new object handed back through o. Where o is this data
+        /// provider (or null), as its callers pass it, this one takes the quotes read as well.
+        /// </summary>
+        public override bool DeSerialize(ref object o) {
+            object self = o;
+            if (!base.DeSerialize(ref o)) return false;
+            if (self == null || self == this) {
+                ResetCollections();
+                SetSeriesFromQuoteCollection(((IDataProvider) o).QuoteCollection);
+            }
+            return true;
+        }
+
         public double QuoteCurrent {
             get {
                 if (seriesClose != null && seriesClose.Count > 0) {

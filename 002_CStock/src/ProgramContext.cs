@@ -1061,11 +1061,11 @@ namespace CStock
 		/// <returns></returns>
 		public bool SetNewPath_ID(String myPath, String myID)
 		{
-			path = myPath;
+			path = myPath + "\\Data\\" + myID;
 			iD = myID;
 
 			// set new configuration path
-			if(configuration.SetNewPath(path + "\\Data\\" + iD))
+			if(configuration.SetNewPath(path))
 			{
 				//set in instance - does not care for creating new configuration if not
 				// available yet

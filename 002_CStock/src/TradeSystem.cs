@@ -305,9 +305,7 @@ namespace CStock
 				}
 				TradeSystem ts = obj as TradeSystem;
 				if (ts == null) return null;
-				// Under Mono the folder separator can be '/', which SetIDFromLongFileName does not
-				// split on.
-				ts.SetIDFromLongFileName(fullPath.Replace('/', '\\'));
+				ts.SetIDFromLongFileName(fullPath);
 				ts.fileName = ts.iD + ".xml";
 				if (ts.optimizationResults == null)
 					ts.optimizationResults = new List<IOptimizationResult>();

@@ -45,7 +45,7 @@ namespace CStock
 			string[] arrItems;
 			string fileNew;
 			string[] arrFileItems;
-			arrItems = fileName.Split(new char[]{'\\'},100);
+			arrItems = fileName.Split(new char[]{'\\','/'},100);
 			fileNew = arrItems[arrItems.GetLength(0)-1];
 			arrFileItems = fileNew.Split(new char[]{'.'},100);
 			if (arrFileItems.GetLength(0)>0)
