@@ -170,7 +170,7 @@ namespace CStock
 		
 				// delete old file
 				iD	= value;
-				string oldFinalFileName		= path + "\\" + oldFileName + ".Xml";
+				string oldFinalFileName		= path + "\\" + oldFileName + ".xml";
 				System.Diagnostics.Debug.WriteLine("Deleting Portfolio : " + oldFinalFileName);
 				// File.Delete does not throw when the file does not exist.
 				File.Delete( oldFinalFileName);
