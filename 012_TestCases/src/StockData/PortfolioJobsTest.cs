@@ -55,6 +55,9 @@ namespace TestCases.StockData
 			Assert.AreEqual(10000, back.Cash);
 			Assert.IsTrue(back.Reset_Empty());
 			Assert.AreEqual(0, back.DataItems.Count);
+			// later tests read the run's portfolios
+			Assert.IsTrue(back.Delete());
+			main.ProgramContext.TradeEconomy.Portfolios.Items.Remove(p);
 		}
 
 		[Test] public void TradeShares_MovesCashByTheCloseOfTheDate()
