@@ -1,7 +1,6 @@
 using System;
 using System.Diagnostics;
 using System.IO;
-using CUtil;
 
 namespace CStock
 {
@@ -96,17 +95,7 @@ namespace CStock
 			this.ResetPathFromConfiguration();
 			if (this.path != null && !Directory.Exists(this.path))
 				Directory.CreateDirectory(this.path);
-			bool ok = true;
-			for (int i = 0; i < this.items.Count; i++)
-			{
-				IEconomyStatus es = this.items[i] as IEconomyStatus;
-				if (es == null)
-					continue;
-				es.ResetPathFromConfiguration();
-				if (!es.Serialize())
-					ok = false;
-			}
-			return ok;
+			return this.SerializeItems<IEconomyStatus>();
 		}
 
 		/// <summary>
@@ -115,34 +104,8 @@ namespace CStock
 		/// </summary>
 		public override object DeSerialize()
 		{
-			this.items.Clear();
-			this.ResetPathFromConfiguration();
-			if (string.IsNullOrEmpty(this.path) || !Directory.Exists(this.path))
-				return this;
-			FileInfo[] files = new DirectoryInfo(this.path).GetFiles("*.xml");
-			for (int i = 0; i < files.Length; i++)
-			{
-				string id = IOUtil.ExtractNameFromFileName(files[i].Name);
-				if (string.IsNullOrEmpty(id))
-					continue;
-				EconomyStatus es = new EconomyStatus();
-				es.ID = id;
-				object obj = new EconomyStatus();
-				if (es.DeSerialize(ref obj) && obj is EconomyStatus)
-				{
-					this.items.Add(obj);
-				}
-			}
-			this.items.Sort(new StatusDateComparer());
+			this.DeSerializeItems<EconomyStatus>(delegate(EconomyStatus es) { return es.Date; });
 			return this;
-		}
-
-		private class StatusDateComparer : System.Collections.IComparer
-		{
-			public int Compare(object x, object y)
-			{
-				return ((IEconomyStatus)x).Date.CompareTo(((IEconomyStatus)y).Date);
-			}
 		}
 	}
 }

@@ -1,7 +1,5 @@
 using System;
 using System.Diagnostics;
-using System.IO;
-using CUtil;
 
 namespace CStock
 {
@@ -63,17 +61,7 @@ namespace CStock
 		public override bool Serialize()
 		{
 			this.ResetPathFromConfiguration();
-			bool ok = true;
-			for (int i = 0; i < this.items.Count; i++)
-			{
-				INews news = this.items[i] as INews;
-				if (news == null)
-					continue;
-				news.ResetPathFromConfiguration();
-				if (!news.Serialize())
-					ok = false;
-			}
-			return ok;
+			return this.SerializeItems<INews>();
 		}
 
 		/// <summary>
@@ -81,34 +69,8 @@ namespace CStock
 		/// </summary>
 		public override object DeSerialize()
 		{
-			this.items.Clear();
-			this.ResetPathFromConfiguration();
-			if (string.IsNullOrEmpty(this.path) || !Directory.Exists(this.path))
-				return this;
-			FileInfo[] files = new DirectoryInfo(this.path).GetFiles("*.xml");
-			for (int i = 0; i < files.Length; i++)
-			{
-				string id = IOUtil.ExtractNameFromFileName(files[i].Name);
-				if (string.IsNullOrEmpty(id))
-					continue;
-				News news = new News();
-				news.ID = id;
-				object obj = new News();
-				if (news.DeSerialize(ref obj) && obj is News)
-				{
-					this.items.Add(obj);
-				}
-			}
-			this.items.Sort(new NewsDateComparer());
+			this.DeSerializeItems<News>(delegate(News news) { return news.Date; });
 			return this;
-		}
-
-		private class NewsDateComparer : System.Collections.IComparer
-		{
-			public int Compare(object x, object y)
-			{
-				return ((INews)x).Date.CompareTo(((INews)y).Date);
-			}
 		}
 	}
 }

@@ -111,5 +111,44 @@ namespace CStock
 			}
             return list;
 		}
+		/// <summary>Saves every item of type T in the path its configuration gives it.</summary>
+		/// <returns>false if one of them fails</returns>
+		protected bool SerializeItems<T>() where T : class, IXMLSerializable
+		{
+			bool ok = true;
+			for (int i = 0; i < this.items.Count; i++)
+			{
+				T item = this.items[i] as T;
+				if (item == null)
+					continue;
+				item.ResetPathFromConfiguration();
+				if (!item.Serialize())
+					ok = false;
+			}
+			return ok;
+		}
+		/// <summary>Clears the items and reads every *.xml file of the path of the configuration
+		/// as a T, sorted by the given key.</summary>
+		protected void DeSerializeItems<T>(Func<T, IComparable> sortKey) where T : StockObjectBase, new()
+		{
+			this.items.Clear();
+			this.ResetPathFromConfiguration();
+			if (string.IsNullOrEmpty(this.path) || !System.IO.Directory.Exists(this.path))
+				return;
+			System.IO.FileInfo[] files = new System.IO.DirectoryInfo(this.path).GetFiles("*.xml");
+			for (int i = 0; i < files.Length; i++)
+			{
+				string id = IOUtil.ExtractNameFromFileName(files[i].Name);
+				if (string.IsNullOrEmpty(id))
+					continue;
+				T item = new T();
+				item.ID = id;
+				object obj = new T();
+				if (item.DeSerialize(ref obj) && obj is T)
+					this.items.Add(obj);
+			}
+			this.items.Sort(System.Collections.Generic.Comparer<object>.Create(
+				delegate(object x, object y) { return sortKey((T)x).CompareTo(sortKey((T)y)); }));
+		}
 	}
 }
