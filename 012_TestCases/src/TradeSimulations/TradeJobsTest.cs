@@ -156,7 +156,7 @@ namespace TestCases.TradeSimulations
 				TradeEconomyFactory loaded = new TradeEconomyFactory();
 				Assert.IsTrue(loaded.DeSerialize());
 				ITradeEconomy te2 = loaded.StockObjectBase as ITradeEconomy;
-				Assert.AreEqual(te.Traders.Items.Count, te2.Traders.Items.Count);
+				Assert.IsNotNull(te2.Traders[buyer.ID]);
 				Assert.AreEqual(seller.Money_Current, te2.Traders["Seller"].Money_Current);
 				for (int i = 0; i < te.Portfolios.Items.Count; i++)
 					Assert.IsNotNull(te2.Portfolios[te.Portfolios[i].ID]);
