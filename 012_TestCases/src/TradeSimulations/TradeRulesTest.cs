@@ -58,14 +58,9 @@ namespace TestCases.TradeSimulations
 			return ts;
 		}
 
-		static TradeSystem AlwaysBuy()
-		{
-			return Signals(true, false);
-		}
-
 		[Test] public void BuySellRules()
 		{
-			TradeSystem ts = AlwaysBuy();
+			TradeSystem ts = Signals(true, false);
 			TradeCondition byIndicator = Condition("And", ">", 0);
 			byIndicator.ThresholdIsIndicator = true;
 			byIndicator.ThresholdValueOrIndicator = "RSI";
@@ -89,9 +84,9 @@ namespace TestCases.TradeSimulations
 				Assert.AreEqual(!belowValue[i], TradeSystemStaticFunctions.EvaluateSingleTradeCondition(true, 0, Condition("And", ops[i], rsi + 1), ts, step, out unused), ops[i]);
 			}
 
-			// A failing "And" condition blocks the signal, a failing "Or" condition does not.
 			Assert.IsFalse(TradeSystemStaticFunctions.Static_SellCondition(step, ts));
-			TradeSystem andOr = AlwaysBuy();
+			// A failing "And" condition blocks the signal, a failing "Or" condition does not.
+			TradeSystem andOr = Signals(true, false);
 			andOr.AddBuyCondition(Condition("Or", "<", rsi - 1));
 			Assert.IsTrue(BuyAt200(andOr));
 			andOr.AddBuyCondition(Condition("And", "<", rsi - 1));
@@ -147,7 +142,7 @@ namespace TestCases.TradeSimulations
 		[Test] public void MoneyTypes()
 		{
 			TradeMoneyType[] types = { TradeMoneyType.AllMoney, TradeMoneyType.TradeWith10000, TradeMoneyType.TradeOneShare, TradeMoneyType.TradeWith10000AllTheTime };
-			TradeSystem ts = AlwaysBuy();
+			TradeSystem ts = Signals(true, false);
 			ITradeStep step = dataItem.TradeStep;
 			foreach (TradeMoneyType type in types)
 			{
