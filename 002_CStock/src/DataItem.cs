@@ -452,14 +452,13 @@ namespace CStock
 			get { return this.profileName; }
 			set
 			{
-				if (value != this.profileName)
-					this.profile = null;
+				this.profile = null;
 				this.profileName = value;
 			}
 		}
 
 		/// <summary>
-		/// The chart profile named by ProfileName (read once, again after the name changes); the
+		/// The chart profile named by ProfileName (read once, again after ProfileName is set); the
 		/// default profile when the name is not set
 		/// </summary>
 		[XmlIgnore]
