@@ -14,7 +14,7 @@ namespace TestCases.StockData
 	{
 		[TearDown] public void BackToRunDataFolder()
 		{
-			ProgramContext.Reg_SaveLastPath(TestDataFolder.PathBin, "Default");
+			TestDataFolder.StoreEconomy();
 			ProgramContext.CreateProgramContext(false);
 		}
 
@@ -22,6 +22,7 @@ namespace TestCases.StockData
 		{
 			// a new folder with only a stored economy (without it the first start's message box opens)
 			string bin = TestDataFolder.PathBin + "FirstStart/";
+			TestDataFolder.StoreEconomy();
 			Directory.CreateDirectory(bin + "Data/Default/TradeEconomy");
 			File.Copy(TestDataFolder.PathBin + "Data/Default/TradeEconomy/CentralBank.xml", bin + "Data/Default/TradeEconomy/CentralBank.xml");
 			ProgramContext.Reg_SaveLastPath(bin, "Default");
