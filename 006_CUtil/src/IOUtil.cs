@@ -98,7 +98,8 @@ namespace CUtil
 		}
 
 		/// <summary>
-		/// Removes the last two directories of a path, e.g. "C:\bin\Data\Default" gives "C:\bin".
+		/// Removes the last two directories of a path, e.g. "C:\bin\Data\Default" gives "C:\bin\"
+		/// (with the separator: the program context adds "Data\&lt;ID&gt;" to it).
 		/// </summary>
 		public static string CutLastTwoDirectories(string path)
 		{
@@ -110,7 +111,7 @@ namespace CUtil
 					return String.Empty;
 				p = p.Substring(0, pos);
 			}
-			return p;
+			return path.Substring(0, p.Length + 1);
 		}
 
 		/// <summary>

@@ -1,5 +1,6 @@
 using System.IO;
 using CStock;
+using CUtil;
 using NUnit.Framework;
 
 namespace TestCases.StockData
@@ -56,6 +57,8 @@ namespace TestCases.StockData
 			string dirDefault = TestDataFolder.PathBin + "Data\\Default";
 			Assert.IsTrue(pc.ProgramContext_OpenOrCreate(dirDefault, false));
 			Assert.AreEqual(dirDefault, pc.Configuration.Directories.ApplicationPath);
+			// and the registry's last path it saves: the bin folder above
+			Assert.AreEqual(TestDataFolder.PathBin, IOUtil.CutLastTwoDirectories(pc.Path));
 
 			// what the reset menu does, in the run's folder instead of the program folder
 			pc.Configuration.IntradayDataSaveInterval = 77;
