@@ -85,6 +85,17 @@ namespace TestCases.StockData
 			Assert.AreEqual(3, dc.IndexFindGreaterThan(d.AddDays(5)));
 			Assert.AreEqual(1, dc.IndexFindSmallerThanStartEnd(d.AddDays(3)));
 			Assert.AreEqual(-1, dc.IndexFindSmallerThanStartEnd(d.AddDays(-1)));
+
+			// the chart shows the quotes of the configured range
+			IConfiguration config = ProgramContext.Instance.Configuration;
+			DateTime min = config.Dates.DateMinChartSilent, max = config.Dates.DateMaxChartCurrent;
+			config.Dates.DateMinChartSilent = d.AddDays(1);
+			config.Dates.DateMaxChartCurrent = d.AddDays(3);
+			IListQuotes chart = dc.QuotesChart(config);
+			config.Dates.DateMinChartSilent = min;
+			config.Dates.DateMaxChartCurrent = max;
+			Assert.AreEqual(1, chart.Count);
+			Assert.AreSame(q[1], chart[0]);
 		}
 	}
 }
