@@ -536,6 +536,8 @@ namespace GalriNix
 						// e.OldValue and e.NewValue must both be boxed ints for this event, and
 						// e.Sender must be the data item being traded.
 						port.TradeShares(di, programContext.Configuration.Dates.DateMax, (int)e.OldValue, (int)e.NewValue);
+						// saved again: the trade has moved the cash (or set a refused number back)
+						port.Serialize();
 						break;
 					case "TransferedMoney":
 						break;

@@ -35,9 +35,8 @@ namespace TestCases.StockData
 			p.ObjectChanged -= main.OnObjectChanged;
 			Assert.AreEqual(10000 - 4 * close, p.Cash, 1e-6);
 			Assert.AreEqual(2, p.TradeEvents.Count);
-			Assert.IsTrue(p.Serialize());
 
-			// load: every file of the portfolio folder
+			// load (every file of the portfolio folder): saved after each trade
 			Portfolios all = new Portfolios();
 			all.DeSerialize();
 			Portfolio back = (Portfolio)all["Job3"];
