@@ -34,10 +34,18 @@ namespace CStock
 		/// </summary>
 		public override bool ResetPathFromConfiguration()
 		{
+			return ResetNewsPath(ref this.path);
+		}
+
+		/// <summary>
+		/// Sets myPath to the news folder of the configuration (news items and their collection).
+		/// </summary>
+		internal static bool ResetNewsPath(ref string myPath)
+		{
 			ProgramContext pc = ProgramContext.Instance;
 			Debug.Assert(pc != null, "Initialize ProgramContext first ...");
 			if (pc != null && pc.Configuration != null)
-				this.path = pc.Configuration.Directories.NewsPath;
+				myPath = pc.Configuration.Directories.NewsPath;
 			return true;
 		}
 

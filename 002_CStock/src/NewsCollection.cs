@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 
 namespace CStock
 {
@@ -22,11 +21,7 @@ namespace CStock
 		/// </summary>
 		public override bool ResetPathFromConfiguration()
 		{
-			ProgramContext pc = ProgramContext.Instance;
-			Debug.Assert(pc != null, "Initialize ProgramContext first ...");
-			if (pc != null && pc.Configuration != null)
-				this.path = pc.Configuration.Directories.NewsPath;
-			return true;
+			return News.ResetNewsPath(ref this.path);
 		}
 
 		/// <summary>
