@@ -47,34 +47,12 @@ namespace GalriNix
 			this.propertyGridConfiguration.Name = "propertyGridConfiguration";
 			this.propertyGridConfiguration.ToolbarVisible = false;
 			// buttonOk
-			this.buttonOk.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-			this.buttonOk.DialogResult = DialogResult.OK;
-			this.buttonOk.Location = new Point(336, 8);
-			this.buttonOk.Name = "buttonOk";
-			this.buttonOk.Size = new Size(75, 23);
-			this.buttonOk.Text = "&OK";
+			ButtonPanel.InitButton(this.buttonOk, "buttonOk", "&OK", DialogResult.OK, 336);
 			this.buttonOk.Click += new EventHandler(this.buttonOk_Click);
 			// buttonCancel
-			this.buttonCancel.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-			this.buttonCancel.DialogResult = DialogResult.Cancel;
-			this.buttonCancel.Location = new Point(418, 8);
-			this.buttonCancel.Name = "buttonCancel";
-			this.buttonCancel.Size = new Size(75, 23);
-			this.buttonCancel.Text = "&Cancel";
-			// panelBottom
-			this.panelBottom.Controls.Add(this.buttonOk);
-			this.panelBottom.Controls.Add(this.buttonCancel);
-			this.panelBottom.Dock = DockStyle.Bottom;
-			this.panelBottom.Size = new Size(504, 40);
-			// FormCustomize
-			this.AcceptButton = this.buttonOk;
-			this.CancelButton = this.buttonCancel;
-			this.ClientSize = new Size(504, 402);
-			this.Controls.Add(this.propertyGridConfiguration);
-			this.Controls.Add(this.panelBottom);
-			this.Name = "FormCustomize";
-			this.StartPosition = FormStartPosition.CenterParent;
-			this.Text = "Customize";
+			ButtonPanel.InitButton(this.buttonCancel, "buttonCancel", "&Cancel", DialogResult.Cancel, 418);
+			// panelBottom, FormCustomize
+			ButtonPanel.LayOut(this, this.propertyGridConfiguration, this.panelBottom, new Size(504, 402), "FormCustomize", "Customize", this.buttonOk, this.buttonCancel);
 			this.panelBottom.ResumeLayout(false);
 			this.ResumeLayout(false);
 		}

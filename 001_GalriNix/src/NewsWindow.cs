@@ -65,25 +65,9 @@ namespace GalriNix
 			this.columnHeaderText.Text = "News";
 			this.columnHeaderText.Width = 300;
 			// buttonClose
-			this.buttonClose.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-			this.buttonClose.DialogResult = DialogResult.OK;
-			this.buttonClose.Location = new Point(550, 8);
-			this.buttonClose.Name = "buttonClose";
-			this.buttonClose.Size = new Size(75, 23);
-			this.buttonClose.Text = "&Close";
-			// panelBottom
-			this.panelBottom.Controls.Add(this.buttonClose);
-			this.panelBottom.Dock = DockStyle.Bottom;
-			this.panelBottom.Size = new Size(634, 40);
-			// NewsWindow
-			this.AcceptButton = this.buttonClose;
-			this.CancelButton = this.buttonClose;
-			this.ClientSize = new Size(634, 342);
-			this.Controls.Add(this.listViewNews);
-			this.Controls.Add(this.panelBottom);
-			this.Name = "NewsWindow";
-			this.StartPosition = FormStartPosition.CenterParent;
-			this.Text = "News";
+			ButtonPanel.InitButton(this.buttonClose, "buttonClose", "&Close", DialogResult.OK, 550);
+			// panelBottom, NewsWindow
+			ButtonPanel.LayOut(this, this.listViewNews, this.panelBottom, new Size(634, 342), "NewsWindow", "News", this.buttonClose);
 			this.panelBottom.ResumeLayout(false);
 			this.ResumeLayout(false);
 		}
