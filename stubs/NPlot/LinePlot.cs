@@ -9,29 +9,9 @@ namespace NPlot
     /// <summary>
     /// A line plot.
     /// </summary>
-    public class LinePlot : BasePlot
+    public class LinePlot : BaseSequencePlot
     {
-        private object ordinateData;
-        private object abscissaData;
         private Pen pen = new Pen(Color.Black);
-
-        /// <summary>
-        /// The y values (an IList of numbers).
-        /// </summary>
-        public object OrdinateData
-        {
-            get { return ordinateData; }
-            set { ordinateData = value; }
-        }
-
-        /// <summary>
-        /// The x values (an IList of numbers or DateTimes); null means 0, 1, 2, ...
-        /// </summary>
-        public object AbscissaData
-        {
-            get { return abscissaData; }
-            set { abscissaData = value; }
-        }
 
         /// <summary>
         /// Colour of the line (the colour of Pen).
@@ -57,7 +37,7 @@ namespace NPlot
         /// </summary>
         public void AdjustTo100PercentScale()
         {
-            IList ys = ordinateData as IList;
+            IList ys = OrdinateData as IList;
             if (ys == null || ys.Count == 0)
                 return;
             double first = 0;
@@ -78,30 +58,6 @@ namespace NPlot
                 if (!double.IsNaN(d))
                     ys[i] = d / first * 100.0;
             }
-        }
-
-        internal IList XList
-        {
-            get
-            {
-                IList ys = ordinateData as IList;
-                return SeriesData.AbscissaOrIndex(abscissaData, ys == null ? 0 : ys.Count);
-            }
-        }
-
-        internal double[] YValues
-        {
-            get { return SeriesData.ToDoubles(ordinateData as IList, false); }
-        }
-
-        internal override Axis SuggestXAxis()
-        {
-            return SuggestAxis(XList);
-        }
-
-        internal override Axis SuggestYAxis()
-        {
-            return SuggestValueAxis(YValues);
         }
     }
 }
