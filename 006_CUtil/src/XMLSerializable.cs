@@ -270,30 +270,22 @@ namespace CUtil
 		/// </summary>
 		public static bool RemoveAllData(string myPath)
 		{
-			if (!IsRemovablePath(myPath))
-				return false;
-			try
-			{
-				if (!Directory.Exists(myPath))
-					return true;
-				DirectoryInfo di = new DirectoryInfo(myPath);
-				foreach (FileInfo fi in di.GetFiles())
-					fi.Delete();
-				foreach (DirectoryInfo sub in di.GetDirectories())
-					sub.Delete(true);
-				return true;
-			}
-			catch (Exception ex)
-			{
-				Debug.Assert(false, "Error removing data in " + myPath, ex.Message);
-				return false;
-			}
+			return RemoveFiles(myPath, "*", true, "Error removing data in ");
 		}
 
 		/// <summary>
 		/// Removes all XML files in the folder. True if none is left or the folder did not exist.
 		/// </summary>
 		public static bool RemoveAllXML(string myPath)
+		{
+			return RemoveFiles(myPath, "*.xml", false, "Error removing XML files in ");
+		}
+
+		/// <summary>
+		/// Removes the files of the folder matching the pattern, and with subfolders its
+		/// subfolders. True if they are gone or the folder did not exist.
+		/// </summary>
+		private static bool RemoveFiles(string myPath, string pattern, bool subfolders, string error)
 		{
 			if (!IsRemovablePath(myPath))
 				return false;
@@ -302,13 +294,16 @@ namespace CUtil
 				if (!Directory.Exists(myPath))
 					return true;
 				DirectoryInfo di = new DirectoryInfo(myPath);
-				foreach (FileInfo fi in di.GetFiles("*.xml"))
+				foreach (FileInfo fi in di.GetFiles(pattern))
 					fi.Delete();
+				if (subfolders)
+					foreach (DirectoryInfo sub in di.GetDirectories())
+						sub.Delete(true);
 				return true;
 			}
 			catch (Exception ex)
 			{
-				Debug.Assert(false, "Error removing XML files in " + myPath, ex.Message);
+				Debug.Assert(false, error + myPath, ex.Message);
 				return false;
 			}
 		}
