@@ -63,23 +63,20 @@ namespace CStock
 
 		private static void AddDefaultConditions(ITradeSystem ts)
 		{
-			TradeCondition tcBuy = new TradeCondition();
-			tcBuy.BuyOrSell = "Buy";
-			tcBuy.AndOrOr = "And";
-			tcBuy.IndicatorName = "RSI";
-			tcBuy.Period = 14;
-			tcBuy.GreaterOrLess = "<";
-			tcBuy.ThresholdValueOrIndicator = "30";
-			ts.AddBuyCondition(tcBuy);
+			ts.AddBuyCondition(RsiCondition("Buy", "<", "30"));
+			ts.AddSellCondition(RsiCondition("Sell", ">", "70"));
+		}
 
-			TradeCondition tcSell = new TradeCondition();
-			tcSell.BuyOrSell = "Sell";
-			tcSell.AndOrOr = "And";
-			tcSell.IndicatorName = "RSI";
-			tcSell.Period = 14;
-			tcSell.GreaterOrLess = ">";
-			tcSell.ThresholdValueOrIndicator = "70";
-			ts.AddSellCondition(tcSell);
+		private static TradeCondition RsiCondition(string buyOrSell, string greaterOrLess, string threshold)
+		{
+			TradeCondition tc = new TradeCondition();
+			tc.BuyOrSell = buyOrSell;
+			tc.AndOrOr = "And";
+			tc.IndicatorName = "RSI";
+			tc.Period = 14;
+			tc.GreaterOrLess = greaterOrLess;
+			tc.ThresholdValueOrIndicator = threshold;
+			return tc;
 		}
 
 		/// <summary>
