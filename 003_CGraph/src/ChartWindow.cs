@@ -201,15 +201,7 @@ namespace CGraph
 					start = Math.Max(0, stop - span);
 				}
 
-				for (int i = 0; i < charts.Count; i++)
-				{
-					ChartControl c = charts[i];
-					if (c.IndexMax < 1)
-						continue;
-					c.IndexStop = stop;
-					c.IndexStart = start;
-					c.ScrollPlot();
-				}
+				ScrollCharts(0, start, stop);
 
 				SetScrollBar();
 				return true;
@@ -240,21 +232,27 @@ namespace CGraph
 				LayoutCharts();
 
 				// the other charts follow the shown range of the share's chart
-				for (int i = 1; i < charts.Count; i++)
-				{
-					ChartControl c = charts[i];
-					if (c.IndexMax < 1)
-						continue;
-					c.IndexStop = stop;
-					c.IndexStart = start;
-					c.ScrollPlot();
-				}
+				ScrollCharts(1, start, stop);
 				return true;
 			}
 			catch (Exception ex)
 			{
 				System.Diagnostics.Debug.Assert(false, "Error refreshing chart window: " + ex.Message);
 				return false;
+			}
+		}
+
+		// shows start..stop in the charts with data, from the chart at index from on
+		private void ScrollCharts(int from, int start, int stop)
+		{
+			for (int i = from; i < charts.Count; i++)
+			{
+				ChartControl c = charts[i];
+				if (c.IndexMax < 1)
+					continue;
+				c.IndexStop = stop;
+				c.IndexStart = start;
+				c.ScrollPlot();
 			}
 		}
 
