@@ -57,19 +57,25 @@ namespace CGraph
 			return cp;
 		}
 
+		// a blue line through (xs[i], ys[i]) in the chart's pen width
+		private static void AddLinePlot(ChartControl chartControl, ArrayList xs, ArrayList ys, string label)
+		{
+			NPlot.LinePlot lp = new NPlot.LinePlot();
+			lp.AbscissaData = xs;
+			lp.OrdinateData = ys;
+			lp.Color = Color.Blue;
+			lp.Pen.Width = chartControl.PenWidth;
+			lp.Label = label;
+			chartControl.PlotSurface.Add(lp);
+		}
+
 		/// <summary>
 		/// A line through (xAxisArray[i], yAxisArray[i]) on the chart; x are dates.
 		/// </summary>
 		public static void Test_LinePlot(ChartControl chartControl, ArrayList xAxisArray, ArrayList yAxisArray)
 		{
 			ResetSurface(chartControl);
-			NPlot.LinePlot lp = new NPlot.LinePlot();
-			lp.AbscissaData = xAxisArray;
-			lp.OrdinateData = yAxisArray;
-			lp.Color = Color.Blue;
-			lp.Pen.Width = chartControl.PenWidth;
-			lp.Label = "Line";
-			chartControl.PlotSurface.Add(lp);
+			AddLinePlot(chartControl, xAxisArray, yAxisArray, "Line");
 			Finish(chartControl);
 		}
 
@@ -98,13 +104,7 @@ namespace CGraph
 				xs.Add(Convert.ToDateTime(dr["Date"]));
 				ys.Add(Convert.ToDouble(dr["Close"]));
 			}
-			NPlot.LinePlot lp = new NPlot.LinePlot();
-			lp.AbscissaData = xs;
-			lp.OrdinateData = ys;
-			lp.Color = Color.Blue;
-			lp.Pen.Width = chartControl.PenWidth;
-			lp.Label = "Close";
-			chartControl.PlotSurface.Add(lp);
+			AddLinePlot(chartControl, xs, ys, "Close");
 			Finish(chartControl);
 		}
 	}
