@@ -42,13 +42,13 @@ namespace CStock
            //<td valign="middle" align="center">06.11.2009</td>
            //<td valign="middle" align="center">22:59</td>
            //<td valign="middle" align="center" class="h2">Anzahl</td>
-            this.bid = "<td valign=.middle. align=.center. class=.h2.>Bid</td>.*\n.*<td valign=.middle. align=.center. class=.h2.>(?<1>.*)</td>.*\n.*<td valign=.middle. align=.center.>(?<2>.*)</td>";
+            this.bid = "<td valign=.middle. align=.center. class=.h2.>Bid</td>.*\n.*<td valign=.middle. align=.center. class=.h2.>(?<1>.*)</td>.*\n.*\n.*\n.*>Anzahl</td>.*\n.*<td valign=.middle. align=.center.>(?<2>.*)</td>";
             //<td valign="middle" align="center" class="h2">Ask</td>
            // <td valign="middle" align="center" class="h2">6,59</td>
             //<td valign="middle" align="center">06.11.2009</td>
             //<td valign="middle" align="center">22:59</td>
             //<td valign="middle" align="center" class="h2">Anzahl</td>
-            this.ask = "<td valign=.middle. align=.center. class=.h2.>Ask</td>.*\n.*<td valign=.middle. align=.center. class=.h2.>(?<1>.*)</td>.*\n.*<td valign=.middle. align=.center.>(?<2>.*)</td>";
+            this.ask = "<td valign=.middle. align=.center. class=.h2.>Ask</td>.*\n.*<td valign=.middle. align=.center. class=.h2.>(?<1>.*)</td>.*\n.*\n.*\n.*>Anzahl</td>.*\n.*<td valign=.middle. align=.center.>(?<2>.*)</td>";
             // letzter Umsatz
             this.volume = @"Letzter Umsatz</span>&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;(?<1>.*)</td>";
             // volume heute:

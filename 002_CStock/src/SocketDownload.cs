@@ -6,13 +6,36 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text.RegularExpressions;
 using System.Diagnostics; 
+using System.Configuration;
 
 namespace CStock
 {
     public class SocketDownload
     {
+        private static string quoteServer = ConfigurationManager.AppSettings["QuoteServer"];
+
         public SocketDownload()
         {
+        }
+
+        /// <summary>
+        /// host:port of a stand-in quote server (appSettings key "QuoteServer"). When set, every web
+        /// request goes there as http://QuoteServer/original-host/path; unset, the named hosts are asked.
+        /// </summary>
+        public static string QuoteServer
+        {
+            get { return quoteServer; }
+            set { quoteServer = value; }
+        }
+
+        /// <summary>
+        /// The URL as it is, or, with QuoteServer set, the same request to the stand-in server.
+        /// </summary>
+        public static string RedirectURL(string url)
+        {
+            if (String.IsNullOrEmpty(quoteServer))
+                return url;
+            return Regex.Replace(url, @"^\w+://", "http://" + quoteServer + "/");
         }
 
 
@@ -190,6 +213,7 @@ namespace CStock
         // Parse a url and return its constituent pieces.
         public static void ExtractInternetParameters(string p_url, out string p_server, out string port, out string uri)
         {
+            p_url = RedirectURL(p_url);
             Regex r = new System.Text.RegularExpressions.Regex(@"^\w+://(?<1>[^:/]+)(?<2>:\d*)?(?<3>.*)");
             p_server = ""; port = ""; uri = "";
             if (r.IsMatch(p_url))

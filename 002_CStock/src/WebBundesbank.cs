@@ -70,7 +70,7 @@ namespace CStock
 
         protected string ReadPage_ToString(string myURL)
         {
-            Stream s = webclient.OpenRead(myURL);
+            Stream s = webclient.OpenRead(SocketDownload.RedirectURL(myURL));
 
             StreamReader reader = new StreamReader(s);
             string strline = reader.ReadToEnd();

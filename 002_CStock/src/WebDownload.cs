@@ -43,7 +43,7 @@ namespace CStock
 
         /// <summary>
         /// Replaces the characters that a file name cannot hold ('/', '\', '"', '*', '?', '|')
-        /// by '_'. Names become item IDs and so file names; pages keep their tags ('&lt;', '&gt;'
+        /// by '.'. Names become item IDs and so file names; pages keep their tags ('&lt;', '&gt;'
         /// and ':' stay), and the patterns run over them match those places with '.'.
         /// </summary>
         public static string ReplaceInvalidCharacters(string text)
@@ -55,7 +55,7 @@ namespace CStock
             for (int i = 0; i < chars.Length; i++)
             {
                 if (Array.IndexOf(invalid, chars[i]) >= 0)
-                    chars[i] = '_';
+                    chars[i] = '.';
             }
             return new string(chars);
         }

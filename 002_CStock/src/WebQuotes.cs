@@ -372,13 +372,13 @@ namespace CStock
 
         protected static void RemoveOneTable(IList<string> listRead)
         {
-            // The loop always inspects and removes the head of the list, so it stops at the first
-            // line holding the end of a table row and table, leaving that line in place. Because i
-            // grows while Count shrinks, at most about half of the lines are checked per call.
-            for (int i = 0; i < listRead.Count; i++)
+            // The loop always inspects and removes the head of the list, up to and including the
+            // first line holding the end of a table row and table.
+            while (listRead.Count > 0)
             {
                 if (listRead[0].Contains("</TR></TABLE>"))
                 {
+                    listRead.RemoveAt(0);
                     return;
                 }
                 {
@@ -391,7 +391,7 @@ namespace CStock
         {
             try
             {
-                // The lines before the first table end are discarded. The list is changed in
+                // The lines up to the first table end are discarded. The list is changed in
                 // place, and ExtractSecondTable_1 depends on that when it reads the same list
                 // afterwards.
                 RemoveOneTable(listRead);

@@ -98,7 +98,7 @@ namespace CStock
 			{
 				string str								= strCollection[i];		
 				// The separator comes from the portfolio. Expected field order: symbol, close,
-				// time, date, change, open, high, low, volume.
+				// date, time, change, open, high, low, volume.
 				string sep = myportf.URL_excelSheet_CommaSeparator;
 				string[] splittext						= str.Split(sep.ToCharArray());
 				string symbol							= splittext[0];
@@ -113,8 +113,8 @@ namespace CStock
 					// Only the close is parsed with the German culture; the other numbers use the
 					// current culture.
 					quote.CLOSEc						= Convert.ToDouble(splittext[1], CUtil.Conversions.CultureGerman);
-					quote.TIME_OfDay					= Convert.ToDateTime(splittext[2]);
-					quote.DATE							= Convert.ToDateTime(splittext[3]);
+					quote.TIME_OfDay					= Convert.ToDateTime(splittext[3]);
+					quote.DATE							= Convert.ToDateTime(splittext[2]);
 					quote.Change						= Convert.ToDouble(splittext[4]);
 					quote.OPENc							= Convert.ToDouble(splittext[5]);
 					quote.HIGH							= Convert.ToDouble(splittext[6]);

@@ -679,16 +679,16 @@ namespace CStock
             {
             CheckClient();
             string webpage = string.Empty;
-            // On failure the method returns null before this flag is reset, so it stays true.
             webClientBusy = true;
             try
                 {
-                webpage = webclient.DownloadString(myURL);
+                webpage = webclient.DownloadString(SocketDownload.RedirectURL(myURL));
                 }
 
             catch (Exception ex)
                 {
                 Debug.Assert(false, "Error reading internet page : " + myURL + ": " + ex.Message);
+                webClientBusy = false;
                 // null, not an empty string, signals a failed download to the caller.
                 return null;
                 }
@@ -711,6 +711,7 @@ namespace CStock
                     str.Add(line);
                     }
                 // The busy flag is cleared only after the whole page has been read line by line.
+                sr.Close();
                 webClientBusy = false;
                 return str;
                 }
@@ -726,7 +727,7 @@ namespace CStock
                 {
                 // OpenRead returns a stream that the returned reader then owns. The caller reads
                 // it to the end.
-                myStream = webclient.OpenRead(myURL);
+                myStream = webclient.OpenRead(SocketDownload.RedirectURL(myURL));
                 }
             catch (Exception ex)
                 {
@@ -764,6 +765,7 @@ namespace CStock
                     str.Add(line);
                     }
                 // The busy flag is cleared only after the whole page has been read line by line.
+                sr.Close();
                 webClientBusy = false;
                 return str;
                 }

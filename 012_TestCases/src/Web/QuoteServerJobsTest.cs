@@ -1,0 +1,253 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using System.Windows.Forms;
+using CStock;
+using CUtil;
+using CStock.Web;
+using NUnit.Framework;
+
+namespace TestCases.Web
+{
+	/// <summary>
+	/// The web download jobs against the stand-in quote server (stubs/QuoteServer), started on a
+	/// free local port; SocketDownload.QuoteServer points the program's requests at it. The
+	/// stand-in's data: stubs/QuoteServer/QuoteServerData. Runs in the program's home culture
+	/// (de-DE), as the German pages are read in the current culture.
+	/// </summary>
+	[TestFixture] public class QuoteServerJobsTest
+	{
+		QuoteServer.QuoteServer server;
+		ProgramContext programContext;
+		QuoteUpdater quoteUpdater;
+		CultureInfo culture;
+		string currentDirectory;
+
+		[OneTimeSetUp] public void StartServer()
+		{
+			server = new QuoteServer.QuoteServer(Path.Combine(TestContext.CurrentContext.TestDirectory, "QuoteServerData"));
+			server.Start(0);
+			SocketDownload.QuoteServer = "127.0.0.1:" + server.Port;
+		}
+
+		[OneTimeTearDown] public void StopServer()
+		{
+			SocketDownload.QuoteServer = null;
+			server.Stop();
+		}
+
+		[SetUp] public void Init()
+		{
+			programContext = ProgramContext.Instance;
+			quoteUpdater = new QuoteUpdater(programContext);
+			culture = Thread.CurrentThread.CurrentCulture;
+			Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+			// The socket downloads save each page beside the program.
+			currentDirectory = Environment.CurrentDirectory;
+			Environment.CurrentDirectory = TestDataFolder.PathBin;
+		}
+
+		[TearDown] public void Restore()
+		{
+			Thread.CurrentThread.CurrentCulture = culture;
+			Environment.CurrentDirectory = currentDirectory;
+		}
+
+		static IDataItem Share(string id, string symbol)
+		{
+			IPortfolio portfolio = new Portfolio();
+			portfolio.ID = "Web_" + id;
+			DataItem di = new DataItem();
+			di.ID = id;
+			di.Symbol = symbol;
+			di.DataClass = new DataClassDaily();
+			di.DataClass.ID = id;
+			di.DataClass.Parent = di;
+			portfolio.DataItems.Add(di, portfolio);
+			return di;
+		}
+
+		/// <summary>Waits (bounded) for the download handler's "Finished" event.</summary>
+		static bool RunAndWait(IStockObjectBase handler, ThreadStart start)
+		{
+			ManualResetEvent finished = new ManualResetEvent(false);
+			ObjectChangedEvent onChanged = delegate(object sender, ObjectChangedEventArgs e)
+			{
+				if (e.PropertyName.StartsWith("Finished")) finished.Set();
+			};
+			handler.ObjectChanged += onChanged;
+			start();
+			bool ok = finished.WaitOne(20000);
+			handler.ObjectChanged -= onChanged;
+			return ok;
+		}
+
+		[Test] public void ShareHistory()
+		{
+			IDataItem di = Share("Siemens", "SIE.DE");
+			Assert.IsTrue(quoteUpdater.UpdateSingleDataItemQuotes(di, false));
+			ListQuotes quotes = di.DataClass.QuoteCollection as ListQuotes;
+			// Oldest first; the first row older than DateMinWebupdate (2000) ends the list.
+			Assert.AreEqual(new DateTime(1999, 12, 31), quotes[0].DATE);
+			Assert.AreEqual(new DateTime(2008, 1, 31), quotes[quotes.Count - 1].DATE);
+			Assert.AreEqual(76.59, quotes[quotes.Count - 1].CLOSEc, 1e-9);
+			Assert.AreEqual(45, quotes.Count);
+		}
+
+		[Test] public void BundesbankAndFedSeries()
+		{
+			IDataItem bb = Share("PublicYield", "WT0017");
+			bb.WebStockType = WebStockType.Bundesbank_PublicYield;
+			Assert.IsTrue(RunAndWait(quoteUpdater.DatafeedHandlerYahoo, () => quoteUpdater.UpdateSingleDataItemQuotes(bb, true)));
+			// 13 months, one missing ("."), and the last value carried to now.
+			Assert.AreEqual(13, bb.DataClass.QuoteCollection.Count);
+			Assert.AreEqual(3.9, bb.DataClass.QuoteCollection[0].CLOSEc, 1e-9);
+
+			IDataItem fed = Share("FedFunds", "H15_FF_O");
+			fed.WebStockType = WebStockType.FED_funds_rate_effective;
+			Assert.IsTrue(RunAndWait(quoteUpdater.DatafeedHandlerYahoo, () => quoteUpdater.UpdateSingleDataItemQuotes(fed, true)));
+			// 44 days, one "ND", and the last value carried to now.
+			Assert.AreEqual(44, fed.DataClass.QuoteCollection.Count);
+			Assert.AreEqual(4.25, fed.DataClass.QuoteCollection[0].CLOSEc, 1e-9);
+		}
+
+		[Test] public void PortfolioFromIndexListAndLastQuotes()
+		{
+			IPortfolio dax = quoteUpdater.UpdatePortfolioFromWeb("Dax");
+			Assert.AreEqual(3, dax.DataItems.Count);
+			IDataItem siemens = dax.DataItems.DataItemPerSymbol("SIE.DE");
+			Assert.AreEqual("Siemens", siemens.ID);
+			IQuote q = siemens.DataClass.QuoteCollection[0];
+			Assert.AreEqual(new DateTime(2008, 1, 31), q.DATE);
+			Assert.AreEqual(17, q.TIME_OfDay.Hour);
+			Assert.AreEqual(76.59, q.CLOSEc, 1e-9);
+			Assert.AreEqual(-0.08, q.Change, 1e-9);
+
+			programContext.TradeEconomy.Portfolio_Selected = dax;
+			quoteUpdater.UpdateStandardPorfolio_OnlyQuotes();
+			Assert.AreEqual(2, siemens.DataClass.QuoteCollection.Count);
+		}
+
+		[Test] public void StandardPortfolio_IndexOverview()
+		{
+			IPortfolio indexes = quoteUpdater.UpdatePortfolioFromWeb("Indexes Germany");
+			Assert.AreEqual(1, indexes.DataItems.Count);
+			IDataItem dax = indexes.DataItems[0];
+			Assert.AreEqual("DAX", dax.ID);
+			Assert.AreEqual("^GDAXI", dax.Symbol);
+			Assert.AreEqual(7323.26, dax.DataClass.QuoteCollection[0].CLOSEc, 1e-9);
+			Assert.AreEqual(0.64, dax.DataClass.QuoteCollection[0].Change, 1e-9);
+		}
+
+		[Test] public void LastPriceAndConsorsQuote()
+		{
+			IQuoteWeb ecn = YahooFeedSockets.GetYahoo_RealtimeECN(Share("Microsoft", "MSFT"), "http://finance.yahoo.com/q/ecn?s=");
+			Assert.AreEqual(39.81, ecn.CLOSEc, 1e-9);
+			Assert.AreEqual(39.77, ecn.Bid, 1e-9);
+			Assert.AreEqual(39.85, ecn.Ask, 1e-9);
+
+			IDataClass dc = new DataClassDaily();
+			dc.ID = "723610";
+			IQuoteWeb consors = YahooFeedSockets.GetQuotes(dc);
+			Assert.AreEqual(76.59, consors.LastPrice, 1e-9);
+			Assert.AreEqual(76.51, consors.Bid, 1e-9);
+			Assert.AreEqual(2448, consors.BidSize);
+			Assert.AreEqual(76.67, consors.Ask, 1e-9);
+			Assert.AreEqual(2448207, consors.VolumeTotal);
+			Assert.AreEqual(17, consors.TimeLastTransaction.Hour);
+		}
+
+		[Test] public void IntradayRecorder()
+		{
+			IDataItem di = Share("MicrosoftIntraday", "MSFT");
+			WebYahooIntraday recorder = new WebYahooIntraday();
+			recorder.AddShareToList(di);
+			string file = (di.DataClass.DataClassIntraday.Path + "\\" + di.DataClass.DataClassIntraday.ID + ".txt").Replace('\\', '/');
+			recorder.StartDownload();
+			DateTime end = DateTime.Now.AddSeconds(20);
+			while (DateTime.Now < end && new FileInfo(file).Length == 0)
+			{
+				Application.DoEvents();
+				Thread.Sleep(50);
+			}
+			recorder.StopDownload();
+			string[] lines = File.ReadAllLines(file);
+			Assert.AreEqual(1, lines.Length);
+			StringAssert.EndsWith("&39.81", lines[0]);
+		}
+
+		[Test] public void FundamentalDataYearsAndQuarters()
+		{
+			IDataItem di = Share("SiemensFundamentals", "SIE.DE");
+			WebFundamentalData web = new WebFundamentalData();
+			web.GetFundamentalData_Years(di, programContext.Configuration.Dates.DateMin, false);
+			IFundamentalData y2007 = FundamentalData.GetItemFromListPerDate(new DateTime(2007, 12, 1), di.FundamentalData);
+			Assert.AreEqual(18.5, y2007.PE, 1e-9);
+			Assert.AreEqual(31.76, y2007.BVPS, 1e-9);
+			Assert.AreEqual(72448, y2007.Sales, 1e-9);
+			Assert.AreEqual(914200000, y2007.NoShares);
+
+			web.GetFundamentalData_Quartal(di, false);
+			Assert.AreEqual(3, di.FundamentalData_Quartals.Count);
+			IFundamentalData q2 = di.FundamentalData_Quartals[0];
+			Assert.AreEqual(new DateTime(2008, 7, 1), q2.Date);
+			Assert.AreEqual(19296, q2.Sales, 1e-9);
+			Assert.AreEqual(1037, q2.IncomeNet, 1e-9);
+			Assert.AreEqual(914200000, q2.NoShares);
+			Assert.AreEqual(1920.5, q2.CashFlow, 1e-9);
+			IFundamentalData y2008 = FundamentalData.GetItemFromListPerDate(new DateTime(2008, 12, 31), di.FundamentalData);
+			Assert.AreEqual(4 * 19296, y2008.Sales, 1e-9);
+		}
+
+		[Test] public void HistoryRows_OpenZeroDroppedAndAdjusted()
+		{
+			IDataItem allianz = Share("Allianz", "ALV.DE");
+			quoteUpdater.UpdateSingleDataItemQuotes(allianz, false);
+			Assert.AreEqual(43, allianz.DataClass.QuoteCollection.Count);
+
+			IDataItem basf = Share("BASF", "BAS.DE");
+			quoteUpdater.UpdateSingleDataItemQuotes(basf, false);
+			IQuote last = basf.DataClass.QuoteCollection[basf.DataClass.QuoteCollection.Count - 1];
+			Assert.AreEqual(56.02, last.CLOSEc, 1e-9);
+			Assert.AreEqual(114.23 * 56.02 / 112.04, last.OPENc, 1e-9);
+		}
+
+		[Test] public void UnknownSymbols_StoreNothing()
+		{
+			IDataItem di = Share("Unknown", "XYZ");
+			Assert.IsTrue(quoteUpdater.UpdateSingleDataItemQuotes(di, false));
+			Assert.AreEqual(0, di.DataClass.QuoteCollection.Count);
+			Assert.AreEqual(0, YahooFeedSockets.GetYahoo_RealtimeECN(di, "http://finance.yahoo.com/q/ecn?s=").CLOSEc);
+			IQuoteWeb consors = YahooFeedSockets.GetQuotes("999999", "Unknown", "999999");
+			Assert.AreEqual(0, consors.LastPrice);
+			Assert.AreEqual(0, consors.BidSize);
+		}
+
+		[Test] public void NumbersRead_InThePagesCulture()
+		{
+			Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
+			IDataItem bb = Share("PublicYieldUS", "WT0017");
+			bb.WebStockType = WebStockType.Bundesbank_PublicYield;
+			quoteUpdater.UpdateSingleDataItemQuotes(bb, false);
+			Assert.AreEqual(3.93, bb.DataClass.QuoteCollection[1].CLOSEc, 1e-9);
+			Assert.AreEqual(39.81, YahooFeedSockets.GetYahoo_RealtimeECN(Share("MicrosoftUS", "MSFT"), "http://finance.yahoo.com/q/ecn?s=").CLOSEc, 1e-9);
+		}
+
+		[Test] public void FailedPage_DoesNotBlockLaterDownloads()
+		{
+			TcpListener closed = new TcpListener(IPAddress.Loopback, 0);
+			closed.Start();
+			SocketDownload.QuoteServer = "127.0.0.1:" + ((IPEndPoint)closed.LocalEndpoint).Port;
+			closed.Stop();
+			Assert.IsNull(WebClientFeed.GetInternetPage("http://www.bundesbank.de/"));
+			SocketDownload.QuoteServer = "127.0.0.1:" + server.Port;
+
+			IDataItem bb = Share("PublicYieldAfterFailure", "WT0017");
+			bb.WebStockType = WebStockType.Bundesbank_PublicYield;
+			Assert.IsTrue(RunAndWait(quoteUpdater.DatafeedHandlerYahoo, () => quoteUpdater.UpdateSingleDataItemQuotes(bb, true)));
+		}
+	}
+}
