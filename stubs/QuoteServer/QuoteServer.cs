@@ -96,7 +96,7 @@ namespace QuoteServer
 		/// <summary>
 		/// The answer to "/host[:port]/path?query", or null (404) for a page no server has.
 		/// </summary>
-		public string Page(string target)
+		string Page(string target)
 		{
 			int slash = target.IndexOf('/', 1);
 			string host = (slash < 0 ? target.Substring(1) : target.Substring(1, slash - 1)).Split(':')[0].ToLowerInvariant();
