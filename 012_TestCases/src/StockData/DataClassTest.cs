@@ -49,6 +49,7 @@ namespace TestCases.StockData
 		[Test] public void DeSerialize_TestCaseShare()
 		{
 			dataClassFactory.StockObjectBase.ID = shareName;
+			dataClassFactory.Serialize();
 			// Passes only if data stored under TestCaseShare can be read back.
 			Assert.IsTrue(dataClassFactory.DeSerialize());
 		}

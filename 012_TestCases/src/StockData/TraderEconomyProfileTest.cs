@@ -27,8 +27,8 @@ namespace TestCases.StockData
         public void TraderEconomyProfileTest_Setup()
         {
             this.tradeEconomyProfileFactory = new TradeEconomyProfileFactory();
-            // A fresh profile is created before each test, so DeSerialize can succeed only if an
-            // earlier run saved one.
+            // A fresh profile is created before each test; DeSerialize stores it before reading it
+            // back.
             this.tradeEconomyProfileFactory.Create(profileName);
         }
 
@@ -50,6 +50,7 @@ namespace TestCases.StockData
         [Test]
         public void DeSerialize()
         {
+            Assert.IsTrue(this.tradeEconomyProfileFactory.Serialize());
             Assert.IsTrue(this.tradeEconomyProfileFactory.DeSerialize());
         }
 

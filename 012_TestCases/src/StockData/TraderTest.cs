@@ -32,6 +32,7 @@ namespace TestCases.StockData {
 		}
 
 		[Test] public void DeSerializeTest() {
+			Assert.IsTrue (traderFactory.Serialize() ) ;
 			Assert.IsTrue (traderFactory.DeSerialize() ) ;
 		}
 

@@ -53,6 +53,7 @@ namespace TestCases.TradeSimulations
 		[Test] public void TradeSystem_DeSerialize() {
 			factory = new TradeSystemFactory()  ;
 			factory.Create(tradeSystemName)  ;
+			factory.Serialize() ;
 			// Passes only if a trade system under this name can be read back.
 			Assert.IsTrue (factory.DeSerialize()) ;
 		}
