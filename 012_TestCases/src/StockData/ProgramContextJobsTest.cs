@@ -1,5 +1,6 @@
 using System.IO;
 using CStock;
+using CUtil;
 using NUnit.Framework;
 
 namespace TestCases.StockData
@@ -14,7 +15,7 @@ namespace TestCases.StockData
 	{
 		[TearDown] public void BackToRunDataFolder()
 		{
-			ProgramContext.Reg_SaveLastPath(TestDataFolder.PathBin, "Default");
+			TestDataFolder.StoreEconomy();
 			ProgramContext.CreateProgramContext(false);
 		}
 
@@ -22,6 +23,7 @@ namespace TestCases.StockData
 		{
 			// a new folder with only a stored economy (without it the first start's message box opens)
 			string bin = TestDataFolder.PathBin + "FirstStart/";
+			TestDataFolder.StoreEconomy();
 			Directory.CreateDirectory(bin + "Data/Default/TradeEconomy");
 			File.Copy(TestDataFolder.PathBin + "Data/Default/TradeEconomy/CentralBank.xml", bin + "Data/Default/TradeEconomy/CentralBank.xml");
 			ProgramContext.Reg_SaveLastPath(bin, "Default");
@@ -55,6 +57,8 @@ namespace TestCases.StockData
 			string dirDefault = TestDataFolder.PathBin + "Data\\Default";
 			Assert.IsTrue(pc.ProgramContext_OpenOrCreate(dirDefault, false));
 			Assert.AreEqual(dirDefault, pc.Configuration.Directories.ApplicationPath);
+			// and the registry's last path it saves: the bin folder above
+			Assert.AreEqual(TestDataFolder.PathBin, IOUtil.CutLastTwoDirectories(pc.Path));
 
 			// what the reset menu does, in the run's folder instead of the program folder
 			pc.Configuration.IntradayDataSaveInterval = 77;
