@@ -642,6 +642,7 @@ namespace CStock
 						{
 							SCore.SetTradeConditionsInTradeStep(myPortfolio.TradeStepPortfolio, myPortfolio.TradeStepPortfolio.TradeSystem);
 							this.SimulationPortfolio_Individual(myPortfolio, myTradeWriteMode, myGrid, true);
+							SetOptimizationResult(null, myPortfolio);
 						}
 					}
 				}

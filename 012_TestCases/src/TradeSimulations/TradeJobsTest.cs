@@ -90,6 +90,8 @@ namespace TestCases.TradeSimulations
 				dataItem.DataClass.Name + " _ " + tradeSystemName + ".xls")));
 			simulation.OptimizePortfolio_1_Overall(portfolio, null);
 			Assert.AreEqual(9, dataItem.TradeStep.TradeSystem.OptimizationResults.Count);
+			simulation.Optimize(portfolio, null, false, null);
+			Assert.AreEqual(9, portfolio.TradeStepPortfolio.TradeSystem.OptimizationResults.Count);
 		}
 
 		[Test] public void Prognosis()
