@@ -1103,6 +1103,7 @@ namespace GalriNix
                 programContext.Trader_Simulation.TradeSimulation.SetDefaultTradeSystem();
 
 			gridTrade.ClearGridRows();
+            ((TradeSimulation)programContext.Trader_Simulation.TradeSimulation).GridTrade = gridTrade;
 
             // Quote data is loaded only when the selected item has none, and in the configured
             // intraday mode. A null selected item throws here.

@@ -25,7 +25,7 @@ namespace GalriNix
 
 		/// <summary>
 		/// The portfolio's TradeStepPortfolio should hold its per-year lists already
-		/// (CreateListPerYearCollection); the shares' lists are created here.
+		/// (CreateListPerYearCollection); the shares' lists are those their simulation filled.
 		/// </summary>
 		public TradeStatistics(IPortfolio myPortfolio, TradeStatisticType myTradeStatisticType)
 		{
@@ -118,7 +118,6 @@ namespace GalriNix
 						ITradeStep ts = di.TradeStep;
 						if (ts == null)
 							continue;
-						ts.CreateListPerYearCollection();
 						AddLine(di.Name, ts, years, relative);
 					}
 				}

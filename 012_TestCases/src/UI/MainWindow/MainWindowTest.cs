@@ -53,6 +53,36 @@ namespace TestCases.UI
 			return null;
 		}
 
+		static object Call(object target, string method, params object[] args)
+		{
+			Type type = target.GetType();
+			while (type.GetMethod(method, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance) == null)
+				type = type.BaseType;
+			return type.GetMethod(method, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(target, args);
+		}
+
+		static void Click(Control control, string handler)
+		{
+			Call(control, handler, null, EventArgs.Empty);
+		}
+
+		/// <summary>
+		/// A new custom portfolio (the menu's handler) holding shares with test quotes; it is selected and is the
+		/// simulation portfolio.
+		/// </summary>
+		static IPortfolio PortfolioWithShares(MainClass main, int shares)
+		{
+			main.DoMenuNewPorfolio();
+			ITradeEconomy economy = main.ProgramContext.TradeEconomy;
+			IPortfolio port = economy.Portfolios[economy.Portfolios.Items.Count - 1] as IPortfolio;
+			for (int i = 0; i < shares; i++)
+				port.DataItems.Add(new DataClassFactory().Create_NewDataClass_And_TestData("Share", 100, 300), port);
+			port.DataItem_Selected = port.DataItems[0];
+			economy.Portfolio_Selected = port;
+			main.ProgramContext.Trader_Simulation.Portfolio_Simulation = port;
+			return port;
+		}
+
 		[Test] public void Start_ShowsTreesStatusBarAndTabs()
 		{
 			RunProgram(delegate(MainClass main, Form form)
@@ -130,6 +160,141 @@ namespace TestCases.UI
 				Assert.IsNotNull(main.ProgramContext.TradeEconomy.Portfolios["Renamed"]);
 				Assert.IsTrue(File.Exists(dir + "\\Renamed.xml"));
 				Assert.IsFalse(File.Exists(dir + "\\NewPortfolio.xml"), "the old file goes");
+			});
+		}
+
+		[Test] public void View_Chart_ShowsChartWindow()
+		{
+			RunProgram(delegate(MainClass main, Form form)
+			{
+				IPortfolio port = PortfolioWithShares(main, 1);
+				Call(form, "menuViewChart_Click", null, EventArgs.Empty);
+				Form chart = null;
+				foreach (Form f in Application.OpenForms)
+					if (f is CGraph.ChartWindow) chart = f;
+				Assert.IsNotNull(chart, "the chart window is shown");
+				Assert.AreSame(port.DataItem_Selected, ((CGraph.ChartWindow)chart).DataItem);
+				chart.Close();
+			});
+		}
+
+		[Test] public void Tree_CopyPasteShare()
+		{
+			RunProgram(delegate(MainClass main, Form form)
+			{
+				IPortfolio source = PortfolioWithShares(main, 1);
+				IPortfolio target = PortfolioWithShares(main, 0);
+				TreeViewCustomPorfolios custom = Find<TreeViewCustomPorfolios>(form)[0];
+				custom.FillTreeFromProgramContext();
+				TreeNode sourceNode = Node(custom, source.Name);
+				Call(custom, "CopyPasteProcedure", sourceNode.Nodes[0], Node(custom, target.Name));
+				Assert.AreEqual(1, target.DataItems.Count);
+				Assert.AreEqual(source.DataItems[0].ID, target.DataItems[0].ID);
+				Assert.AreEqual(1, Node(custom, target.Name).Nodes.Count, "the target's node shows the share");
+			});
+		}
+
+		[Test] public void Tree_ResetPortfolioTradings_And_Empty()
+		{
+			RunProgram(delegate(MainClass main, Form form)
+			{
+				IPortfolio port = PortfolioWithShares(main, 1);
+				((Portfolio)port).Money = 100000.0;
+				port.DataItems[0].Number = 5;
+				Assert.AreEqual(1, port.TradeEvents.Count, "setting the number buys the shares");
+				main.DoMenuResetPortfolioTrade();
+				Assert.AreEqual(0, port.DataItems[0].Number);
+				Assert.AreEqual(10000.0, ((Portfolio)port).Money);
+				Assert.AreEqual(0, port.TradeEvents.Count);
+				main.DoMenuResetPortfolio_Empty();
+				Assert.AreEqual(0, port.DataItems.Count);
+				Assert.AreEqual(0.0, ((Portfolio)port).Money);
+			});
+		}
+
+		[Test] public void TradeControl_SimulatePortfolioPerDate_Statistics()
+		{
+			RunProgram(delegate(MainClass main, Form form)
+			{
+				IPortfolio port = PortfolioWithShares(main, 2);
+				main.SetView(ViewsAvailable.UserTradeView.ToString());
+				TradeControl tradeControl = Find<TradeControl>(form)[0];
+				Click(tradeControl, "buttonSimulatePortfolio_1_OverallSilent_Click");
+				Assert.IsNotNull(port.TradeStepPortfolio);
+				Assert.IsTrue(port.TradeStepPortfolio.DateIndex > 200);
+				port.TradeStepPortfolio.CreateListPerYearCollection();
+				TradeStatistics statistics = new TradeStatistics(port, TradeStatisticType.All);
+				Assert.AreEqual(3, Find<ListView>(statistics)[0].Items.Count, "one line for the portfolio, one a share");
+				statistics.Dispose();
+			});
+		}
+
+		[Test] public void TradeControl_SingleStep_And_Reset()
+		{
+			RunProgram(delegate(MainClass main, Form form)
+			{
+				IDataItem di = PortfolioWithShares(main, 1).DataItem_Selected;
+				main.SetView(ViewsAvailable.UserTradeView.ToString());
+				TradeControl tradeControl = Find<TradeControl>(form)[0];
+				Click(tradeControl, "buttonSingleStep_Click");
+				int first = di.TradeStep.DateIndex;
+				Click(tradeControl, "buttonSingleStep_Click");
+				Assert.AreEqual(first + 1, di.TradeStep.DateIndex, "a step goes one quote on");
+				Click(tradeControl, "buttonReset_Click");
+				Assert.AreEqual(0, di.TradeStep.DateIndex);
+			});
+		}
+
+		[Test] public void TradeControl_OptimizeShare()
+		{
+			RunProgram(delegate(MainClass main, Form form)
+			{
+				IDataItem di = PortfolioWithShares(main, 1).DataItem_Selected;
+				main.SetView(ViewsAvailable.UserTradeView.ToString());
+				Click(Find<TradeControl>(form)[0], "buttonOptimizeShare_Click");
+				ITradeSystem ts = di.TradeStep.TradeSystem;
+				Assert.IsTrue(ts.OptimizationResults.Count > 1, "one result a variant of the trade conditions");
+				Assert.AreNotSame(ts, main.ProgramContext.Trader_Simulation.TradeSimulation.TradeSystem, "the trade system before optimizing is back");
+				Assert.IsTrue(File.Exists(main.ProgramContext.Configuration.Directories.OptimizationOutputPath + "\\" + di.DataClass.Name + " _ " + ts.Name + ".xls"));
+			});
+		}
+
+		[Test] public void TradeControl_Prognosis()
+		{
+			RunProgram(delegate(MainClass main, Form form)
+			{
+				IDataItem di = PortfolioWithShares(main, 1).DataItem_Selected;
+				main.SetView(ViewsAvailable.UserTradeView.ToString());
+				TradeControl tradeControl = Find<TradeControl>(form)[0];
+				Click(tradeControl, "buttonPrognosis_Click");
+				Assert.AreEqual(di.DataClass.QuoteCollection.Count - 1, di.TradeStep.DateIndex, "the prognosis is for the last quote");
+				Assert.AreEqual(2, Find<CGrid.GridTrade>(tradeControl)[0].Grid.RowsCount, "the prognosis line under the header");
+			});
+		}
+
+		[Test] public void Toolbar_IntradayMode()
+		{
+			RunProgram(delegate(MainClass main, Form form)
+			{
+				ToolBarButton button = (ToolBarButton)form.GetType().GetField("toolBarButtonIntraday", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+				bool before = main.ProgramContext.Configuration.IntradayModus;
+				button.Pushed = !before;
+				Call(form, "toolbarButtonView_ButtonClick", button.Parent, new ToolBarButtonClickEventArgs(button));
+				Assert.AreEqual(!before, main.ProgramContext.Configuration.IntradayModus);
+			});
+		}
+
+		[Test] public void Tree_ReEvaluateIndicators()
+		{
+			RunProgram(delegate(MainClass main, Form form)
+			{
+				IDataClass dc = PortfolioWithShares(main, 1).DataItem_Selected.DataClass;
+				IIndicator ema = dc.CreateIndicator("MovingAverageExponential_5");
+				int last = dc.QuoteCollection.Count - 1;
+				double before = ema.ValuesFloat[last];
+				dc.SeriesClose[last] += 50;
+				main.DoMenuReEvaluatesDataClass();
+				Assert.AreNotEqual(before, ema.ValuesFloat[last], "the indicator follows the changed quote");
 			});
 		}
 	}
