@@ -272,15 +272,66 @@ namespace TestCases.UI
 			});
 		}
 
-		[Test] public void Toolbar_IntradayMode()
+		[Test] public void Toolbar_IntradayMode_And_StopAction()
 		{
 			RunProgram(delegate(MainClass main, Form form)
 			{
-				ToolBarButton button = (ToolBarButton)form.GetType().GetField("toolBarButtonIntraday", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+				ToolBar toolBar = Find<ToolBar>(form)[0];
+				ToolBarButton intraday = (ToolBarButton)form.GetType().GetField("toolBarButtonIntraday", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
 				bool before = main.ProgramContext.Configuration.IntradayModus;
-				button.Pushed = !before;
-				Call(form, "toolbarButtonView_ButtonClick", button.Parent, new ToolBarButtonClickEventArgs(button));
+				intraday.Pushed = !before;
+				Call(form, "toolbarButtonView_ButtonClick", toolBar, new ToolBarButtonClickEventArgs(intraday));
 				Assert.AreEqual(!before, main.ProgramContext.Configuration.IntradayModus);
+
+				main.ProgramContext.Configuration.TerminateAction = false;
+				ToolBarButton stop = (ToolBarButton)form.GetType().GetField("toolBarButtonStopAction", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+				Call(form, "toolbarButtonView_ButtonClick", toolBar, new ToolBarButtonClickEventArgs(stop));
+				Assert.IsTrue(main.ProgramContext.Configuration.TerminateAction, "the running action is asked to stop");
+				main.ProgramContext.Configuration.TerminateAction = false;
+			});
+		}
+
+		[Test] public void TradeControl_SimulatePortfolioEachShare()
+		{
+			RunProgram(delegate(MainClass main, Form form)
+			{
+				IPortfolio port = PortfolioWithShares(main, 2);
+				main.SetView(ViewsAvailable.UserTradeView.ToString());
+				Click(Find<TradeControl>(form)[0], "buttonSimulatePortfolioSilent_Click");
+				for (int i = 0; i < 2; i++)
+					Assert.AreEqual(port.DataItems[i].TradeStep.DateMaxIndex, port.DataItems[i].TradeStep.DateIndex, "each share is simulated to its end");
+			});
+		}
+
+		[Test] public void TradeControl_OptimizePortfolio()
+		{
+			RunProgram(delegate(MainClass main, Form form)
+			{
+				IPortfolio port = PortfolioWithShares(main, 2);
+				main.SetView(ViewsAvailable.UserTradeView.ToString());
+				Click(Find<TradeControl>(form)[0], "buttonOptimizePortfolio_New_Click");
+				string csv = main.ProgramContext.Configuration.Directories.TradeSystemsTemplatesPath + "\\" + port.Name + " _ " + port.TradeStepPortfolio.TradeSystem.Name + ".csv";
+				Assert.IsTrue(File.ReadAllLines(csv).Length > 1, "one line a variant of the trade conditions");
+			});
+		}
+
+		[Test] public void Tree_AddAssetToCustomPortfolio()
+		{
+			RunProgram(delegate(MainClass main, Form form)
+			{
+				IPortfolio source = PortfolioWithShares(main, 1);
+				IPortfolio target = PortfolioWithShares(main, 0);
+				TreeViewCustomPorfolios custom = Find<TreeViewCustomPorfolios>(form)[0];
+				custom.FillTreeFromProgramContext();
+				((TabControl)custom.Parent.Parent).SelectedTab = (TabPage)custom.Parent;
+				Node(custom, source.Name).Expand();
+				custom.SelectedNode = Node(custom, source.Name).Nodes[0];
+				Call(form, "menuItemAddAssetToPortfolio_Select", null, EventArgs.Empty);
+				Menu menu = (Menu)form.GetType().GetField("menuItemAddAssetToPortfolio", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+				foreach (MenuItem item in menu.MenuItems)
+					if (item.Text == target.Name) item.PerformClick();
+				Assert.AreSame(source.DataItems[0], target.DataItems[0]);
+				Assert.IsTrue(File.ReadAllText(((CUtil.IXMLSerializable)target).Path + "\\" + target.Name + ".xml").Contains(source.DataItems[0].ID), "the portfolio is saved with the share");
 			});
 		}
 
