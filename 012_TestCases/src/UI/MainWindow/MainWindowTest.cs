@@ -61,6 +61,11 @@ namespace TestCases.UI
 			return type.GetMethod(method, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(target, args);
 		}
 
+		static object Field(object target, string field)
+		{
+			return target.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
+		}
+
 		static void Click(Control control, string handler)
 		{
 			Call(control, handler, null, EventArgs.Empty);
@@ -81,6 +86,26 @@ namespace TestCases.UI
 			economy.Portfolio_Selected = port;
 			main.ProgramContext.Trader_Simulation.Portfolio_Simulation = port;
 			return port;
+		}
+
+		static TradeControl TradeView(MainClass main, Form form)
+		{
+			main.SetView(ViewsAvailable.UserTradeView.ToString());
+			return Find<TradeControl>(form)[0];
+		}
+
+		/// <summary>
+		/// Two new custom portfolios, the first with a share, in the custom tree shown on its tab, the first expanded.
+		/// </summary>
+		static TreeViewCustomPorfolios CustomTree(MainClass main, Form form, out IPortfolio source, out IPortfolio target)
+		{
+			source = PortfolioWithShares(main, 1);
+			target = PortfolioWithShares(main, 0);
+			TreeViewCustomPorfolios custom = Find<TreeViewCustomPorfolios>(form)[0];
+			custom.FillTreeFromProgramContext();
+			((TabControl)custom.Parent.Parent).SelectedTab = (TabPage)custom.Parent;
+			Node(custom, source.Name).Expand();
+			return custom;
 		}
 
 		[Test] public void Start_ShowsTreesStatusBarAndTabs()
@@ -182,12 +207,9 @@ namespace TestCases.UI
 		{
 			RunProgram(delegate(MainClass main, Form form)
 			{
-				IPortfolio source = PortfolioWithShares(main, 1);
-				IPortfolio target = PortfolioWithShares(main, 0);
-				TreeViewCustomPorfolios custom = Find<TreeViewCustomPorfolios>(form)[0];
-				custom.FillTreeFromProgramContext();
-				TreeNode sourceNode = Node(custom, source.Name);
-				Call(custom, "CopyPasteProcedure", sourceNode.Nodes[0], Node(custom, target.Name));
+				IPortfolio source, target;
+				TreeViewCustomPorfolios custom = CustomTree(main, form, out source, out target);
+				Call(custom, "CopyPasteProcedure", Node(custom, source.Name).Nodes[0], Node(custom, target.Name));
 				Assert.AreEqual(1, target.DataItems.Count);
 				Assert.AreEqual(source.DataItems[0].ID, target.DataItems[0].ID);
 				Assert.AreEqual(1, Node(custom, target.Name).Nodes.Count, "the target's node shows the share");
@@ -217,9 +239,7 @@ namespace TestCases.UI
 			RunProgram(delegate(MainClass main, Form form)
 			{
 				IPortfolio port = PortfolioWithShares(main, 2);
-				main.SetView(ViewsAvailable.UserTradeView.ToString());
-				TradeControl tradeControl = Find<TradeControl>(form)[0];
-				Click(tradeControl, "buttonSimulatePortfolio_1_OverallSilent_Click");
+				Click(TradeView(main, form), "buttonSimulatePortfolio_1_OverallSilent_Click");
 				Assert.IsNotNull(port.TradeStepPortfolio);
 				Assert.IsTrue(port.TradeStepPortfolio.DateIndex > 200);
 				port.TradeStepPortfolio.CreateListPerYearCollection();
@@ -234,8 +254,7 @@ namespace TestCases.UI
 			RunProgram(delegate(MainClass main, Form form)
 			{
 				IDataItem di = PortfolioWithShares(main, 1).DataItem_Selected;
-				main.SetView(ViewsAvailable.UserTradeView.ToString());
-				TradeControl tradeControl = Find<TradeControl>(form)[0];
+				TradeControl tradeControl = TradeView(main, form);
 				Click(tradeControl, "buttonSingleStep_Click");
 				int first = di.TradeStep.DateIndex;
 				Click(tradeControl, "buttonSingleStep_Click");
@@ -250,8 +269,7 @@ namespace TestCases.UI
 			RunProgram(delegate(MainClass main, Form form)
 			{
 				IDataItem di = PortfolioWithShares(main, 1).DataItem_Selected;
-				main.SetView(ViewsAvailable.UserTradeView.ToString());
-				Click(Find<TradeControl>(form)[0], "buttonOptimizeShare_Click");
+				Click(TradeView(main, form), "buttonOptimizeShare_Click");
 				ITradeSystem ts = di.TradeStep.TradeSystem;
 				Assert.IsTrue(ts.OptimizationResults.Count > 1, "one result a variant of the trade conditions");
 				Assert.AreNotSame(ts, main.ProgramContext.Trader_Simulation.TradeSimulation.TradeSystem, "the trade system before optimizing is back");
@@ -264,8 +282,7 @@ namespace TestCases.UI
 			RunProgram(delegate(MainClass main, Form form)
 			{
 				IDataItem di = PortfolioWithShares(main, 1).DataItem_Selected;
-				main.SetView(ViewsAvailable.UserTradeView.ToString());
-				TradeControl tradeControl = Find<TradeControl>(form)[0];
+				TradeControl tradeControl = TradeView(main, form);
 				Click(tradeControl, "buttonPrognosis_Click");
 				Assert.AreEqual(di.DataClass.QuoteCollection.Count - 1, di.TradeStep.DateIndex, "the prognosis is for the last quote");
 				Assert.AreEqual(2, Find<CGrid.GridTrade>(tradeControl)[0].Grid.RowsCount, "the prognosis line under the header");
@@ -277,14 +294,14 @@ namespace TestCases.UI
 			RunProgram(delegate(MainClass main, Form form)
 			{
 				ToolBar toolBar = Find<ToolBar>(form)[0];
-				ToolBarButton intraday = (ToolBarButton)form.GetType().GetField("toolBarButtonIntraday", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+				ToolBarButton intraday = (ToolBarButton)Field(form, "toolBarButtonIntraday");
 				bool before = main.ProgramContext.Configuration.IntradayModus;
 				intraday.Pushed = !before;
 				Call(form, "toolbarButtonView_ButtonClick", toolBar, new ToolBarButtonClickEventArgs(intraday));
 				Assert.AreEqual(!before, main.ProgramContext.Configuration.IntradayModus);
 
 				main.ProgramContext.Configuration.TerminateAction = false;
-				ToolBarButton stop = (ToolBarButton)form.GetType().GetField("toolBarButtonStopAction", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+				ToolBarButton stop = (ToolBarButton)Field(form, "toolBarButtonStopAction");
 				Call(form, "toolbarButtonView_ButtonClick", toolBar, new ToolBarButtonClickEventArgs(stop));
 				Assert.IsTrue(main.ProgramContext.Configuration.TerminateAction, "the running action is asked to stop");
 				main.ProgramContext.Configuration.TerminateAction = false;
@@ -296,8 +313,7 @@ namespace TestCases.UI
 			RunProgram(delegate(MainClass main, Form form)
 			{
 				IPortfolio port = PortfolioWithShares(main, 2);
-				main.SetView(ViewsAvailable.UserTradeView.ToString());
-				Click(Find<TradeControl>(form)[0], "buttonSimulatePortfolioSilent_Click");
+				Click(TradeView(main, form), "buttonSimulatePortfolioSilent_Click");
 				for (int i = 0; i < 2; i++)
 					Assert.AreEqual(port.DataItems[i].TradeStep.DateMaxIndex, port.DataItems[i].TradeStep.DateIndex, "each share is simulated to its end");
 			});
@@ -308,8 +324,7 @@ namespace TestCases.UI
 			RunProgram(delegate(MainClass main, Form form)
 			{
 				IPortfolio port = PortfolioWithShares(main, 2);
-				main.SetView(ViewsAvailable.UserTradeView.ToString());
-				Click(Find<TradeControl>(form)[0], "buttonOptimizePortfolio_New_Click");
+				Click(TradeView(main, form), "buttonOptimizePortfolio_New_Click");
 				string csv = main.ProgramContext.Configuration.Directories.TradeSystemsTemplatesPath + "\\" + port.Name + " _ " + port.TradeStepPortfolio.TradeSystem.Name + ".csv";
 				Assert.IsTrue(File.ReadAllLines(csv).Length > 1, "one line a variant of the trade conditions");
 			});
@@ -319,16 +334,11 @@ namespace TestCases.UI
 		{
 			RunProgram(delegate(MainClass main, Form form)
 			{
-				IPortfolio source = PortfolioWithShares(main, 1);
-				IPortfolio target = PortfolioWithShares(main, 0);
-				TreeViewCustomPorfolios custom = Find<TreeViewCustomPorfolios>(form)[0];
-				custom.FillTreeFromProgramContext();
-				((TabControl)custom.Parent.Parent).SelectedTab = (TabPage)custom.Parent;
-				Node(custom, source.Name).Expand();
+				IPortfolio source, target;
+				TreeViewCustomPorfolios custom = CustomTree(main, form, out source, out target);
 				custom.SelectedNode = Node(custom, source.Name).Nodes[0];
 				Call(form, "menuItemAddAssetToPortfolio_Select", null, EventArgs.Empty);
-				Menu menu = (Menu)form.GetType().GetField("menuItemAddAssetToPortfolio", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-				foreach (MenuItem item in menu.MenuItems)
+				foreach (MenuItem item in ((Menu)Field(form, "menuItemAddAssetToPortfolio")).MenuItems)
 					if (item.Text == target.Name) item.PerformClick();
 				Assert.AreSame(source.DataItems[0], target.DataItems[0]);
 				Assert.IsTrue(File.ReadAllText(((CUtil.IXMLSerializable)target).Path + "\\" + target.Name + ".xml").Contains(source.DataItems[0].ID), "the portfolio is saved with the share");
