@@ -203,6 +203,39 @@ namespace TestCases.UI
 			});
 		}
 
+		[Test] public void Tree_ChartIntraday()
+		{
+			RunProgram(delegate(MainClass main, Form form)
+			{
+				IPortfolio port = PortfolioWithShares(main, 0);
+				DataClassFactory factory = new DataClassFactory();
+				port.DataItem_Selected = factory.Create_NewDataClass_And_TestData("Intraday", 100, 10);
+				port.DataItems.Add(port.DataItem_Selected, port);
+				factory.Create_SampleQuotes_Intraday(100, 1, 4);
+				main.DoMenuChartControl(true);
+				Form chart = null;
+				foreach (Form f in Application.OpenForms)
+					if (f is CGraph.ChartWindow) chart = f;
+				Assert.IsNotNull(chart, "the intraday chart window is shown");
+				Assert.IsTrue(chart.Text.StartsWith("Intraday"));
+				chart.Close();
+				main.ProgramContext.Configuration.IntradayModus = false;
+			});
+		}
+
+		[Test] public void TradeControl_IntradaySimulation()
+		{
+			RunProgram(delegate(MainClass main, Form form)
+			{
+				IDataItem di = PortfolioWithShares(main, 1).DataItem_Selected;
+				Click(TradeView(main, form), "buttonIntradayTest_Click");
+				Assert.IsTrue(main.ProgramContext.Configuration.IntradayModus, "the intraday mode is on");
+				Assert.IsTrue(di.TradeStep.Intraday);
+				Assert.AreEqual(di.TradeStep.DateMaxIndex, di.TradeStep.DateIndex, "every quote was stepped");
+				main.ProgramContext.Configuration.IntradayModus = false;
+			});
+		}
+
 		[Test] public void Tree_CopyPasteShare()
 		{
 			RunProgram(delegate(MainClass main, Form form)
