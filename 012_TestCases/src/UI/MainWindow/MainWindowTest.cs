@@ -236,6 +236,17 @@ namespace TestCases.UI
 			});
 		}
 
+		[Test] public void Tree_Optimize_OpensTradeView()
+		{
+			RunProgram(delegate(MainClass main, Form form)
+			{
+				PortfolioWithShares(main, 1);
+				main.SetView(ViewsAvailable.SelectedIndicatorsView.ToString());
+				main.DoMenuOptimize();
+				Assert.AreEqual(ViewsAvailable.UserTradeView.ToString(), Find<TabControlStock>(form)[0].SelectedTab.Name, "the trade control's tab is shown");
+			});
+		}
+
 		[Test] public void Tree_CopyPasteShare()
 		{
 			RunProgram(delegate(MainClass main, Form form)
