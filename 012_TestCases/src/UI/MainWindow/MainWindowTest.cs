@@ -53,6 +53,61 @@ namespace TestCases.UI
 			return null;
 		}
 
+		static object Call(object target, string method, params object[] args)
+		{
+			Type type = target.GetType();
+			while (type.GetMethod(method, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance) == null)
+				type = type.BaseType;
+			return type.GetMethod(method, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(target, args);
+		}
+
+		static object Field(object target, string field)
+		{
+			return target.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
+		}
+
+		static void Click(Control control, string handler)
+		{
+			Call(control, handler, null, EventArgs.Empty);
+		}
+
+		/// <summary>
+		/// A new custom portfolio (the menu's handler) holding shares with test quotes; it is selected and is the
+		/// simulation portfolio.
+		/// </summary>
+		static IPortfolio PortfolioWithShares(MainClass main, int shares)
+		{
+			main.DoMenuNewPorfolio();
+			ITradeEconomy economy = main.ProgramContext.TradeEconomy;
+			IPortfolio port = economy.Portfolios[economy.Portfolios.Items.Count - 1] as IPortfolio;
+			for (int i = 0; i < shares; i++)
+				port.DataItems.Add(new DataClassFactory().Create_NewDataClass_And_TestData("Share", 100, 300), port);
+			port.DataItem_Selected = port.DataItems[0];
+			economy.Portfolio_Selected = port;
+			main.ProgramContext.Trader_Simulation.Portfolio_Simulation = port;
+			return port;
+		}
+
+		static TradeControl TradeView(MainClass main, Form form)
+		{
+			main.SetView(ViewsAvailable.UserTradeView.ToString());
+			return Find<TradeControl>(form)[0];
+		}
+
+		/// <summary>
+		/// Two new custom portfolios, the first with a share, in the custom tree shown on its tab, the first expanded.
+		/// </summary>
+		static TreeViewCustomPorfolios CustomTree(MainClass main, Form form, out IPortfolio source, out IPortfolio target)
+		{
+			source = PortfolioWithShares(main, 1);
+			target = PortfolioWithShares(main, 0);
+			TreeViewCustomPorfolios custom = Find<TreeViewCustomPorfolios>(form)[0];
+			custom.FillTreeFromProgramContext();
+			((TabControl)custom.Parent.Parent).SelectedTab = (TabPage)custom.Parent;
+			Node(custom, source.Name).Expand();
+			return custom;
+		}
+
 		[Test] public void Start_ShowsTreesStatusBarAndTabs()
 		{
 			RunProgram(delegate(MainClass main, Form form)
@@ -130,6 +185,221 @@ namespace TestCases.UI
 				Assert.IsNotNull(main.ProgramContext.TradeEconomy.Portfolios["Renamed"]);
 				Assert.IsTrue(File.Exists(dir + "\\Renamed.xml"));
 				Assert.IsFalse(File.Exists(dir + "\\NewPortfolio.xml"), "the old file goes");
+			});
+		}
+
+		[Test] public void View_Chart_ShowsChartWindow()
+		{
+			RunProgram(delegate(MainClass main, Form form)
+			{
+				IPortfolio port = PortfolioWithShares(main, 1);
+				Call(form, "menuViewChart_Click", null, EventArgs.Empty);
+				Form chart = null;
+				foreach (Form f in Application.OpenForms)
+					if (f is CGraph.ChartWindow) chart = f;
+				Assert.IsNotNull(chart, "the chart window is shown");
+				Assert.AreSame(port.DataItem_Selected, ((CGraph.ChartWindow)chart).DataItem);
+				chart.Close();
+			});
+		}
+
+		[Test] public void Tree_ChartIntraday()
+		{
+			RunProgram(delegate(MainClass main, Form form)
+			{
+				IPortfolio port = PortfolioWithShares(main, 0);
+				DataClassFactory factory = new DataClassFactory();
+				port.DataItem_Selected = factory.Create_NewDataClass_And_TestData("Intraday", 100, 10);
+				port.DataItems.Add(port.DataItem_Selected, port);
+				factory.Create_SampleQuotes_Intraday(100, 1, 4);
+				main.DoMenuChartControl(true);
+				Form chart = null;
+				foreach (Form f in Application.OpenForms)
+					if (f is CGraph.ChartWindow) chart = f;
+				Assert.IsNotNull(chart, "the intraday chart window is shown");
+				Assert.IsTrue(chart.Text.StartsWith("Intraday"));
+				chart.Close();
+				main.ProgramContext.Configuration.IntradayModus = false;
+			});
+		}
+
+		[Test] public void TradeControl_IntradaySimulation()
+		{
+			RunProgram(delegate(MainClass main, Form form)
+			{
+				IDataItem di = PortfolioWithShares(main, 1).DataItem_Selected;
+				Click(TradeView(main, form), "buttonIntradayTest_Click");
+				Assert.IsTrue(main.ProgramContext.Configuration.IntradayModus, "the intraday mode is on");
+				Assert.IsTrue(di.TradeStep.Intraday);
+				Assert.AreEqual(di.TradeStep.DateMaxIndex, di.TradeStep.DateIndex, "every quote was stepped");
+				main.ProgramContext.Configuration.IntradayModus = false;
+			});
+		}
+
+		[Test] public void Tree_Optimize_OpensTradeView()
+		{
+			RunProgram(delegate(MainClass main, Form form)
+			{
+				PortfolioWithShares(main, 1);
+				main.SetView(ViewsAvailable.SelectedIndicatorsView.ToString());
+				main.DoMenuOptimize();
+				Assert.AreEqual(ViewsAvailable.UserTradeView.ToString(), Find<TabControlStock>(form)[0].SelectedTab.Name, "the trade control's tab is shown");
+			});
+		}
+
+		[Test] public void Tree_CopyPasteShare()
+		{
+			RunProgram(delegate(MainClass main, Form form)
+			{
+				IPortfolio source, target;
+				TreeViewCustomPorfolios custom = CustomTree(main, form, out source, out target);
+				Call(custom, "CopyPasteProcedure", Node(custom, source.Name).Nodes[0], Node(custom, target.Name));
+				Assert.AreEqual(1, target.DataItems.Count);
+				Assert.AreEqual(source.DataItems[0].ID, target.DataItems[0].ID);
+				Assert.AreEqual(1, Node(custom, target.Name).Nodes.Count, "the target's node shows the share");
+			});
+		}
+
+		[Test] public void Tree_ResetPortfolioTradings_And_Empty()
+		{
+			RunProgram(delegate(MainClass main, Form form)
+			{
+				IPortfolio port = PortfolioWithShares(main, 1);
+				((Portfolio)port).Money = 100000.0;
+				port.DataItems[0].Number = 5;
+				Assert.AreEqual(1, port.TradeEvents.Count, "setting the number buys the shares");
+				main.DoMenuResetPortfolioTrade();
+				Assert.AreEqual(0, port.DataItems[0].Number);
+				Assert.AreEqual(10000.0, ((Portfolio)port).Money);
+				Assert.AreEqual(0, port.TradeEvents.Count);
+				main.DoMenuResetPortfolio_Empty();
+				Assert.AreEqual(0, port.DataItems.Count);
+				Assert.AreEqual(0.0, ((Portfolio)port).Money);
+			});
+		}
+
+		[Test] public void TradeControl_SimulatePortfolioPerDate_Statistics()
+		{
+			RunProgram(delegate(MainClass main, Form form)
+			{
+				IPortfolio port = PortfolioWithShares(main, 2);
+				Click(TradeView(main, form), "buttonSimulatePortfolio_1_OverallSilent_Click");
+				Assert.IsNotNull(port.TradeStepPortfolio);
+				Assert.IsTrue(port.TradeStepPortfolio.DateIndex > 200);
+				port.TradeStepPortfolio.CreateListPerYearCollection();
+				TradeStatistics statistics = new TradeStatistics(port, TradeStatisticType.All);
+				Assert.AreEqual(3, Find<ListView>(statistics)[0].Items.Count, "one line for the portfolio, one a share");
+				statistics.Dispose();
+			});
+		}
+
+		[Test] public void TradeControl_SingleStep_And_Reset()
+		{
+			RunProgram(delegate(MainClass main, Form form)
+			{
+				IDataItem di = PortfolioWithShares(main, 1).DataItem_Selected;
+				TradeControl tradeControl = TradeView(main, form);
+				Click(tradeControl, "buttonSingleStep_Click");
+				int first = di.TradeStep.DateIndex;
+				Click(tradeControl, "buttonSingleStep_Click");
+				Assert.AreEqual(first + 1, di.TradeStep.DateIndex, "a step goes one quote on");
+				Click(tradeControl, "buttonReset_Click");
+				Assert.AreEqual(0, di.TradeStep.DateIndex);
+			});
+		}
+
+		[Test] public void TradeControl_OptimizeShare()
+		{
+			RunProgram(delegate(MainClass main, Form form)
+			{
+				IDataItem di = PortfolioWithShares(main, 1).DataItem_Selected;
+				Click(TradeView(main, form), "buttonOptimizeShare_Click");
+				ITradeSystem ts = di.TradeStep.TradeSystem;
+				Assert.IsTrue(ts.OptimizationResults.Count > 1, "one result a variant of the trade conditions");
+				Assert.AreNotSame(ts, main.ProgramContext.Trader_Simulation.TradeSimulation.TradeSystem, "the trade system before optimizing is back");
+				Assert.IsTrue(File.Exists(main.ProgramContext.Configuration.Directories.OptimizationOutputPath + "\\" + di.DataClass.Name + " _ " + ts.Name + ".xls"));
+			});
+		}
+
+		[Test] public void TradeControl_Prognosis()
+		{
+			RunProgram(delegate(MainClass main, Form form)
+			{
+				IDataItem di = PortfolioWithShares(main, 1).DataItem_Selected;
+				TradeControl tradeControl = TradeView(main, form);
+				Click(tradeControl, "buttonPrognosis_Click");
+				Assert.AreEqual(di.DataClass.QuoteCollection.Count - 1, di.TradeStep.DateIndex, "the prognosis is for the last quote");
+				Assert.AreEqual(2, Find<CGrid.GridTrade>(tradeControl)[0].Grid.RowsCount, "the prognosis line under the header");
+			});
+		}
+
+		[Test] public void Toolbar_IntradayMode_And_StopAction()
+		{
+			RunProgram(delegate(MainClass main, Form form)
+			{
+				ToolBar toolBar = Find<ToolBar>(form)[0];
+				ToolBarButton intraday = (ToolBarButton)Field(form, "toolBarButtonIntraday");
+				bool before = main.ProgramContext.Configuration.IntradayModus;
+				intraday.Pushed = !before;
+				Call(form, "toolbarButtonView_ButtonClick", toolBar, new ToolBarButtonClickEventArgs(intraday));
+				Assert.AreEqual(!before, main.ProgramContext.Configuration.IntradayModus);
+
+				main.ProgramContext.Configuration.TerminateAction = false;
+				ToolBarButton stop = (ToolBarButton)Field(form, "toolBarButtonStopAction");
+				Call(form, "toolbarButtonView_ButtonClick", toolBar, new ToolBarButtonClickEventArgs(stop));
+				Assert.IsTrue(main.ProgramContext.Configuration.TerminateAction, "the running action is asked to stop");
+				main.ProgramContext.Configuration.TerminateAction = false;
+			});
+		}
+
+		[Test] public void TradeControl_SimulatePortfolioEachShare()
+		{
+			RunProgram(delegate(MainClass main, Form form)
+			{
+				IPortfolio port = PortfolioWithShares(main, 2);
+				Click(TradeView(main, form), "buttonSimulatePortfolioSilent_Click");
+				for (int i = 0; i < 2; i++)
+					Assert.AreEqual(port.DataItems[i].TradeStep.DateMaxIndex, port.DataItems[i].TradeStep.DateIndex, "each share is simulated to its end");
+			});
+		}
+
+		[Test] public void TradeControl_OptimizePortfolio()
+		{
+			RunProgram(delegate(MainClass main, Form form)
+			{
+				IPortfolio port = PortfolioWithShares(main, 2);
+				Click(TradeView(main, form), "buttonOptimizePortfolio_New_Click");
+				string csv = main.ProgramContext.Configuration.Directories.TradeSystemsTemplatesPath + "\\" + port.Name + " _ " + port.TradeStepPortfolio.TradeSystem.Name + ".csv";
+				Assert.IsTrue(File.ReadAllLines(csv).Length > 1, "one line a variant of the trade conditions");
+			});
+		}
+
+		[Test] public void Tree_AddAssetToCustomPortfolio()
+		{
+			RunProgram(delegate(MainClass main, Form form)
+			{
+				IPortfolio source, target;
+				TreeViewCustomPorfolios custom = CustomTree(main, form, out source, out target);
+				custom.SelectedNode = Node(custom, source.Name).Nodes[0];
+				Call(form, "menuItemAddAssetToPortfolio_Select", null, EventArgs.Empty);
+				foreach (MenuItem item in ((Menu)Field(form, "menuItemAddAssetToPortfolio")).MenuItems)
+					if (item.Text == target.Name) item.PerformClick();
+				Assert.AreSame(source.DataItems[0], target.DataItems[0]);
+				Assert.IsTrue(File.ReadAllText(((CUtil.IXMLSerializable)target).Path + "\\" + target.Name + ".xml").Contains(source.DataItems[0].ID), "the portfolio is saved with the share");
+			});
+		}
+
+		[Test] public void Tree_ReEvaluateIndicators()
+		{
+			RunProgram(delegate(MainClass main, Form form)
+			{
+				IDataClass dc = PortfolioWithShares(main, 1).DataItem_Selected.DataClass;
+				IIndicator ema = dc.CreateIndicator("MovingAverageExponential_5");
+				int last = dc.QuoteCollection.Count - 1;
+				double before = ema.ValuesFloat[last];
+				dc.SeriesClose[last] += 50;
+				main.DoMenuReEvaluatesDataClass();
+				Assert.AreNotEqual(before, ema.ValuesFloat[last], "the indicator follows the changed quote");
 			});
 		}
 	}
