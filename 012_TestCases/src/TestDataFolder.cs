@@ -22,7 +22,7 @@ namespace TestCases
 		[OneTimeSetUp]
 		public void CreateDataFolder()
 		{
-			PathBin = Path.Combine(Path.GetTempPath(), "galrinix_test_" + Guid.NewGuid().ToString("N")) + "/";
+			PathBin = NewFolder();
 			// A fresh key: no Excel workbook of an earlier run is opened at start.
 			try { ProgramContext.Reg_ResetLastPath(); }
 			catch (ArgumentException) { }
@@ -30,17 +30,33 @@ namespace TestCases
 		}
 
 		/// <summary>
-		/// Points the registry's last path at the run's folder and stores the trade economy there
-		/// again where a test has removed it, so that the next program context opens without the
-		/// first-start message box.
+		/// The name of a new folder under the temporary folder, ending with a separator.
+		/// </summary>
+		public static string NewFolder()
+		{
+			return Path.Combine(Path.GetTempPath(), "galrinix_test_" + Guid.NewGuid().ToString("N")) + "/";
+		}
+
+		/// <summary>
+		/// StoreEconomy for the run's folder.
 		/// </summary>
 		public static void StoreEconomy()
 		{
-			string economyDir = PathBin + "Data/Default/TradeEconomy";
+			StoreEconomy(PathBin);
+		}
+
+		/// <summary>
+		/// Points the registry's last path at the given folder and stores a trade economy there
+		/// where there is none (a test may have removed it), so that the next program context
+		/// opens without the first-start message box.
+		/// </summary>
+		public static void StoreEconomy(string pathBin)
+		{
+			string economyDir = pathBin + "Data/Default/TradeEconomy";
 			Directory.CreateDirectory(economyDir);
 			if (!File.Exists(economyDir + "/CentralBank.xml"))
 				File.WriteAllText(economyDir + "/CentralBank.xml", "<?xml version=\"1.0\"?>\n<TradeEconomy><ID>CentralBank</ID></TradeEconomy>\n");
-			ProgramContext.Reg_SaveLastPath(PathBin, "Default");
+			ProgramContext.Reg_SaveLastPath(pathBin, "Default");
 		}
 
 		[OneTimeTearDown]

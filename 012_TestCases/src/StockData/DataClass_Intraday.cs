@@ -17,10 +17,10 @@ namespace TestCases.StockData
         private IDataClassFactory dataClassFactory;
 
         /// <summary>
-        /// The factory and its ID are set once per fixture, so state changed in one test can carry
-        /// into the next.
+        /// The factory and its ID are set before each test, in the test's data folder.
         /// </summary>
-        public DataClass_IntradayTest()
+        [SetUp]
+        public void DataClass_IntradayTestSetup()
         {
             this.dataClassFactory = new DataClassFactory();
             this.dataClassFactory.StockObjectBase.ID = shareName;

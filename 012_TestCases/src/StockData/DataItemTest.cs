@@ -11,10 +11,10 @@ namespace TestCases.StockData
 		IDataItem dataItem;
 
 		/// <summary>
-		/// Built in the constructor, so every test in the fixture shares one item. Its data class
-		/// is renamed to match the item's ID.
+		/// Built before each test, in the test's data folder. Its data class is renamed to match
+		/// the item's ID.
 		/// </summary>
-		public DataItemTest() 
+		[SetUp] public void DataItemTestSetup() 
 		{
 			Init_ID_Siemens12345();
 		}

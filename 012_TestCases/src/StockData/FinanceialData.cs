@@ -20,12 +20,11 @@ namespace TestCases.StockData
         private IFinancialData financialData;
 
         /// <summary>
-        /// Initializes a new instance of the <see cref="FinancialDataTest"/> class.
+        /// Builds the data before each test, in the test's data folder.
         /// </summary>
-        public FinancialDataTest()
+        [SetUp]
+        public void FinancialDataTestSetup()
         {
-            // The constructor builds the data, so it is created once per fixture instance, not
-            // once per test.
             this.InitData();
         }
 

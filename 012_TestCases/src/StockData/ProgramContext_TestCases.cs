@@ -1,5 +1,7 @@
 namespace TestCases.StockData
 {
+    using System.IO;
+
     using CStock;
 
     using NUnit.Framework;
@@ -12,6 +14,8 @@ namespace TestCases.StockData
     {
         protected IProgramContext programContext;
 
+        private string pathBin;
+
         /// <summary>
         /// NUnit runs this base SetUp before any SetUp declared in a derived fixture, so derived
         /// setups can already use programContext.
@@ -19,7 +23,11 @@ namespace TestCases.StockData
         [SetUp]
         public void SetupProgramContext_TestCases()
         {
-            TestDataFolder.StoreEconomy();
+            // Each test works in a data folder of its own, prepared like the run's folder, so
+            // that what it stores is left to no other test.
+            this.pathBin = TestDataFolder.NewFolder();
+            TestDataFolder.StoreEconomy(this.pathBin);
+            TestCases.Excel.ExcelTestData.CopyTo(this.pathBin + "Data/Default");
             ProgramFactory programFactory = new ProgramFactory();
             programFactory.Create_TestData();
             // The "as" cast leaves programContext null if the factory object is not a
@@ -33,6 +41,9 @@ namespace TestCases.StockData
             // The context is disposed after each test, so no state carries over between tests.
             ProgramContext programContext = this.programContext as ProgramContext;
             programContext.Dispose();
+            TestDataFolder.StoreEconomy();
+            try { Directory.Delete(this.pathBin, true); }
+            catch (IOException) { }
         }
     }
 }

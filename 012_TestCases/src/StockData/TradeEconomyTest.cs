@@ -9,7 +9,7 @@ namespace TestCases.StockData
 		ITradeEconomyFactory	tradeEconomyFactory ;
 
 
-		public TradeEconomyTest()
+		[SetUp] public void TradeEconomyTestSetup()
 		{
 			tradeEconomyFactory = new TradeEconomyFactory() ;
 		}
@@ -42,7 +42,7 @@ namespace TestCases.StockData
         }
 
 		/// <summary>
-		/// Creates nothing first, so it works on whatever the shared factory already holds.
+		/// Creates nothing first, so it evaluates the factory's new economy.
 		/// </summary>
 		[Test] public void TestEconomy()
 		{

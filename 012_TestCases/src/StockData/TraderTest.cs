@@ -14,10 +14,9 @@ namespace TestCases.StockData {
 		ITraderFactory	traderFactory ;
 
 		/// <summary>
-		/// NUnit builds one instance per fixture, so this trader is shared by every test below and
-		/// keeps whatever earlier tests added to it.
+		/// A new trader before each test, in the test's data folder.
 		/// </summary>
-		public TraderTest()
+		[SetUp] public void TraderTestSetup()
 		{
 			traderFactory = new TraderFactory() ;
 			traderFactory.Create(traderName) ;
