@@ -14,7 +14,6 @@ namespace TestCases.Excel
     /// Inherits the per-test program context so file paths resolve under programContext.Path.
     /// </summary>
     [TestFixture]
-    [Category("NeedsData")]
     public class BasicExcelTest : ProgramContext_TestCases
     {
         ExcelWriter excelWriter;

@@ -95,7 +95,6 @@ namespace TestCases.Excel
         }
 
         [Test]
-        [Category("NeedsData")]
         public void GetSingleShareValue_Siemens()
         {
             // The tests below do nothing and pass when the simple simulation sheet cannot be read.
@@ -104,7 +103,6 @@ namespace TestCases.Excel
         }
 
         [Test]
-        [Category("NeedsData")]
         public void GetPortfolios()
         {
             if (this.excelReader.ReadExcelFile_SetDataSet(this.excelFileName))
@@ -112,7 +110,6 @@ namespace TestCases.Excel
         }
 
         [Test]
-        [Category("NeedsData")]
         public void GetTraders()
         {
             if (this.excelReader.ReadExcelFile_SetDataSet(this.excelFileName))
@@ -120,7 +117,6 @@ namespace TestCases.Excel
         }
 
         [Test]
-        [Category("NeedsData")]
         public void GetOrders()
         {
             if (this.excelReader.ReadExcelFile_SetDataSet(this.excelFileName))
@@ -130,7 +126,6 @@ namespace TestCases.Excel
         }
 
         [Test]
-        [Category("NeedsData")]
         public void GetAssets()
         {
             if (this.excelReader.ReadExcelFile_SetDataSet(this.excelFileName))
@@ -140,7 +135,6 @@ namespace TestCases.Excel
         }
 
         [Test]
-        [Category("NeedsData")]
         public void GetDeposits()
         {
             if (this.excelReader.ReadExcelFile_SetDataSet(this.excelFileName))
@@ -150,7 +144,6 @@ namespace TestCases.Excel
         }
 
         [Test]
-        [Category("NeedsData")]
         public void GetEconomy()
         {
             if (this.excelReader.ReadExcelFile_SetDataSet(this.excelFileName))
@@ -158,7 +151,7 @@ namespace TestCases.Excel
         }
 
         [Test]
-        [Category("NeedsData")]
+        [Category("Modal")]
         public void Context_Open_Save()
         {
             if (this.excelReader.ReadExcelFile_SetDataSet(this.excelFileName))
@@ -184,7 +177,6 @@ namespace TestCases.Excel
             this.programContext.Delete();
         }
         [Test]
-        [Category("NeedsData")]
         public void ChangeEconomyPath_NewTest()
         {
             if (this.excelReader.ReadExcelFile_SetDataSet(this.excelFileName))
@@ -197,7 +189,7 @@ namespace TestCases.Excel
         }
 
         [Test]
-        [Category("NeedsData")]
+        [Category("Modal")]
         public void CreateEconomy_NewTest_WithRandomShareData()
         {
             if (this.excelReader.ReadExcelFile_SetDataSet(this.excelFileName))

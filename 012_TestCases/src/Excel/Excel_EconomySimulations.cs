@@ -11,7 +11,6 @@ namespace TestCases.Excel
     /// days and writes the results back through the context.
     /// </summary>
     [TestFixture]
-    [Category("NeedsData")]
     public class Excel_EconomySimulations : ProgramContext_TestCases
     {
         #region Public Methods and Operators
@@ -68,6 +67,7 @@ namespace TestCases.Excel
         }
 
         [Test]
+        [Category("NeedsData")]
         public void A02_Simulation_BuyAsset_FromCentralBank()
         {
             string excelReadFileName = this.programContext.Path + @"\Simulations\A02_Simulation_BuyAsset_FromCentralBank.xls";
@@ -82,6 +82,7 @@ namespace TestCases.Excel
         }
 
         [Test]
+        [Category("NeedsData")]
         public void A04_Simulation_SellDeposit_ToCentralBank()
         {
             string excelReadFileName = this.programContext.Path + @"\Simulations\A04_Simulation_SellDeposit_ToCentralBank.xls";
@@ -96,6 +97,7 @@ namespace TestCases.Excel
         }
 
         [Test]
+        [Category("NeedsData")]
         public void A06_Simulation_BuyShareTwoTraders()
         {
             string excelReadFileName = this.programContext.Path + @"\Simulations\A06_Simulation_BuyShareTwoTraders.xls";
@@ -103,6 +105,7 @@ namespace TestCases.Excel
         }
 
         [Test]
+        [Category("NeedsData")]
         public void A07_Simulation_BuyShareTwoTraders_DifferentBids_Error()
         {
             string excelReadFileName = this.programContext.Path + @"\Simulations\A07_Simulation_BuyShareTwoTraders_DifferentBids_Error.xls";
@@ -110,6 +113,7 @@ namespace TestCases.Excel
         }
 
         [Test]
+        [Category("NeedsData")]
         public void A08_Simulation_BuyShareTwoTraders_DifferentBids()
         {
             string excelReadFileName = this.programContext.Path + @"\Simulations\A08_Simulation_BuyShareTwoTraders_DifferentBids.xls";
@@ -117,6 +121,7 @@ namespace TestCases.Excel
         }
 
         [Test]
+        [Category("NeedsData")]
         public void A09_Simulation_BuyOnEquity()
         {
             string excelReadFileName = this.programContext.Path + @"\Simulations\A09_Simulation_BuyOnEquity.xls";
@@ -124,6 +129,7 @@ namespace TestCases.Excel
         }
 
         [Test]
+        [Category("NeedsData")]
         public void A10_Simulation_BuyOnEquity()
         {
             string excelReadFileName = this.programContext.Path + @"\Simulations\A10_Simulation_BuyOnEquity.xls";
@@ -131,6 +137,7 @@ namespace TestCases.Excel
         }
 
         [Test]
+        [Category("NeedsData")]
         public void A11_Simulation_BuyBond()
         {
             string excelReadFileName = this.programContext.Path + @"\Simulations\A11_Simulation_BuyBond.xls";
@@ -138,6 +145,7 @@ namespace TestCases.Excel
         }
 
         [Test]
+        [Category("NeedsData")]
         public void A12_Simulation_BuyBondOnInterestRate()
         {
             string excelReadFileName = this.programContext.Path + @"\Simulations\A12_Simulation_BuyBondOnInterestRate.xls";
@@ -145,6 +153,7 @@ namespace TestCases.Excel
         }
 
         [Test]
+        [Category("NeedsData")]
         public void A13_Simulation_BuyBondOnTradeSystemItem()
         {
             string excelReadFileName = this.programContext.Path + @"\Simulations\A13_Simulation_BuyBondOnTradeSystemItem.xls";
@@ -152,6 +161,7 @@ namespace TestCases.Excel
         }
 
         [Test]
+        [Category("NeedsData")]
         public void A14_Simulation_BuyBondOnTradeSystemItem_10Days()
         {
             string excelReadFileName = this.programContext.Path + @"\Simulations\A14_Simulation_BuyBondOnTradeSystemItem_10Days.xls";
@@ -161,6 +171,7 @@ namespace TestCases.Excel
         }
 
         [Test]
+        [Category("NeedsData")]
         public void A15_Simulation_BuySellBondOnTradeSystemItem_InterestChange()
         {
             string excelReadFileName = this.programContext.Path + @"\Simulations\A15_Simulation_BuySellBondOnTradeSystemItem_InterestChange.xls";
@@ -169,6 +180,7 @@ namespace TestCases.Excel
         }
 
         [Test]
+        [Category("NeedsData")]
         public void A16_Simulation_TradeBondOnTS_BuysSell()
         {
             string excelReadFileName = this.programContext.Path + @"\Simulations\A16_Simulation_TradeBondOnTS_BuysSell.xls";
@@ -177,6 +189,7 @@ namespace TestCases.Excel
         }
 
         [Test]
+        [Category("NeedsData")]
         public void A17_Simulation_TwoTraders_TwoBuySells()
         {
             string excelReadFileName = this.programContext.Path + @"\Simulations\A17_Simulation_TwoTraders_TwoBuySells.xls";
@@ -184,6 +197,7 @@ namespace TestCases.Excel
         }
 
         [Test]
+        [Category("NeedsData")]
         public void A18_Simulation_CBTradeWithSystem_TwoTraders()
         {
             string excelReadFileName = this.programContext.Path + @"\Simulations\A18_Simulation_CBTradeWithSystem_TwoTraders.xls";
@@ -191,6 +205,7 @@ namespace TestCases.Excel
         }
 
         [Test]
+        [Category("NeedsData")]
         public void A19_Simulation_TradeBreaks()
         {
             string excelReadFileName = this.programContext.Path + @"\Simulations\A19_Simulation_TradeBreaks.xls";
@@ -198,6 +213,7 @@ namespace TestCases.Excel
         }
 
         [Test]
+        [Category("NeedsData")]
         public void A20_Simulation_TradeBreaks_Random()
         {
             string excelReadFileName = this.programContext.Path + @"\Simulations\A20_Simulation_TradeBreaks_Random.xls";
@@ -205,6 +221,7 @@ namespace TestCases.Excel
         }
 
         [Test]
+        [Category("NeedsData")]
         public void A21_Simulation_TradeStart()
         {
             string excelReadFileName = this.programContext.Path + @"\Simulations\A21_Simulation_TradeStart.xls";
@@ -212,6 +229,7 @@ namespace TestCases.Excel
         }
 
         [Test]
+        [Category("NeedsData")]
         public void A22_Simulation_TradeEnd()
         {
             string excelReadFileName = this.programContext.Path + @"\Simulations\A22_Simulation_TradeEnd.xls";
@@ -219,6 +237,7 @@ namespace TestCases.Excel
         }
 
         [Test]
+        [Category("NeedsData")]
         public void A23_Simulation_News()
         {
             string excelReadFileName = this.programContext.Path + @"\Simulations\A23_Simulation_News.xls";
@@ -226,6 +245,7 @@ namespace TestCases.Excel
         }
 
         [Test]
+        [Category("NeedsData")]
         public void A24_Simulation_StockNews()
         {
             string excelReadFileName = this.programContext.Path + @"\Simulations\A24_Simulation_StockNews.xls";
@@ -233,6 +253,7 @@ namespace TestCases.Excel
         }
 
         [Test]
+        [Category("NeedsData")]
         public void A25_Simulation_InterestChange_Advanced()
         {
             string excelReadFileName = this.programContext.Path + @"\Simulations\A25_Simulation_InterestChange_Advanced.xls";
