@@ -368,7 +368,9 @@ namespace TestCases.UI
 			RunProgram(delegate(MainClass main, Form form)
 			{
 				IPortfolio port = PortfolioWithShares(main, 2);
-				Click(TradeView(main, form), "buttonOptimizePortfolio_New_Click");
+				TradeControl tradeControl = TradeView(main, form);
+				Click(tradeControl, "buttonOptimizePortfolio_New_Click");
+				Assert.AreEqual(port.TradeStepPortfolio.TradeSystem.OptimizationResults.Count + 1, Find<CGrid.GridTrade>(tradeControl)[0].Grid.RowsCount, "the simulation grid: a row a variant");
 				string csv = main.ProgramContext.Configuration.Directories.TradeSystemsTemplatesPath + "\\" + port.Name + " _ " + port.TradeStepPortfolio.TradeSystem.Name + ".csv";
 				Assert.IsTrue(File.ReadAllLines(csv).Length > 1, "one line a variant of the trade conditions");
 			});
