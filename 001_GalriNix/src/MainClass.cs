@@ -1722,6 +1722,7 @@ namespace GalriNix
 		{ 
 			this.View.Cursor = Cursors.WaitCursor;
 			this.GetLastIntradayQuotes();
+			this.GetIntradayQuotesAndOnlySaveThem();
 
 			this.View.Cursor = Cursors.Default;
 		}

@@ -734,6 +734,7 @@ namespace CStock
                 // The user is asked to open the page in a browser, and null is returned.
                 MessageBox.Show("Could not connect to internet - PLEASE open the page in the browser: " + myURL);
                 Console.WriteLine("Error downloading internet page : " + myURL + " ; Error is : " + ex.Message);
+                webClientBusy = false;
                 return null;
                 }
 

@@ -56,7 +56,7 @@ namespace TestCases.Web
 			Environment.CurrentDirectory = currentDirectory;
 		}
 
-		static IDataItem Share(string id, string symbol)
+		internal static IDataItem Share(string id, string symbol)
 		{
 			IPortfolio portfolio = new Portfolio();
 			portfolio.ID = "Web_" + id;

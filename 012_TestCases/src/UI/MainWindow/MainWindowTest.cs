@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using System.Globalization;
 using System.Windows.Forms;
 using CStock;
 using GalriNix;
@@ -106,6 +107,51 @@ namespace TestCases.UI
 			((TabControl)custom.Parent.Parent).SelectedTab = (TabPage)custom.Parent;
 			Node(custom, source.Name).Expand();
 			return custom;
+		}
+
+		/// <summary>
+		/// Runs the job with the stand-in quote server (stubs/QuoteServer) on a free local port as the web host,
+		/// the pages saved beside the program, in the program's home culture (de-DE; Mono's new threads take it on).
+		/// </summary>
+		static void WithQuoteServer(Action job)
+		{
+			QuoteServer.QuoteServer server = new QuoteServer.QuoteServer(Path.Combine(TestContext.CurrentContext.TestDirectory, "QuoteServerData"));
+			server.Start(0);
+			string quoteServer = SocketDownload.QuoteServer, directory = Environment.CurrentDirectory;
+			CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+			SocketDownload.QuoteServer = "127.0.0.1:" + server.Port;
+			Environment.CurrentDirectory = TestDataFolder.PathBin;
+			System.Threading.Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+			try { job(); }
+			finally
+			{
+				SocketDownload.QuoteServer = quoteServer;
+				Environment.CurrentDirectory = directory;
+				System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+				server.Stop();
+			}
+		}
+
+		/// <summary>A new custom portfolio holding one share of the stand-in server, selected.</summary>
+		static IDataItem WebShare(MainClass main, string id, string symbol)
+		{
+			IPortfolio port = PortfolioWithShares(main, 0);
+			IDataItem di = TestCases.Web.QuoteServerJobsTest.Share(id, symbol);
+			port.DataItems.Add(di, port);
+			port.DataItem_Selected = di;
+			return di;
+		}
+
+		/// <summary>Keeps the message loop going until done, at most 20 s.</summary>
+		static bool WaitFor(Func<bool> done)
+		{
+			DateTime end = DateTime.Now.AddSeconds(20);
+			while (!done() && DateTime.Now < end)
+			{
+				Application.DoEvents();
+				System.Threading.Thread.Sleep(50);
+			}
+			return done();
 		}
 
 		[Test] public void Start_ShowsTreesStatusBarAndTabs()
@@ -400,6 +446,82 @@ namespace TestCases.UI
 				dc.SeriesClose[last] += 50;
 				main.DoMenuReEvaluatesDataClass();
 				Assert.AreNotEqual(before, ema.ValuesFloat[last], "the indicator follows the changed quote");
+			});
+		}
+
+		[Test] public void Web_GetAllDataFromInternet_SelectedPortfolio()
+		{
+			RunProgram(delegate(MainClass main, Form form)
+			{
+				WithQuoteServer(delegate
+				{
+					IDataItem di = WebShare(main, "Siemens", "SIE.DE");
+					TreeViewCustomPorfolios custom = Find<TreeViewCustomPorfolios>(form)[0];
+					custom.FillTreeFromProgramContext();
+					custom.SelectedNode = Node(custom, di.Parent.Name);
+					main.CustomPortfolioTreeViewActive = true;
+					Call(form, "menuContextUpdateQuotesWeb_Click", null, EventArgs.Empty);
+					Assert.IsTrue(WaitFor(() => di.DataClass.QuoteCollection.Count == 45), "the portfolio's share gets its history");
+				});
+			});
+		}
+
+		[Test] public void Web_Tree_ChartAndUpdate()
+		{
+			RunProgram(delegate(MainClass main, Form form)
+			{
+				WithQuoteServer(delegate
+				{
+					IDataItem di = WebShare(main, "Siemens", "SIE.DE");
+					Call(form, "menuContextUpdateAndChart_Click", null, EventArgs.Empty);
+					Assert.AreEqual(45, di.DataClass.QuoteCollection.Count);
+					CGraph.ChartWindow chart = null;
+					foreach (Form f in Application.OpenForms)
+						if (f is CGraph.ChartWindow) chart = (CGraph.ChartWindow)f;
+					Assert.AreSame(di, chart.DataItem, "the updated share is charted");
+					chart.Close();
+				});
+			});
+		}
+
+		[Test] public void Web_SingleQuote_And_LastPrice()
+		{
+			RunProgram(delegate(MainClass main, Form form)
+			{
+				WithQuoteServer(delegate
+				{
+					WebShare(main, "723610", "SIE.DE");
+					Call(form, "menuQuoteConsors_Click", null, EventArgs.Empty);
+					ListView list = (ListView)main.ListViewIntraday;
+					Assert.IsTrue(WaitFor(() => list.Items.Count == 1), "one row a share");
+					Assert.AreEqual(76.59.ToString(), list.Items[0].SubItems[4].Text);
+
+					WebShare(main, "Microsoft", "MSFT");
+					string page = TestDataFolder.PathBin + "Microsoft - Microsoft.txt";
+					File.Delete(page);
+					Call(form, "menuContextIntradayQuoteLast_Click", null, EventArgs.Empty);
+					StringAssert.Contains("39.81", File.ReadAllText(page), "the ECN page is read and kept");
+				});
+			});
+		}
+
+		[Test] public void Web_IntradayQuotes_StartAndStop()
+		{
+			RunProgram(delegate(MainClass main, Form form)
+			{
+				WithQuoteServer(delegate
+				{
+					IDataItem di = WebShare(main, "Microsoft", "MSFT");
+					// Only this portfolio fetches (the default is on): earlier tests' shares have no symbol, which asks in a box.
+					foreach (IPortfolio port in main.ProgramContext.TradeEconomy.Portfolios.Items)
+						port.FetchIntradayQuotes = port == di.Parent;
+					Call(form, "menuItemIntraday_Start_GetQuotes_Click", null, EventArgs.Empty);
+					string file = (di.DataClass.DataClassIntraday.Path + "\\" + di.DataClass.DataClassIntraday.ID + ".txt").Replace('\\', '/');
+					Assert.IsTrue(WaitFor(() => File.Exists(file) && new FileInfo(file).Length > 0), "the recorder writes the share's intraday quotes");
+					Call(form, "menuItemIntraday_Stop_GetQuotes_Click", null, EventArgs.Empty);
+					StringAssert.EndsWith("&39.81", File.ReadAllLines(file)[0]);
+					Assert.IsFalse(((Timer)Field(Field(main, "yahooIntraday"), "timerSaveQuotes")).Enabled, "the recorder stops");
+				});
 			});
 		}
 	}
