@@ -35,9 +35,7 @@ namespace CGraph
 			chartControl.AddAllInteractions();
 			chartControl.PlotLegend();
 
-			ChartWindow cw = chartControl.ChartWindow as ChartWindow;
-			if (cw != null)
-				cw.ShowChart(chartControl);
+			chartControl.Visible = true;
 			ps.Refresh();
 		}
 
@@ -106,6 +104,76 @@ namespace CGraph
 			}
 			AddLinePlot(chartControl, xs, ys, "Close");
 			Finish(chartControl);
+		}
+
+		/// <summary>
+		/// Draws the quotes of the table on the window without a share: candles with the Bollinger
+		/// bands (20 days, two standard deviations of the close) on the first chart and the volume
+		/// on the second. The table holds the columns Open, Low, High, Close, AdjClose, Volume and
+		/// Date.
+		/// </summary>
+		public static void Test_MultiplePlot(this ChartWindow chartWindow, System.Data.DataTable dataTable)
+		{
+			const int interval = 20;
+			ChartControl c0 = chartWindow.Charts[0];
+			ChartControlsHelper.Test_CandlePlot(c0, dataTable);
+
+			System.Collections.ArrayList xs = new System.Collections.ArrayList();
+			System.Collections.ArrayList upper = new System.Collections.ArrayList();
+			System.Collections.ArrayList lower = new System.Collections.ArrayList();
+			System.Collections.ArrayList volX = new System.Collections.ArrayList();
+			System.Collections.ArrayList vol = new System.Collections.ArrayList();
+			System.Collections.Generic.List<double> closes = new System.Collections.Generic.List<double>();
+			foreach (System.Data.DataRow dr in dataTable.Rows)
+			{
+				DateTime d = Convert.ToDateTime(dr["Date"]);
+				closes.Add(Convert.ToDouble(dr["Close"]));
+				if (!(dr["Volume"] is DBNull))
+				{
+					volX.Add(d);
+					vol.Add(Convert.ToDouble(dr["Volume"]));
+				}
+				int n = Math.Min(interval, closes.Count);
+				double mean = 0;
+				for (int k = closes.Count - n; k < closes.Count; k++)
+					mean += closes[k];
+				mean /= n;
+				double variance = 0;
+				for (int k = closes.Count - n; k < closes.Count; k++)
+					variance += (closes[k] - mean) * (closes[k] - mean);
+				double sd = Math.Sqrt(variance / n);
+				xs.Add(d);
+				upper.Add(mean + 2 * sd);
+				lower.Add(mean - 2 * sd);
+			}
+
+			foreach (object[] band in new object[][] { new object[] { upper, "Bollinger Band Max" }, new object[] { lower, "Bollinger Band Min" } })
+			{
+				NPlot.LinePlot lp = new NPlot.LinePlot();
+				lp.AbscissaData = xs;
+				lp.OrdinateData = band[0];
+				lp.Color = Color.Gray;
+				lp.Label = (string)band[1];
+				c0.PlotSurface.Add(lp);
+			}
+			c0.PlotSurface.Refresh();
+
+			if (chartWindow.Charts.Count > 1 && vol.Count > 0)
+			{
+				ChartControl c1 = chartWindow.Charts[1];
+				c1.ResetChart();
+				c1.PlotSurface.Add(new NPlot.Grid());
+				NPlot.LinePlot lv = new NPlot.LinePlot();
+				lv.AbscissaData = volX;
+				lv.OrdinateData = vol;
+				lv.Color = Color.Blue;
+				lv.Label = "Volume";
+				c1.PlotSurface.Add(lv);
+				c1.AddAllInteractions();
+				c1.PlotLegend();
+				c1.Visible = true;
+				c1.PlotSurface.Refresh();
+			}
 		}
 	}
 }
