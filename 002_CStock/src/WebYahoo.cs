@@ -110,15 +110,16 @@ namespace CStock
 				{
 					IQuote quote						= new Quote();
 
-					// Only the close is parsed with the German culture; the other numbers use the
-					// current culture.
-					quote.CLOSEc						= Convert.ToDouble(splittext[1], CUtil.Conversions.CultureGerman);
-					quote.TIME_OfDay					= Convert.ToDateTime(splittext[3]);
-					quote.DATE							= Convert.ToDateTime(splittext[2]);
-					quote.Change						= Convert.ToDouble(splittext[4]);
-					quote.OPENc							= Convert.ToDouble(splittext[5]);
-					quote.HIGH							= Convert.ToDouble(splittext[6]);
-					quote.LOW							= Convert.ToDouble(splittext[7]);
+					// The feeds of the German hosts (separator ';') write German numbers and dates
+					// whatever the user's culture, the American one (NYSE, separator ',') American.
+					System.Globalization.CultureInfo culture = sep == "," ? CUtil.Conversions.CultureAmerican : CUtil.Conversions.CultureGerman;
+					quote.CLOSEc						= Convert.ToDouble(splittext[1], culture);
+					quote.TIME_OfDay					= Convert.ToDateTime(splittext[3], culture);
+					quote.DATE							= Convert.ToDateTime(splittext[2], culture);
+					quote.Change						= Convert.ToDouble(splittext[4], culture);
+					quote.OPENc							= Convert.ToDouble(splittext[5], culture);
+					quote.HIGH							= Convert.ToDouble(splittext[6], culture);
+					quote.LOW							= Convert.ToDouble(splittext[7], culture);
 					quote.VOLUME						= Convert.ToInt64(splittext[8]);
 					
 					di.DataClass.QuoteCollection.Add(quote);

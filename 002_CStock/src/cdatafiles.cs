@@ -318,7 +318,7 @@ namespace CStock
                 }
 
 
-                q.LastPrice = System.Convert.ToDouble(sclose);
+                q.LastPrice = System.Convert.ToDouble(sclose, Conversions.CultureGerman);
             }
             catch
             {
@@ -412,7 +412,7 @@ namespace CStock
             }
             // Unlike Ask and AskSize, Bid and BidSize are converted outside a try block, so a
             // non-numeric match throws out of this method.
-            q.Bid = System.Convert.ToDouble(Bid_regEx);
+            q.Bid = System.Convert.ToDouble(Bid_regEx, Conversions.CultureGerman);
             q.BidSize = System.Convert.ToInt32(BidSize);
 
             // Ask 
@@ -437,7 +437,7 @@ namespace CStock
             // price.
             try
             {
-                q.Ask = System.Convert.ToDouble(Ask_regEx);
+                q.Ask = System.Convert.ToDouble(Ask_regEx, Conversions.CultureGerman);
             }
             catch (Exception ex)
             {

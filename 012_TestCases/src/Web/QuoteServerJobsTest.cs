@@ -15,8 +15,8 @@ namespace TestCases.Web
 	/// <summary>
 	/// The web download jobs against the stand-in quote server (stubs/QuoteServer), started on a
 	/// free local port; SocketDownload.QuoteServer points the program's requests at it. The
-	/// stand-in's data: stubs/QuoteServer/QuoteServerData. Runs in the program's home culture
-	/// (de-DE), as the German pages are read in the current culture.
+	/// stand-in's data: stubs/QuoteServer/QuoteServerData. Runs in the culture the machine gives,
+	/// as the program does.
 	/// </summary>
 	[TestFixture] public class QuoteServerJobsTest
 	{
@@ -44,7 +44,6 @@ namespace TestCases.Web
 			programContext = ProgramContext.Instance;
 			quoteUpdater = new QuoteUpdater(programContext);
 			culture = Thread.CurrentThread.CurrentCulture;
-			Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
 			// The socket downloads save each page beside the program.
 			currentDirectory = Environment.CurrentDirectory;
 			Environment.CurrentDirectory = TestDataFolder.PathBin;

@@ -111,23 +111,20 @@ namespace TestCases.UI
 
 		/// <summary>
 		/// Runs the job with the stand-in quote server (stubs/QuoteServer) on a free local port as the web host,
-		/// the pages saved beside the program, in the program's home culture (de-DE; Mono's new threads take it on).
+		/// the pages saved beside the program, in the culture the machine gives.
 		/// </summary>
 		static void WithQuoteServer(Action job)
 		{
 			QuoteServer.QuoteServer server = new QuoteServer.QuoteServer(Path.Combine(TestContext.CurrentContext.TestDirectory, "QuoteServerData"));
 			server.Start(0);
 			string quoteServer = SocketDownload.QuoteServer, directory = Environment.CurrentDirectory;
-			CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
 			SocketDownload.QuoteServer = "127.0.0.1:" + server.Port;
 			Environment.CurrentDirectory = TestDataFolder.PathBin;
-			System.Threading.Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
 			try { job(); }
 			finally
 			{
 				SocketDownload.QuoteServer = quoteServer;
 				Environment.CurrentDirectory = directory;
-				System.Threading.Thread.CurrentThread.CurrentCulture = culture;
 				server.Stop();
 			}
 		}
