@@ -1733,20 +1733,27 @@ namespace GalriNix
 		}
 
 		/// <summary>
-		/// The portfolio is removed while it is rebuilt from the web, then added again at the end
-		/// of the list and made the selected one.
+		/// The portfolio is removed while it is rebuilt from the web; the rebuilt one (the old one
+		/// for a custom portfolio) is added at the end of the list, made the selected one and shown
+		/// in the trees at once.
 		/// </summary>
 		public void DoMenuResetPortfolioFromWeb()
 		{
 			this.View.Cursor = Cursors.WaitCursor;
 			CStock.IPortfolio port = programContext.TradeEconomy.Portfolio_Selected;
 			programContext.TradeEconomy.Portfolios.Items.Remove(port);
-			quoteUpdater.UpdatePortfolioFromWeb(port.Name);
+			CStock.IPortfolio newPort = quoteUpdater.UpdatePortfolioFromWeb(port.Name);
+			if(newPort != null)
+			{
+				port = newPort;
+				port.ObjectChanged += new ObjectChangedEvent(OnObjectChanged);
+			}
 			programContext.TradeEconomy.Portfolio_Selected = port;
 			programContext.TradeEconomy.Portfolios.Items.Add(port);
 			this.View.Cursor = Cursors.Default;
 			ITreeViewStock treeView = GetSelectedTreeView();
-			treeView.UpdatePortfolioNode(port);
+			this.RefreshAll();
+			treeView.Select_MainNode(port.Name);
 		}
 
 

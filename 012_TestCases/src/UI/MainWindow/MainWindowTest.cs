@@ -483,6 +483,28 @@ namespace TestCases.UI
 			});
 		}
 
+		[Test] public void Web_Tree_UpdatePortfolioIndexItems()
+		{
+			RunProgram(delegate(MainClass main, Form form)
+			{
+				WithQuoteServer(delegate
+				{
+					PortfolioWithShares(main, 0).ID = "Dax";
+					TreeViewCustomPorfolios custom = Find<TreeViewCustomPorfolios>(form)[0];
+					custom.FillTreeFromProgramContext();
+					custom.SelectedNode = Node(custom, "Dax");
+					main.CustomPortfolioTreeViewActive = true;
+					Call(form, "menuResetPortfolioWeb_Click", null, EventArgs.Empty);
+					IPortfolio dax = main.ProgramContext.TradeEconomy.Portfolios["Dax"];
+					Assert.AreEqual(3, dax.DataItems.Count, "the rebuilt portfolio is kept");
+					TreeViewStock market = Find<TreeViewStock>(form).Find(t => !(t is TreeViewCustomPorfolios));
+					EForms.TreeNodeStock node = (EForms.TreeNodeStock)Node(market, "Dax");
+					Assert.AreSame(dax, node.PortfolioOrDataItem);
+					Assert.AreEqual(3, node.Nodes.Count, "and shown at once, an index portfolio in the market tree");
+				});
+			});
+		}
+
 		[Test] public void Web_SingleQuote_And_LastPrice()
 		{
 			RunProgram(delegate(MainClass main, Form form)
