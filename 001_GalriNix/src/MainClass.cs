@@ -623,10 +623,8 @@ namespace GalriNix
 
 		/// <summary>
 		/// Merges the downloaded last quote into the quote collection. If the stored last quote has
-		/// an earlier day number it is appended. If the day number is equal, the stored last quote
-		/// is replaced. If the stored day is later, nothing is added. Only the day of the month is
-		/// compared, so a quote from the 31st is treated as later than one from the 1st of the next
-		/// month.
+		/// an earlier date it is appended. If the date is equal, the stored last quote is replaced.
+		/// If the stored date is later, nothing is added.
 		/// </summary>
 		private bool HandleFinancialDataDownloadEvent(CUtil.ObjectChangedEventArgs e)
 		{
@@ -644,11 +642,11 @@ namespace GalriNix
 				if(dataItem.DataClass.QuoteCollection.Count >0)
 				{
 					quote = dataItem.DataClass.QuoteCollection[dataItem.DataClass.QuoteCollection.Count - 1];
-					if(quote.DATE.Day < dataItem.FinancialData.LastQuote.DATE.Day)
+					if(quote.DATE.Date < dataItem.FinancialData.LastQuote.DATE.Date)
 					{
 						dataItem.DataClass.QuoteCollection.Add(dataItem.FinancialData.LastQuote);
 					}
-					else if(quote.DATE.Day == dataItem.FinancialData.LastQuote.DATE.Day )
+					else if(quote.DATE.Date == dataItem.FinancialData.LastQuote.DATE.Date )
 					{
 						dataItem.DataClass.QuoteCollection.RemoveAt(dataItem.DataClass.QuoteCollection.Count-1);
 						dataItem.DataClass.QuoteCollection.Add(dataItem.FinancialData.LastQuote);
@@ -1712,8 +1710,8 @@ namespace GalriNix
 			// The flag is cleared before the download starts, so a completion event raised during
 			// UpdateFromWeb is not lost before SleepUntilUpdate begins polling.
 			updateWebFinished = false;
-			dit.FinancialData.UpdateFromWeb(false);
-			dit.DataClass.UpdateLastQuote(dit.FinancialData.LastQuote);
+			if(dit.FinancialData.UpdateFromWeb(false))
+				dit.DataClass.UpdateLastQuote(dit.FinancialData.LastQuote);
 			SleepUntilUpdate();
 		}
 

@@ -90,9 +90,11 @@ namespace CStock
             if (kp.IsMatch(quoteAll_tmp))
                 {
                     laytime = kp.Match(quoteAll_tmp).Result("${1}");
+                    // Group 1 is the "Mittelkurs", the last price, in German format.
+                    q.LastPrice = Convert.ToDouble(laytime, Conversions.CultureGerman);
                 } else {
                 
-                    // If the Quote pattern finds no time, the default "0:00" is used.
+                    // Without a match the quote gets no price.
                     laytime = "0:00";
                 }
 

@@ -1,6 +1,6 @@
 // Stands in for the quote servers GalriNix asks (Yahoo finance: history, quotes.csv, index member
-// lists, index overviews, ECN page; Consors; Bundesbank and Federal Reserve series; MSN money
-// fundamentals). It listens on this machine only and answers from the data files in its Data
+// lists, index overviews, ECN and realtime pages; Consors; Bundesbank and Federal Reserve series;
+// MSN money fundamentals). It listens on this machine only and answers from the data files in its Data
 // folder: the program's setting SocketDownload.QuoteServer sends http://QuoteServer/<host><path>.
 // Answers are ASCII, without chunking, and the connection is closed after each answer.
 using System;
@@ -119,6 +119,7 @@ namespace QuoteServer
 				if (path == "/d/quotes.csv") return QuotesCsv(arg("s"), arg("f"), host.StartsWith("de.") ? ';' : ',');
 				if (path == "/q/cp") return IndexMembers(arg("s"), arg("c"));
 				if (path == "/q/ecn") return Ecn(arg("s"));
+				if (path == "/q/ls") return Realtime(arg("s"));
 				if (path.StartsWith("/m") && path.EndsWith(".php")) return Overview(path.Substring(1, path.Length - 5));
 			}
 			if (host == "info.consors.de" && path == "/financeinfos/search.do") return Consors(arg("pattern"));
@@ -274,6 +275,22 @@ namespace QuoteServer
 				+ "<tr><td><price datum_id=\"b_0\">" + (close * 0.999).ToString("0.00", us) + "</price></td>"
 				+ "<td><price datum_id=\"b_0\">" + (close * 1.001).ToString("0.00", us) + "</price></td></tr>\n"
 				+ "</table></body></html>\n";
+		}
+
+		/// <summary>
+		/// The realtime quote (socket): de.finance.yahoo.com /q/ls?s=SYM. One line
+		/// <![CDATA[Mittelkurs:</td><td class=\"yfnc_tabledata1\"><b>76,59 EUR</b>]]> ... with the
+		/// last price (the share's last close, German, and 4 trailing characters " EUR"); the class
+		/// value is written with escaped quotes, two characters on each side, as the program's
+		/// pattern reads it. An unknown symbol gets the not-found answer.
+		/// </summary>
+		string Realtime(string symbol)
+		{
+			List<string[]> rows = Rows(symbol);
+			if (rows.Count == 0) return null;
+			return "<html><body><table>\n<tr><td class=\\\"yfnc_tablehead1\\\">Mittelkurs:</td><td class=\\\"yfnc_tabledata1\\\"><b>"
+				+ D(rows[0][4]).ToString("0.00", de) + " EUR</b> <nobr><small>" + DateTime.Now.ToString("HH:mm", de)
+				+ " Uhr</small></nobr></td></tr>\n</table></body></html>\n";
 		}
 
 		/// <summary>

@@ -159,6 +159,13 @@ namespace TestCases.Web
 			Assert.AreEqual(17, consors.TimeLastTransaction.Hour);
 		}
 
+		[Test] public void RealtimeQuote_GivesTheLastPrice()
+		{
+			IDataItem di = Share("SiemensRealtime", "SIE.DE");
+			Assert.IsTrue(di.FinancialData.UpdateFromWeb(false));
+			Assert.AreEqual(76.59, di.FinancialData.LastQuote.CLOSEc, 1e-9);
+		}
+
 		[Test] public void IntradayRecorder()
 		{
 			IDataItem di = Share("MicrosoftIntraday", "MSFT");
