@@ -90,9 +90,11 @@ namespace CStock
             if (kp.IsMatch(quoteAll_tmp))
                 {
                     laytime = kp.Match(quoteAll_tmp).Result("${1}");
+                    // Group 1 is the "Mittelkurs", the last price, in German format.
+                    q.LastPrice = Convert.ToDouble(laytime, Conversions.CultureGerman);
                 } else {
                 
-                    // If the Quote pattern finds no time, the default "0:00" is used.
+                    // Without a match the quote gets no price.
                     laytime = "0:00";
                 }
 
@@ -318,7 +320,7 @@ namespace CStock
                 }
 
 
-                q.LastPrice = System.Convert.ToDouble(sclose);
+                q.LastPrice = System.Convert.ToDouble(sclose, Conversions.CultureGerman);
             }
             catch
             {
@@ -412,7 +414,7 @@ namespace CStock
             }
             // Unlike Ask and AskSize, Bid and BidSize are converted outside a try block, so a
             // non-numeric match throws out of this method.
-            q.Bid = System.Convert.ToDouble(Bid_regEx);
+            q.Bid = System.Convert.ToDouble(Bid_regEx, Conversions.CultureGerman);
             q.BidSize = System.Convert.ToInt32(BidSize);
 
             // Ask 
@@ -437,7 +439,7 @@ namespace CStock
             // price.
             try
             {
-                q.Ask = System.Convert.ToDouble(Ask_regEx);
+                q.Ask = System.Convert.ToDouble(Ask_regEx, Conversions.CultureGerman);
             }
             catch (Exception ex)
             {

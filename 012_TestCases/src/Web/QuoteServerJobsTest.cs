@@ -15,8 +15,8 @@ namespace TestCases.Web
 	/// <summary>
 	/// The web download jobs against the stand-in quote server (stubs/QuoteServer), started on a
 	/// free local port; SocketDownload.QuoteServer points the program's requests at it. The
-	/// stand-in's data: stubs/QuoteServer/QuoteServerData. Runs in the program's home culture
-	/// (de-DE), as the German pages are read in the current culture.
+	/// stand-in's data: stubs/QuoteServer/QuoteServerData. Runs in the culture the machine gives,
+	/// as the program does.
 	/// </summary>
 	[TestFixture] public class QuoteServerJobsTest
 	{
@@ -44,7 +44,6 @@ namespace TestCases.Web
 			programContext = ProgramContext.Instance;
 			quoteUpdater = new QuoteUpdater(programContext);
 			culture = Thread.CurrentThread.CurrentCulture;
-			Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
 			// The socket downloads save each page beside the program.
 			currentDirectory = Environment.CurrentDirectory;
 			Environment.CurrentDirectory = TestDataFolder.PathBin;
@@ -158,6 +157,13 @@ namespace TestCases.Web
 			Assert.AreEqual(76.67, consors.Ask, 1e-9);
 			Assert.AreEqual(2448207, consors.VolumeTotal);
 			Assert.AreEqual(17, consors.TimeLastTransaction.Hour);
+		}
+
+		[Test] public void RealtimeQuote_GivesTheLastPrice()
+		{
+			IDataItem di = Share("SiemensRealtime", "SIE.DE");
+			Assert.IsTrue(di.FinancialData.UpdateFromWeb(false));
+			Assert.AreEqual(76.59, di.FinancialData.LastQuote.CLOSEc, 1e-9);
 		}
 
 		[Test] public void IntradayRecorder()

@@ -111,23 +111,20 @@ namespace TestCases.UI
 
 		/// <summary>
 		/// Runs the job with the stand-in quote server (stubs/QuoteServer) on a free local port as the web host,
-		/// the pages saved beside the program, in the program's home culture (de-DE; Mono's new threads take it on).
+		/// the pages saved beside the program, in the culture the machine gives.
 		/// </summary>
 		static void WithQuoteServer(Action job)
 		{
 			QuoteServer.QuoteServer server = new QuoteServer.QuoteServer(Path.Combine(TestContext.CurrentContext.TestDirectory, "QuoteServerData"));
 			server.Start(0);
 			string quoteServer = SocketDownload.QuoteServer, directory = Environment.CurrentDirectory;
-			CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
 			SocketDownload.QuoteServer = "127.0.0.1:" + server.Port;
 			Environment.CurrentDirectory = TestDataFolder.PathBin;
-			System.Threading.Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
 			try { job(); }
 			finally
 			{
 				SocketDownload.QuoteServer = quoteServer;
 				Environment.CurrentDirectory = directory;
-				System.Threading.Thread.CurrentThread.CurrentCulture = culture;
 				server.Stop();
 			}
 		}
@@ -482,6 +479,28 @@ namespace TestCases.UI
 						if (f is CGraph.ChartWindow) chart = (CGraph.ChartWindow)f;
 					Assert.AreSame(di, chart.DataItem, "the updated share is charted");
 					chart.Close();
+				});
+			});
+		}
+
+		[Test] public void Web_Tree_UpdatePortfolioIndexItems()
+		{
+			RunProgram(delegate(MainClass main, Form form)
+			{
+				WithQuoteServer(delegate
+				{
+					PortfolioWithShares(main, 0).ID = "Dax";
+					TreeViewCustomPorfolios custom = Find<TreeViewCustomPorfolios>(form)[0];
+					custom.FillTreeFromProgramContext();
+					custom.SelectedNode = Node(custom, "Dax");
+					main.CustomPortfolioTreeViewActive = true;
+					Call(form, "menuResetPortfolioWeb_Click", null, EventArgs.Empty);
+					IPortfolio dax = main.ProgramContext.TradeEconomy.Portfolios["Dax"];
+					Assert.AreEqual(3, dax.DataItems.Count, "the rebuilt portfolio is kept");
+					TreeViewStock market = Find<TreeViewStock>(form).Find(t => !(t is TreeViewCustomPorfolios));
+					EForms.TreeNodeStock node = (EForms.TreeNodeStock)Node(market, "Dax");
+					Assert.AreSame(dax, node.PortfolioOrDataItem);
+					Assert.AreEqual(3, node.Nodes.Count, "and shown at once, an index portfolio in the market tree");
 				});
 			});
 		}
