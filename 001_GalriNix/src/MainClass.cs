@@ -733,8 +733,9 @@ namespace GalriNix
 
 			if(dlg.ShowDialog()== DialogResult.OK)
 			{
-				UpdateViewWithTradeSystem();
 				programContext.TradeEconomy.TradeSimulation.TradeSystem = dlg.TradeSystem;
+				programContext.TradeEconomy.TradeSystemName = dlg.TradeSystem.ID;
+				UpdateViewWithTradeSystem();
 				return dlg.TradeSystem;
 			}
 			return null;
@@ -1050,11 +1051,19 @@ namespace GalriNix
 			}
 		}
 
+		/// <summary>
+		/// Shows the trade events of the last simulation of the selected share (of the simulation
+		/// portfolio or of the portfolio selected in the tree) in the trade results grid; empty
+		/// before any simulation.
+		/// </summary>
 		public void DoMenuShowTradeEvents(bool simulationPortfolio)
 		{
-			SelectTabPageAndSetProgramContext(ViewsAvailable.UserTradeView.ToString());
+			SelectTabPageAndSetProgramContext(ViewsAvailable.TradeSystemView.ToString());
 			gridTrade.ClearGridRows();
 			gridTrade.CreateGrid(GridTypes.TRADEEVENTS, true);
+			CStock.IPortfolio port = simulationPortfolio ? programContext.Trader_Simulation.Portfolio_Simulation : programContext.TradeEconomy.Portfolio_Selected;
+			if (port != null && port.DataItem_Selected != null)
+				((CGrid.GridTrade)gridTrade).WriteTradeEvents(port.DataItem_Selected.TradeStep.TradeEvents);
 		}
 
 		public void DoMenuRefreshShareItems()

@@ -975,7 +975,7 @@ namespace GalriNix
             
             if (programContext.Trader_Simulation.TradeSimulation.TradeSystem == null)
                 programContext.Trader_Simulation.TradeSimulation.SetDefaultTradeSystem();
-            Optimize(true, TradeWriteModes.NoOutput);
+            Optimize(true, TradeWriteModes.WriteSimulationResult);
 
 
             WriteExecutionTime();
@@ -1191,7 +1191,7 @@ namespace GalriNix
                     return;
                 }
                 ITradeStep ts = programContext.TradeEconomy.Portfolio_Simulation.DataItem_Selected.TradeStep;
-                ts.TradeWriteMode = TradeWriteModes.SimpleTradeEvents;
+                ts.TradeWriteMode = TradeWriteModes.TW_ADD_TRADE_EVENTS;
                 // The first single step initializes the trade step. If that fails, the step is
                 // skipped, but the elapsed time is still reported.
                 if (ts.TradeSimulationInitiaded == false)
@@ -1297,7 +1297,7 @@ namespace GalriNix
             if (programContext.Trader_Simulation.TradeSimulation.TradeSystem == null)
                 programContext.Trader_Simulation.TradeSimulation.SetDefaultTradeSystem();
 
-			TradeWriteModes myTradeMode = TradeWriteModes.DecisionAndTradeCharts;
+			TradeWriteModes myTradeMode = TradeWriteModes.WriteSimulationResult;
 			SimulatePortfolio_2_EachShare(myTradeMode);
 
 			WriteExecutionTime() ;
@@ -1616,7 +1616,7 @@ namespace GalriNix
 
         private void buttonIntradayTest_Click(object sender, System.EventArgs e)
         {
-            TradeWriteModes myTradeMode = TradeWriteModes.SimpleTradeEvents;
+            TradeWriteModes myTradeMode = TradeWriteModes.TW_ADD_TRADE_EVENTS;
             IntradaySimulation(myTradeMode);
 
         }

@@ -116,7 +116,8 @@ namespace GalriNix
 					{
 						IDataItem di = portfolio.DataItems[i];
 						ITradeStep ts = di.TradeStep;
-						if (ts == null)
+						// A share never simulated has no trade events (made by the reset of a simulation).
+						if (ts.TradeEvents == null)
 							continue;
 						AddLine(di.Name, ts, years, relative);
 					}

@@ -427,6 +427,7 @@ namespace GalriNix
             this.menuShowTradeEvents.OwnerDraw = true;
             this.menuShowTradeEvents.ShortcutText = "";
             this.menuShowTradeEvents.Text = "Show Trade Events";
+            this.menuShowTradeEvents.Click += new System.EventHandler(this.menuShowTradeEvents_Click);
             // 
             // menuChangeTradeSystem
             // 
@@ -1279,6 +1280,11 @@ namespace GalriNix
             mainClass.DoTradeSystemBuySellSystemChange();
 
         } // eom
+
+        private void menuShowTradeEvents_Click(System.Object sender, System.EventArgs e)
+        {
+            mainClass.DoMenuShowTradeEvents(false);
+        }
         #endregion
 
 #region Global EventsMenu

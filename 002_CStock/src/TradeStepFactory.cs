@@ -334,7 +334,7 @@ namespace CStock
 
 				// Each share is written to the grid every day during a portfolio run.
 				myPortfolio.TradeStepPortfolio.TradeWriteMode = TradeWriteModes.TW_UPDATE_INDICATOR;
-				myPortfolio.TradeStepPortfolio.TradeWriteMode = TradeWriteModes.TW_UPDATE_INDICATOR;
+				myChildTradeStep.TradeWriteMode = TradeWriteModes.TW_UPDATE_INDICATOR;
 				///
 				/// Simulate for single quote !!
 				/// 

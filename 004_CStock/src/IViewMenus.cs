@@ -45,6 +45,7 @@ namespace CStock
         void DoMenuPortfolio_Delete();
         void DoMenuResetPortfolioTrade();
         void DoMenuResetPortfolio_Empty();
+        void DoMenuShowTradeEvents(bool simulationPortfolio);
         void DoMenuRefreshPortfolio();
         void DoModeUserTrade(bool enter);
         void DoMenuRefreshShareItems();

@@ -329,13 +329,38 @@ namespace TestCases.UI
 			RunProgram(delegate(MainClass main, Form form)
 			{
 				IPortfolio port = PortfolioWithShares(main, 2);
-				Click(TradeView(main, form), "buttonSimulatePortfolio_1_OverallSilent_Click");
+				TradeControl tradeControl = TradeView(main, form);
+				Func<int> lines = delegate
+				{
+					port.TradeStepPortfolio.CreateListPerYearCollection();
+					TradeStatistics statistics = new TradeStatistics(port, TradeStatisticType.All);
+					int count = Find<ListView>(statistics)[0].Items.Count;
+					statistics.Dispose();
+					return count;
+				};
+				port.DataItem_Selected = port.DataItems[1];
+				Click(tradeControl, "buttonSimulateShare_Click");
+				Assert.AreEqual(2, lines(), "the portfolio's line and the simulated share's, not the other's");
+				Click(tradeControl, "buttonSimulatePortfolio_1_OverallSilent_Click");
 				Assert.IsNotNull(port.TradeStepPortfolio);
 				Assert.IsTrue(port.TradeStepPortfolio.DateIndex > 200);
-				port.TradeStepPortfolio.CreateListPerYearCollection();
-				TradeStatistics statistics = new TradeStatistics(port, TradeStatisticType.All);
-				Assert.AreEqual(3, Find<ListView>(statistics)[0].Items.Count, "one line for the portfolio, one a share");
-				statistics.Dispose();
+				Assert.AreEqual(3, lines(), "one line for the portfolio, one a share");
+			});
+		}
+
+		[Test] public void Tree_ShowTradeEvents()
+		{
+			RunProgram(delegate(MainClass main, Form form)
+			{
+				IDataItem di = PortfolioWithShares(main, 1).DataItem_Selected;
+				MenuItem menu = (MenuItem)Field(form, "menuShowTradeEvents");
+				menu.PerformClick();
+				CGrid.GridTrade grid = (CGrid.GridTrade)main.GridTrade;
+				Assert.AreEqual(1, grid.Grid.RowsCount, "no trade events before a simulation");
+				Click(TradeView(main, form), "buttonSimulateShare_Click");
+				menu.PerformClick();
+				Assert.AreEqual(ViewsAvailable.TradeSystemView.ToString(), Find<TabControlStock>(form)[0].SelectedTab.Name);
+				Assert.AreEqual(di.TradeStep.TradeEvents.Count + 1, grid.Grid.RowsCount, "a row a trade event of the share");
 			});
 		}
 
@@ -349,6 +374,9 @@ namespace TestCases.UI
 				int first = di.TradeStep.DateIndex;
 				Click(tradeControl, "buttonSingleStep_Click");
 				Assert.AreEqual(first + 1, di.TradeStep.DateIndex, "a step goes one quote on");
+				while (di.TradeStep.TradeEvents.Count == 0 && di.TradeStep.DateIndex < di.TradeStep.DateMaxIndex)
+					Click(tradeControl, "buttonSingleStep_Click");
+				Assert.AreEqual(di.TradeStep.TradeEvents.Count + 1, Find<CGrid.GridTrade>(tradeControl)[0].Grid.RowsCount, "a row a trade");
 				Click(tradeControl, "buttonReset_Click");
 				Assert.AreEqual(0, di.TradeStep.DateIndex);
 			});
@@ -359,9 +387,11 @@ namespace TestCases.UI
 			RunProgram(delegate(MainClass main, Form form)
 			{
 				IDataItem di = PortfolioWithShares(main, 1).DataItem_Selected;
-				Click(TradeView(main, form), "buttonOptimizeShare_Click");
+				TradeControl tradeControl = TradeView(main, form);
+				Click(tradeControl, "buttonOptimizeShare_Click");
 				ITradeSystem ts = di.TradeStep.TradeSystem;
 				Assert.IsTrue(ts.OptimizationResults.Count > 1, "one result a variant of the trade conditions");
+				Assert.AreEqual(ts.OptimizationResults.Count + 1, Find<CGrid.GridTrade>(tradeControl)[0].Grid.RowsCount, "the simulation grid: a row a variant");
 				Assert.AreNotSame(ts, main.ProgramContext.Trader_Simulation.TradeSimulation.TradeSystem, "the trade system before optimizing is back");
 				Assert.IsTrue(File.Exists(main.ProgramContext.Configuration.Directories.OptimizationOutputPath + "\\" + di.DataClass.Name + " _ " + ts.Name + ".xls"));
 			});
@@ -403,9 +433,24 @@ namespace TestCases.UI
 			RunProgram(delegate(MainClass main, Form form)
 			{
 				IPortfolio port = PortfolioWithShares(main, 2);
-				Click(TradeView(main, form), "buttonSimulatePortfolioSilent_Click");
+				TradeControl tradeControl = TradeView(main, form);
+				Click(tradeControl, "buttonSimulatePortfolioSilent_Click");
 				for (int i = 0; i < 2; i++)
 					Assert.AreEqual(port.DataItems[i].TradeStep.DateMaxIndex, port.DataItems[i].TradeStep.DateIndex, "each share is simulated to its end");
+				Click(tradeControl, "buttonSimulatePortfolio_1_EachShare_Click");
+				Assert.AreEqual(1 + 2 + 1, Find<CGrid.GridTrade>(tradeControl)[0].Grid.RowsCount, "a row a share and the portfolio's");
+			});
+		}
+
+		[Test] public void TradeControl_SingleStepPortfolio()
+		{
+			RunProgram(delegate(MainClass main, Form form)
+			{
+				PortfolioWithShares(main, 2);
+				TradeControl tradeControl = TradeView(main, form);
+				Click(tradeControl, "buttonSimulationPortfolio1Reset_Click");
+				Click(tradeControl, "buttonSingleStepPortfolio_Click");
+				Assert.AreEqual(1 + 2, Find<CGrid.GridTrade>(tradeControl)[0].Grid.RowsCount, "a row a share for the day");
 			});
 		}
 
