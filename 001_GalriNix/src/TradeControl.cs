@@ -1351,7 +1351,7 @@ namespace GalriNix
 		{
 			InitializeSimulations();
 
-			TradeWriteModes myTradeMode =TradeWriteModes.NoOutput;
+			TradeWriteModes myTradeMode =TradeWriteModes.WriteSimulationResult;
 			SimulatePortfolio_2_EachShare(myTradeMode);
 
 			WriteExecutionTime() ;
