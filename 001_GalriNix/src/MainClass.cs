@@ -245,7 +245,7 @@ namespace GalriNix
 				System.Diagnostics.Debug.WriteLine("Portfolio: " + port.Name);
 				for(int iData=0; iData < port.DataItems.Count; iData++)
 				{
-						CStock.DataClass di = (CStock.DataClass)port.DataItems[iData];
+						CStock.DataItem di = (CStock.DataItem)port.DataItems[iData];
 				}
 			}
 		}
@@ -890,6 +890,7 @@ namespace GalriNix
 			CStock.ProgramContext.Reg_ResetLastPath();
    	
 			programContext = CStock.ProgramContext.CreateProgramContext(appStartUpPath, "Default", true);
+			RefreshAll();
 			UpdateViewCurrentPath();
 		}
 

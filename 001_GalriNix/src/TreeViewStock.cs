@@ -84,6 +84,7 @@ namespace GalriNix
 		{
 			try
 			{
+				programContext = mainClass.ProgramContext;
 				if (programContext.TradeEconomy != null)
 				{
 					Portfolios portfolios = (Portfolios)programContext.TradeEconomy.Portfolios;
@@ -560,9 +561,9 @@ namespace GalriNix
 			// to determine which portfolio is selected, we take the selected portfolio and set a flaf in the mainClass
 			mainClass.CustomPortfolioTreeViewActive = customPortfolioTree;
 			base.OnDragOver(drgevent);
-			// Drops are accepted only while serializable data is present. The node under the
+			// Drops are accepted only while a dragged tree node is present. The node under the
 			// cursor is looked up from screen coordinates converted to client coordinates.
-			if(drgevent.Data.GetDataPresent(DataFormats.Serializable))
+			if(drgevent.Data.GetDataPresent(typeof(TreeNodeStock)))
 			{
 				Point p = this.PointToClient(new Point(drgevent.X, drgevent.Y));
 				TreeNodeStock overNode = (TreeNodeStock)this.GetNodeAt(p.X, p.Y);
@@ -604,7 +605,7 @@ namespace GalriNix
 			{
 				// A dropped share becomes a clone in the target portfolio. The target must be a
 				// portfolio node that does not already contain the dragged node itself.
-				if(drgevent.Data.GetDataPresent(DataFormats.Serializable))
+				if(drgevent.Data.GetDataPresent(typeof(TreeNodeStock)))
 				{
 					drgevent.Effect = DragDropEffects.Copy;
 					Point p = this.PointToClient(new Point(drgevent.X, drgevent.Y));

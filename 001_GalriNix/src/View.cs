@@ -1581,8 +1581,8 @@ namespace GalriNix
         #endregion
         private void contextMenuTreeView_Popup(object sender, EventArgs e)
         {
-            // do nothing
-            // all done with select event
+            // Mono raises no Select for the items of a context menu: the portfolios are listed here
+            menuItemAddAssetToPortfolio_Select(sender, e);
         }
         #region Builder: task dispatch funcions for every menu
 
@@ -1594,7 +1594,7 @@ namespace GalriNix
 
         private void menuContextProperties_Click(object sender, System.EventArgs e)
         {
-            mainClass.DoMenuProperties(treeViewStock.SelectedNode);
+            mainClass.DoMenuProperties(((TreeView)contextMenuTreeView.SourceControl).SelectedNode);
         } // eom
 
         private void menuFileTest_Click(object sender, EventArgs e)
@@ -1648,7 +1648,7 @@ private void menuFileShareQuotes_Click(object sender, EventArgs e)
 			if (mainClass.ProgramContext.ProgramContext_OpenConfigurationFile())
 			{
 				mainClass.UpdateViewCurrentPath();
-				this.mainClass.RefreshTree();
+				MainClass.Instance.RefreshAll();
 			}
 	} // eom
 		

@@ -560,6 +560,7 @@ namespace CStock
 		/// </summary>
 		[XmlIgnore]
 		[Category("Performance")]
+		[DisplayName("Performance %")]
 		public double Performance
 		{
 			get

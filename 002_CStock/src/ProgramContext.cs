@@ -635,6 +635,7 @@ namespace CStock
 
 				// The path is read through Instance rather than this, so the file lands under the
 				// Simulations directory of whichever context is the singleton.
+				CUtil.DirectoryUtil.CreateDirectory(ProgramContext.Instance.Path+"\\Simulations");
 				this.excelWriter.CreateFile(ProgramContext.Instance.Path+"\\Simulations\\"+filename);
 				return true;
 			}

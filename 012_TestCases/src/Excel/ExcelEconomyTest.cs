@@ -72,6 +72,15 @@ namespace TestCases.Excel
 		}
 
 		[Test]
+		public void OpenFromExcel_InNewDataFolder()
+		{
+			// a data folder without Simulations, as the first Open from Excel finds it
+			Assert.IsTrue(programContext.SetNewPath_ID(TestDataFolder.PathBin + "NewFolder", "Default"));
+			Assert.IsTrue(programContext.GetEconomyFromExcelFile(simulations + "Simulatation_Simple.xls"));
+			Assert.IsTrue(File.Exists(programContext.Path + String.Format("\\Simulations\\Result_Simulatation_Simple_{0:yyyyMMdd}.xls", DateTime.Now)));
+		}
+
+		[Test]
 		public void SaveInExcel_WritesTemplateSheetsAndStatusReport()
 		{
 			string fileName = programContext.Path + "\\Saved.xls";

@@ -429,11 +429,73 @@ namespace TestCases.UI
 				IPortfolio source, target;
 				TreeViewCustomPorfolios custom = CustomTree(main, form, out source, out target);
 				custom.SelectedNode = Node(custom, source.Name).Nodes[0];
-				Call(form, "menuItemAddAssetToPortfolio_Select", null, EventArgs.Empty);
+				// the tree's right click shows the menu: Popup (Mono raises no Select for its items)
+				Call(main.View.ContextMenuTreeView, "OnPopup", EventArgs.Empty);
 				foreach (MenuItem item in ((Menu)Field(form, "menuItemAddAssetToPortfolio")).MenuItems)
 					if (item.Text == target.Name) item.PerformClick();
 				Assert.AreSame(source.DataItems[0], target.DataItems[0]);
 				Assert.IsTrue(File.ReadAllText(((CUtil.IXMLSerializable)target).Path + "\\" + target.Name + ".xml").Contains(source.DataItems[0].ID), "the portfolio is saved with the share");
+			});
+		}
+
+		[Test] public void Tree_SelectShare_PaneShowsNumber()
+		{
+			RunProgram(delegate(MainClass main, Form form)
+			{
+				IPortfolio source, target;
+				TreeViewCustomPorfolios custom = CustomTree(main, form, out source, out target);
+				custom.SelectedNode = Node(custom, source.Name).Nodes[0];
+				GridItem root = main.PropertyGrid.SelectedGridItem;
+				while (root.Parent != null) root = root.Parent;
+				GridItem number = null;
+				foreach (GridItem category in root.GridItems)
+					foreach (GridItem item in category.GridItems)
+						if (item.Label == "Number") number = item;
+				Assert.IsNotNull(number, "the category Performance shows the Number to buy and sell");
+				Assert.IsFalse(number.PropertyDescriptor.IsReadOnly);
+			});
+		}
+
+		[Test] public void Tree_DragShareOntoPortfolio()
+		{
+			RunProgram(delegate(MainClass main, Form form)
+			{
+				IPortfolio source, target;
+				TreeViewCustomPorfolios custom = CustomTree(main, form, out source, out target);
+				System.Drawing.Point drop = custom.PointToScreen(Node(custom, target.Name).Bounds.Location);
+				// the dragged node as DoDragDrop hands it on
+				DataObject data = new DataObject(Node(custom, source.Name).Nodes[0]);
+				Call(custom, "OnDragDrop", new DragEventArgs(data, 0, drop.X + 2, drop.Y + 2, DragDropEffects.Copy, DragDropEffects.None));
+				Assert.AreEqual(1, target.DataItems.Count);
+				Assert.AreEqual(source.DataItems[0].ID, target.DataItems[0].ID);
+			});
+		}
+
+		[Test] public void Tree_PropertiesFromCustomTree()
+		{
+			RunProgram(delegate(MainClass main, Form form)
+			{
+				IPortfolio source, target;
+				TreeViewCustomPorfolios custom = CustomTree(main, form, out source, out target);
+				Find<TreeViewStock>(form).Find(t => !(t is TreeViewCustomPorfolios)).SelectedNode = null;
+				custom.SelectedNode = Node(custom, target.Name);
+				// the tree a right click shows the menu on (ContextMenu.Show, which then waits for a click)
+				typeof(ContextMenu).GetField("src_control", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(main.View.ContextMenuTreeView, custom);
+				Click(form, "menuContextProperties_Click");
+				Assert.AreEqual(ViewsAvailable.SelectedIndicatorsView.ToString(), Find<TabControlStock>(form)[0].SelectedTab.Name);
+			});
+		}
+
+		[Test] public void ResetConfiguration_TreesShowNewContext()
+		{
+			RunProgram(delegate(MainClass main, Form form)
+			{
+				// the new context Tools > Reset Configuration makes, here in the run's folder
+				main.ProgramContext = ProgramContext.CreateProgramContext(TestDataFolder.PathBin, "Default", true);
+				main.DoMenuNewPorfolio();
+				ITradeEconomy economy = main.ProgramContext.TradeEconomy;
+				string name = economy.Portfolios[economy.Portfolios.Items.Count - 1].Name;
+				Assert.IsNotNull(Node(Find<TreeViewCustomPorfolios>(form)[0], name), "the new portfolio is shown at once");
 			});
 		}
 
