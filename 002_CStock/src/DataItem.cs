@@ -601,7 +601,7 @@ namespace CStock
 				double quote = this.priceLast;
 				IDataClass dc = this.DataClass;
 				if (dc != null && dc.QuoteCollection != null && dc.QuoteCollection.Count > 0)
-					quote = dc.QuoteCurrent;
+					quote = dc.QuoteCollection[dc.QuoteCollection.Count - 1].CLOSEc;
 				return this.number * quote;
 			}
 		}

@@ -106,6 +106,13 @@ namespace TestCases.StockData
 			config.ProgramMode = ProgramModes.Productional;
 			Assert.AreEqual(Math.Round((current - 120) * 100 / 120, 2), p.Performance, 0.01);
 			config.ProgramMode = mode;
+
+			// a share whose quotes came from the web (added to the list, no series made yet)
+			DataItem downloaded = new DataItem();
+			downloaded.DataClass = new DataClassDaily();
+			downloaded.DataClass.QuoteCollection.Add(new Quote { DATE = DateTime.Today, CLOSEc = 76.59 });
+			downloaded.Number = 50;
+			Assert.AreEqual(50 * 76.59, downloaded.Value_Current, 1e-9);
 		}
 	}
 }
