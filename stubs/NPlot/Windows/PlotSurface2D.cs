@@ -54,7 +54,8 @@ namespace NPlot.Windows
             zed.ZoomButtons = MouseButtons.None;
             zed.ZoomButtons2 = MouseButtons.None;
             zed.ZoomEvent += new ZedGraphControl.ZoomEventHandler(zed_ZoomEvent);
-            zed.MouseUp += new MouseEventHandler(zed_MouseUp);
+            // ZedGraphControl's own MouseUp event hides the control's and is never raised.
+            ((Control)zed).MouseUp += new MouseEventHandler(zed_MouseUp);
             zed.SizeChanged += new EventHandler(zed_SizeChanged);
 
             GraphPane pane = zed.GraphPane;
