@@ -11,7 +11,7 @@ namespace CStock
     /// Chart display profile, saved as XML in the profile folder.
     /// </summary>
     [Serializable()]
-    public class Profile : StockObjectBase, IProfile
+    public class Profile : StockObjectBase, IProfile, ICloneable
     {
         protected IList<ChartLine> chartLine;
         /// <summary>

@@ -191,5 +191,17 @@ namespace TestCases.UI.Chart
 			Assert.IsTrue(window.Charts[2].Visible);
 			Assert.IsNotNull(Curve(2, "RSI_14"));
 		}
+
+		[Test] public void DialogProfile_CopyHoldsTheLines()
+		{
+			DialogProfile dialog = new DialogProfile(dataItem);
+			dialog.Show();
+			((Button)dialog.Controls["buttonProfileCopy"]).PerformClick();
+			string copy = dataItem.ProfileName;
+			dialog.Dispose();
+
+			StringAssert.StartsWith("Copy(", copy);
+			Assert.AreEqual(3, Profile.GetProfileByName(copy).ChartLine.Count, "the copy holds the profile's lines");
+		}
 	}
 }
