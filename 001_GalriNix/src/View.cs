@@ -473,6 +473,7 @@ namespace GalriNix
             this.menuShowSelectedIndicatorValues.OwnerDraw = true;
             this.menuShowSelectedIndicatorValues.ShortcutText = "";
             this.menuShowSelectedIndicatorValues.Text = "Show Selected Indicator Values";
+            this.menuShowSelectedIndicatorValues.Click += new System.EventHandler(this.menuShowSelectedIndicatorValues1_Click);
             // 
             // menuContextIntradayChart
             // 

@@ -451,6 +451,19 @@ namespace TestCases.UI
 			});
 		}
 
+		[Test] public void Tree_ShowSelectedIndicatorValues()
+		{
+			RunProgram(delegate(MainClass main, Form form)
+			{
+				IPortfolio source, target;
+				TreeViewCustomPorfolios custom = CustomTree(main, form, out source, out target);
+				custom.SelectedNode = Node(custom, source.Name).Nodes[0];
+				main.CustomPortfolioTreeViewActive = true;
+				((MenuItem)Field(form, "menuShowSelectedIndicatorValues")).PerformClick();
+				Assert.AreEqual(source.DataItems[0].DataClass.QuoteCollection.Count, ((ListView)main.ListViewShareData).Items.Count, "the Indicator Values tab: a row a date");
+			});
+		}
+
 		[Test] public void Web_GetAllDataFromInternet_SelectedPortfolio()
 		{
 			RunProgram(delegate(MainClass main, Form form)
