@@ -439,8 +439,8 @@ namespace CTrading
                                         saveFileDialog.FileName;
 
                             // The ID is the file name up to its first dot. For example,
-                            // "C:\dir\abc.xml" gives "abc", and "a.b.xml" gives "a".
-                            string[] tokens = saveFileDialog.FileName.Split(new char[] { '\\' }, 100);
+                            // "C:\dir\abc.xml" or "/dir/abc.xml" gives "abc", and "a.b.xml" gives "a".
+                            string[] tokens = saveFileDialog.FileName.Split(new char[] { '\\', '/' }, 100);
                             string name = tokens[tokens.GetLength(0) - 1];
                             tokens = name.Split(new char[] { '.' }, 100);
 
