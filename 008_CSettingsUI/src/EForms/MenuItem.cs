@@ -140,10 +140,12 @@ namespace EForms
 
         /// <summary>
         /// Draws background (highlighted when selected), icon or check mark, text and shortcut
-        /// text; disabled items are drawn grey.
+        /// text; disabled items are drawn grey. A hidden item (Mono asks it too) draws nothing.
         /// </summary>
         protected override void OnDrawItem(DrawItemEventArgs e)
         {
+            if (!this.Visible)
+                return;
             base.OnDrawItem(e);
 
             Graphics g = e.Graphics;

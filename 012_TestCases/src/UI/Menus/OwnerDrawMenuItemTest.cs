@@ -22,6 +22,11 @@ namespace TestCases.UI.Menus
 					return new Size(e.ItemWidth, e.ItemHeight);
 				}
 			}
+
+			public void Draw(Graphics g)
+			{
+				OnDrawItem(new DrawItemEventArgs(g, SystemInformation.MenuFont, new Rectangle(0, 0, 100, 20), 0, DrawItemState.None));
+			}
 		}
 
 		[Test] public void Measure_TextAndShortcut()
@@ -42,6 +47,25 @@ namespace TestCases.UI.Menus
 			Assert.GreaterOrEqual(plainSize.Height, SystemInformation.MenuFont.Height);
 			Assert.Greater(withShortcut.Measure().Width, plainSize.Width);
 			Assert.Less(separator.Measure().Height, plainSize.Height);
+		}
+
+		[Test] public void Draw_HiddenItemDrawsNothing()
+		{
+			MeasuredItem hidden = new MeasuredItem();
+			hidden.Text = "Test";
+			hidden.Visible = false;
+			new EForms.ContextMenu().MenuItems.Add(hidden);
+			using (Bitmap bitmap = new Bitmap(100, 20))
+			{
+				using (Graphics g = Graphics.FromImage(bitmap))
+				{
+					g.Clear(Color.White);
+					hidden.Draw(g);
+				}
+				for (int x = 0; x < bitmap.Width; x++)
+					for (int y = 0; y < bitmap.Height; y++)
+						Assert.AreEqual(Color.White.ToArgb(), bitmap.GetPixel(x, y).ToArgb(), "Mono asks a hidden item to draw: it draws nothing");
+			}
 		}
 	}
 }
