@@ -1753,6 +1753,8 @@ namespace GalriNix
 			CStock.IPortfolio newPort = quoteUpdater.UpdatePortfolioFromWeb(port.Name);
 			if(newPort != null)
 			{
+				if(programContext.Trader_Simulation.Portfolio_Simulation == port)
+					programContext.Trader_Simulation.Portfolio_Simulation = newPort;
 				port = newPort;
 				port.ObjectChanged += new ObjectChangedEvent(OnObjectChanged);
 			}

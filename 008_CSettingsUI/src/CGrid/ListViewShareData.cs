@@ -83,7 +83,11 @@ namespace CGrid
 
 			IDataClass dc = dataClass.DataClass;
 			IDataProvider provider = dc;
+			IIndicators kept = dc.IndicatorsJustGetEm;
 			IIndicators indicators = dc.IndicatorsChecked;
+			// IndicatorsChecked stores null in the share's own set when none is saved; the chart indexes that set
+			if(indicators == null)
+				dc.IndicatorsJustGetEm = kept;
 			if(intraday)
 			{
 				provider = dc.DataClassIntraday;

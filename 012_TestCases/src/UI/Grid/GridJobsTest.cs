@@ -156,6 +156,16 @@ namespace TestCases.UI.Grid
 		}
 
 		/// <summary>
+		/// The view on a share with no saved indicators leaves the share's own set to its chart.
+		/// </summary>
+		[Test] public void SelectedIndicatorValues_NoneSaved()
+		{
+			IDataItem di = new DataClassFactory().Create_NewDataClass_And_TestData("NoneSaved", 100, 300);
+			new ListViewShareData().FillSelectedIndicators(di, false);
+			Assert.IsNotNull(di.DataClass.CreateIndicator("MovingAverageLinear_5"), "the chart's indicator is made");
+		}
+
+		/// <summary>
 		/// "Properties" of a share: a row per property of its financial data; a property without a
 		/// value stays empty and reads back unchanged.
 		/// </summary>

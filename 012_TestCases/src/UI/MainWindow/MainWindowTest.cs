@@ -617,6 +617,7 @@ namespace TestCases.UI
 					Call(form, "menuResetPortfolioWeb_Click", null, EventArgs.Empty);
 					IPortfolio dax = main.ProgramContext.TradeEconomy.Portfolios["Dax"];
 					Assert.AreEqual(3, dax.DataItems.Count, "the rebuilt portfolio is kept");
+					Assert.AreSame(dax, main.ProgramContext.Trader_Simulation.Portfolio_Simulation, "and simulated");
 					TreeViewStock market = Find<TreeViewStock>(form).Find(t => !(t is TreeViewCustomPorfolios));
 					EForms.TreeNodeStock node = (EForms.TreeNodeStock)Node(market, "Dax");
 					Assert.AreSame(dax, node.PortfolioOrDataItem);
