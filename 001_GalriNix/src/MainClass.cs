@@ -1346,7 +1346,10 @@ namespace GalriNix
 
 				try
 				{
-					if(di.DataClass.QuoteCollection == null || di.DataClass.QuoteCollection.Count < 1)
+					// The share's stored intraday quotes are read when it holds none in memory.
+					if(di.DataClass.DataClassIntraday.QuoteCollection.Count < 1)
+						di.DataClass.DeSerialize_IntradayPart();
+					if(di.DataClass.DataClassIntraday.QuoteCollection == null || di.DataClass.DataClassIntraday.QuoteCollection.Count < 1)
 					{
 						MessageBox.Show("No quote data for this share available - hint: try with normal (not intraday) data.  " + di.DataClass.Name);
 					}
@@ -1796,6 +1799,7 @@ namespace GalriNix
 
 		public void DoMenuChartIntraday()
 		{
+			this.DoMenuChartControl(true);
 		}
 
 	}

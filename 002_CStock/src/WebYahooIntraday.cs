@@ -90,6 +90,10 @@ namespace CStock
 			for (int i=0; i<streamWriters.Count; i++)
 				try { streamWriters[i].Close(); } catch {}
 
+			// The recorded prices are kept as the shares' intraday quotes.
+			for (int i=0; i<shareList.Count; i++)
+				shareList[i].DataClass.DataClassIntraday.Serialize();
+
 			return true;
 		}
 
@@ -147,6 +151,7 @@ namespace CStock
 					// The writers stay open until StopDownload, so each line is flushed to reach
 					// the file at once.
 					streamWriters[i].Flush();
+					shareList[i].DataClass.DataClassIntraday.QuoteCollection.Add(new Quote(DateTime.Now, close));
 				}
 			}
 			

@@ -183,6 +183,11 @@ namespace TestCases.Web
 			string[] lines = File.ReadAllLines(file);
 			Assert.AreEqual(1, lines.Length);
 			StringAssert.EndsWith("&39.81", lines[0]);
+			// The price is a quote of today in the share's intraday quotes as well, saved at the stop.
+			di.DataClass.DataClassIntraday = null;
+			Assert.IsTrue(di.DataClass.DeSerialize_IntradayPart());
+			Assert.AreEqual(DateTime.Today, di.DataClass.DataClassIntraday.QuoteCollection[0].DATE.Date);
+			Assert.AreEqual(39.81, di.DataClass.DataClassIntraday.QuoteCollection[0].CLOSEc, 1e-9);
 		}
 
 		[Test] public void FundamentalDataYearsAndQuarters()

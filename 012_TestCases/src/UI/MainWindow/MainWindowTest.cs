@@ -266,6 +266,29 @@ namespace TestCases.UI
 			});
 		}
 
+		[Test] public void Menu_ChartIntraday_StoredIntradayQuotes()
+		{
+			RunProgram(delegate(MainClass main, Form form)
+			{
+				IPortfolio port = PortfolioWithShares(main, 0);
+				port.DataItem_Selected = new DataClassFactory().Create_NewDataClass_And_TestData("StoredIntraday", 100, 10);
+				port.DataItems.Add(port.DataItem_Selected, port);
+				// Intraday quotes of today stored by the program's own Serialize; none in memory.
+				DataClassIntraday stored = new DataClassIntraday(port.DataItem_Selected.DataClass);
+				stored.QuoteCollection.Add(new Quote(DateTime.Today.AddHours(9), 76.59));
+				stored.QuoteCollection.Add(new Quote(DateTime.Today.AddHours(10), 77.1));
+				stored.Serialize();
+				Call(form, "menuChartIntraday_Click", null, EventArgs.Empty);
+				Form chart = null;
+				foreach (Form f in Application.OpenForms)
+					if (f is CGraph.ChartWindow) chart = f;
+				Assert.IsNotNull(chart, "the intraday chart window is shown");
+				Assert.AreEqual(2, port.DataItem_Selected.DataClass.DataClassIntraday.QuoteCollection.Count, "with the stored intraday quotes");
+				chart.Close();
+				main.ProgramContext.Configuration.IntradayModus = false;
+			});
+		}
+
 		[Test] public void TradeControl_IntradaySimulation()
 		{
 			RunProgram(delegate(MainClass main, Form form)
