@@ -1349,7 +1349,7 @@ namespace GalriNix
 					// The share's stored intraday quotes are read when it holds none in memory.
 					if(di.DataClass.DataClassIntraday.QuoteCollection.Count < 1)
 						di.DataClass.DeSerialize_IntradayPart();
-					if(di.DataClass.DataClassIntraday.QuoteCollection == null || di.DataClass.DataClassIntraday.QuoteCollection.Count < 1)
+					if(di.DataClass.DataClassIntraday.QuoteCollection.Count < 1)
 					{
 						MessageBox.Show("No quote data for this share available - hint: try with normal (not intraday) data.  " + di.DataClass.Name);
 					}
