@@ -1772,6 +1772,7 @@ namespace GalriNix
 
 		public void DoMenuIntradayQuotes_WhichQuotesFetched()
 		{ 
+			MessageBox.Show("Intraday quotes fetched currently: " + String.Join(", ", yahooIntraday.ShareListSymbols));
 		}
 
 		/// <summary>

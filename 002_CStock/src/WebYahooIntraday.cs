@@ -65,6 +65,9 @@ namespace CStock
 			// A duplicate symbol is ignored, so each share has exactly one writer and one slot.
 			if (!shareListSymbols.Contains(symbol))
 			{
+				// The share's stored intraday quotes are read first, so the recorded prices add to them.
+				if (di.DataClass.DataClassIntraday.QuoteCollection.Count < 1)
+					di.DataClass.DeSerialize_IntradayPart();
 				shareListSymbols					.Add(symbol);
 				shareList							.Add(di);
 				StreamWriter StreamWriter			= CreateFile(di);
@@ -94,6 +97,12 @@ namespace CStock
 			for (int i=0; i<shareList.Count; i++)
 				shareList[i].DataClass.DataClassIntraday.Serialize();
 
+			// The next start records the shares again, each with a new writer.
+			shareListSymbols.Clear();
+			shareList.Clear();
+			streamWriters.Clear();
+			quotesOld.Clear();
+			url_excelSheet							= null;
 			return true;
 		}
 

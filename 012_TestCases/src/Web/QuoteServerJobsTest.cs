@@ -166,21 +166,27 @@ namespace TestCases.Web
 			Assert.AreEqual(76.59, di.FinancialData.LastQuote.CLOSEc, 1e-9);
 		}
 
-		[Test] public void IntradayRecorder()
+		/// <summary>Adds the share, starts, waits (bounded) for one recorded price, stops; the file's path.</summary>
+		static string Record(WebYahooIntraday recorder, IDataItem di)
 		{
-			IDataItem di = Share("MicrosoftIntraday", "MSFT");
-			WebYahooIntraday recorder = new WebYahooIntraday();
 			recorder.AddShareToList(di);
+			int quotes = di.DataClass.DataClassIntraday.QuoteCollection.Count;
 			string file = (di.DataClass.DataClassIntraday.Path + "\\" + di.DataClass.DataClassIntraday.ID + ".txt").Replace('\\', '/');
 			recorder.StartDownload();
 			DateTime end = DateTime.Now.AddSeconds(20);
-			while (DateTime.Now < end && new FileInfo(file).Length == 0)
+			while (DateTime.Now < end && di.DataClass.DataClassIntraday.QuoteCollection.Count == quotes)
 			{
 				Application.DoEvents();
 				Thread.Sleep(50);
 			}
 			recorder.StopDownload();
-			string[] lines = File.ReadAllLines(file);
+			return file;
+		}
+
+		[Test] public void IntradayRecorder()
+		{
+			IDataItem di = Share("MicrosoftIntraday", "MSFT");
+			string[] lines = File.ReadAllLines(Record(new WebYahooIntraday(), di));
 			Assert.AreEqual(1, lines.Length);
 			StringAssert.EndsWith("&39.81", lines[0]);
 			// The price is a quote of today in the share's intraday quotes as well, saved at the stop.
@@ -188,6 +194,26 @@ namespace TestCases.Web
 			Assert.IsTrue(di.DataClass.DeSerialize_IntradayPart());
 			Assert.AreEqual(DateTime.Today, di.DataClass.DataClassIntraday.QuoteCollection[0].DATE.Date);
 			Assert.AreEqual(39.81, di.DataClass.DataClassIntraday.QuoteCollection[0].CLOSEc, 1e-9);
+		}
+
+		[Test] public void IntradayRecorder_StartAgainAfterStop()
+		{
+			IDataItem di = Share("MicrosoftStartAgain", "MSFT");
+			WebYahooIntraday recorder = new WebYahooIntraday();
+			Record(recorder, di);
+			Assert.AreEqual(2, File.ReadAllLines(Record(recorder, di)).Length, "the second start appends to the share's file");
+		}
+
+		[Test] public void IntradayRecorder_KeepsStoredIntradayQuotes()
+		{
+			IDataItem di = Share("MicrosoftStored", "MSFT");
+			DataClassIntraday stored = new DataClassIntraday(di.DataClass);
+			stored.QuoteCollection.Add(new Quote(DateTime.Today.AddHours(9), 39.5));
+			stored.Serialize();
+			Record(new WebYahooIntraday(), di);
+			di.DataClass.DataClassIntraday = null;
+			Assert.IsTrue(di.DataClass.DeSerialize_IntradayPart());
+			Assert.AreEqual(2, di.DataClass.DataClassIntraday.QuoteCollection.Count, "the stored quote and the recorded one");
 		}
 
 		[Test] public void FundamentalDataYearsAndQuarters()

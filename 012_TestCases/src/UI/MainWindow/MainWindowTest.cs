@@ -72,6 +72,29 @@ namespace TestCases.UI
 			Call(control, handler, null, EventArgs.Empty);
 		}
 
+		/// <summary>The text of the message box that the action shows, read and closed by a timer inside its modal loop.</summary>
+		static string MessageShown(Action show)
+		{
+			string text = null;
+			Timer timer = new Timer();
+			timer.Interval = 200;
+			timer.Tick += delegate
+			{
+				foreach (Form f in Application.OpenForms)
+					if (f.GetType().Name == "MessageBoxForm")
+					{
+						timer.Stop();
+						text = (string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+						f.Close();
+						break;
+					}
+			};
+			timer.Start();
+			show();
+			timer.Stop();
+			return text;
+		}
+
 		/// <summary>
 		/// A new custom portfolio (the menu's handler) holding shares with test quotes; it is selected and is the
 		/// simulation portfolio.
@@ -686,6 +709,24 @@ namespace TestCases.UI
 					Call(form, "menuItemIntraday_Stop_GetQuotes_Click", null, EventArgs.Empty);
 					StringAssert.EndsWith("&39.81", File.ReadAllLines(file)[0]);
 					Assert.IsFalse(((Timer)Field(Field(main, "yahooIntraday"), "timerSaveQuotes")).Enabled, "the recorder stops");
+				});
+			});
+		}
+
+		[Test] public void Web_IntradayQuotes_WhichQuotesFetched()
+		{
+			RunProgram(delegate(MainClass main, Form form)
+			{
+				WithQuoteServer(delegate
+				{
+					IDataItem di = WebShare(main, "Microsoft", "MSFT");
+					foreach (IPortfolio port in main.ProgramContext.TradeEconomy.Portfolios.Items)
+						port.FetchIntradayQuotes = port == di.Parent;
+					Action which = () => Call(form, "menuItemIntraday_WhichQuotesFetched_Click", null, EventArgs.Empty);
+					StringAssert.DoesNotContain("MSFT", MessageShown(which), "no symbol before a start");
+					Call(form, "menuItemIntraday_Start_GetQuotes_Click", null, EventArgs.Empty);
+					StringAssert.Contains("MSFT", MessageShown(which), "the recorded share's symbol");
+					Call(form, "menuItemIntraday_Stop_GetQuotes_Click", null, EventArgs.Empty);
 				});
 			});
 		}
