@@ -162,6 +162,18 @@ namespace TestCases.UI
 			return di;
 		}
 
+		/// <summary>
+		/// A share of Microsoft whose portfolio alone fetches intraday quotes (the default is on): earlier tests'
+		/// shares have no symbol, which asks in a box.
+		/// </summary>
+		static IDataItem IntradayShare(MainClass main)
+		{
+			IDataItem di = WebShare(main, "Microsoft", "MSFT");
+			foreach (IPortfolio port in main.ProgramContext.TradeEconomy.Portfolios.Items)
+				port.FetchIntradayQuotes = port == di.Parent;
+			return di;
+		}
+
 		/// <summary>Keeps the message loop going until done, at most 20 s.</summary>
 		static bool WaitFor(Func<bool> done)
 		{
@@ -699,10 +711,7 @@ namespace TestCases.UI
 			{
 				WithQuoteServer(delegate
 				{
-					IDataItem di = WebShare(main, "Microsoft", "MSFT");
-					// Only this portfolio fetches (the default is on): earlier tests' shares have no symbol, which asks in a box.
-					foreach (IPortfolio port in main.ProgramContext.TradeEconomy.Portfolios.Items)
-						port.FetchIntradayQuotes = port == di.Parent;
+					IDataItem di = IntradayShare(main);
 					Call(form, "menuItemIntraday_Start_GetQuotes_Click", null, EventArgs.Empty);
 					string file = (di.DataClass.DataClassIntraday.Path + "\\" + di.DataClass.DataClassIntraday.ID + ".txt").Replace('\\', '/');
 					Assert.IsTrue(WaitFor(() => File.Exists(file) && new FileInfo(file).Length > 0), "the recorder writes the share's intraday quotes");
@@ -719,9 +728,7 @@ namespace TestCases.UI
 			{
 				WithQuoteServer(delegate
 				{
-					IDataItem di = WebShare(main, "Microsoft", "MSFT");
-					foreach (IPortfolio port in main.ProgramContext.TradeEconomy.Portfolios.Items)
-						port.FetchIntradayQuotes = port == di.Parent;
+					IntradayShare(main);
 					Action which = () => Call(form, "menuItemIntraday_WhichQuotesFetched_Click", null, EventArgs.Empty);
 					StringAssert.DoesNotContain("MSFT", MessageShown(which), "no symbol before a start");
 					Call(form, "menuItemIntraday_Start_GetQuotes_Click", null, EventArgs.Empty);
