@@ -95,7 +95,7 @@ namespace GalriNix {
                 gridStyle.GridColumnStyles.Add(col);
             }
 
-            for(i=dataSet.Tables[0].Columns.Count-3; i<dataSet.Tables[0].Columns.Count; i++) {
+            for(i=Math.Max(2, dataSet.Tables[0].Columns.Count-3); i<dataSet.Tables[0].Columns.Count; i++) {
                 col = new DataGridTextBoxColumn();
                 col.MappingName = dataSet.Tables[0].Columns[i].ColumnName;
                 col.HeaderText = dataSet.Tables[0].Columns[i].ColumnName;
