@@ -127,6 +127,13 @@ namespace GalriNix {
             }
         
             ListViewItem li = new ListViewItem(item);
+            if (this.InvokeRequired) {
+                this.BeginInvoke(new MethodInvoker(delegate {
+                    this.Items.Add(li);
+                    this.Refresh();
+                }));
+                return;
+            }
             this.Items.Add(li);
 
             this.Refresh();
