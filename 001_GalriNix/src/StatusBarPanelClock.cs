@@ -35,11 +35,11 @@ namespace GalriNix {
                 Text = "Berlin: " + s;
             }
 
-            // New York is shown as local time minus five hours. Any TimeZone other than 1 or -5
+            // New York is shown as local time minus six hours. Any TimeZone other than 1 or -5
             // leaves the last text unchanged.
             if(timeZone == -5) {
                 DateTime d = DateTime.Now;
-                TimeSpan tp = new TimeSpan(0, 5, 0, 0, 0);
+                TimeSpan tp = new TimeSpan(0, 6, 0, 0, 0);
                 d = d.Subtract(tp);
                 s =d.ToString("T");    
                 Text = "NewYork: " + s;
