@@ -36,6 +36,7 @@ namespace GalriNix
 
 		private DateTime timeExecutionStart;
 		private DateTime timeExecutionStop;
+		private bool keepSimulationPortfolio;
 		protected EButton buttonPrognosisShareAdvanced;
 		public EButton buttonReset;
 		protected TabPage tabPageShareSimulation;
@@ -1378,7 +1379,7 @@ namespace GalriNix
         {
             // In portfolio mode the selected portfolio becomes the simulation portfolio, so every
             // run works on whatever is selected at that moment.
-            if (programContext.Configuration.ProgramMode == ProgramModes.PortfolioMode)
+            if (!keepSimulationPortfolio && programContext.Configuration.ProgramMode == ProgramModes.PortfolioMode)
             {
                 /// in the advanced version of the program, the simulation portfolio is changed
                 /// by the control
@@ -1480,16 +1481,23 @@ namespace GalriNix
 			// With zero portfolios the loop does nothing and only the execution time is written.
 			int recs = programContext.Trader_Simulation.Portfolios.Items.Count; 
 
+			keepSimulationPortfolio = true;
+			try
+			{
 			for(int i = 0;i<recs;i++)
 			{
 				// Each portfolio is made the simulation portfolio in turn, and the last one stays
-				// set once the loop ends. Optimize calls GetSelectionsFromUI, which in portfolio
-				// mode replaces it with the selected portfolio.
+				// set once the loop ends. Optimize keeps it and does not take the selected portfolio.
 				programContext.Trader_Simulation.Portfolio_Simulation = programContext.Trader_Simulation.Portfolios[i];
                 tradeSimulator.SimulationPortfolio_PerDate(programContext.TradeEconomy.Portfolio_Simulation,
 					TradeWriteModes.NoOutput, false, gridTrade);
 
 				Optimize(false, TradeWriteModes.OptimMeanDev);
+			}
+			}
+			finally
+			{
+				keepSimulationPortfolio = false;
 			}
 
 			WriteExecutionTime() ;
