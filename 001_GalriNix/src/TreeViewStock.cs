@@ -285,7 +285,7 @@ namespace GalriNix
 				// modifier bits.
 				case Keys.C:
 					Debug.WriteLine("Default-Ctrl-C");
-					System.Windows.Forms.Clipboard.SetDataObject(oldSelectedNode, true);
+					if (oldSelectedNode != null) System.Windows.Forms.Clipboard.SetDataObject(oldSelectedNode, true);
 					break;
 			}
 		}
@@ -299,6 +299,7 @@ namespace GalriNix
 			// rebuilt. pasteNode must therefore hold a Portfolio, and copyNode must hold a
 			// DataItem.
 			string copyType = copyNode.TreeNodeBase;
+			if (copyType != "Share" || pasteNode.TreeNodeBase != "Portfolio") return;
 			string parentNodeName = ((Portfolio)pasteNode.PortfolioTreeNode.PortfolioOrDataItem).Name;
 			Portfolio portfolio = (Portfolio)pasteNode.PortfolioOrDataItem;
 			// A clone is added so the source portfolio's item is not shared with the target
@@ -334,9 +335,9 @@ namespace GalriNix
 				// it. The user is then asked to confirm in DeleteProcedure.
 				case Keys.Delete:
 					TreeNodeStock deleteNode = (TreeNodeStock)this.SelectedNode;
-					if (DeleteCondition(deleteNode)) 
+					if (deleteNode != null && DeleteCondition(deleteNode)) 
 					{
-						DeleteProcedure(deleteNode);
+						DeleteProcedure(deleteNode, true);
 					}
 					break;
 				default:
@@ -380,8 +381,8 @@ namespace GalriNix
 		{
 			mainClass.CustomPortfolioTreeViewActive = customPortfolioTree;
 			// Write-protected portfolios, and shares inside them, cannot be deleted. Parameters
-			// never can. A share with a positive Number has it set to 0 here, before the user has
-			// confirmed the delete.
+			// never can. A share with a positive Number has it set to 0 in DeleteProcedure (Delete key
+			// only), once the user has confirmed the delete.
 			switch(deleteNode.TreeNodeBase)
 			{
 				case "Portfolio" :
@@ -399,7 +400,6 @@ namespace GalriNix
 						DataItem dataItem = (DataItem)deleteNode.PortfolioOrDataItem;
 						if (dataItem.Number>0)
 						{
-							dataItem.Number=0;
 							return true;
 						}
 						return true;
@@ -414,7 +414,7 @@ namespace GalriNix
 			return false;
         }
         
-        private void DeleteProcedure(TreeNodeStock deleteNode)
+        private void DeleteProcedure(TreeNodeStock deleteNode, bool sellShares)
         {
             // Nothing is changed unless the user confirms the dialog.
             if (DialogUtils.ShowDeleteBox(deleteNode.Text))
@@ -442,6 +442,12 @@ namespace GalriNix
                             {
                                 DataItem dataItem = (DataItem)deleteNode.PortfolioOrDataItem;
                                 Portfolio portfolio = (Portfolio)deleteNode.PortfolioTreeNode.PortfolioOrDataItem;
+                                if (portfolio.WriteProtect)
+                                {
+                                    MessageBox.Show("This Portfolio is write protected and cannot be changed");
+                                    break;
+                                }
+                                if (sellShares && dataItem.Number > 0) dataItem.Number = 0;
                                 IDataClass dataClass = dataItem.DataClass;
                                 if (dataClass.Delete() == false)
                                 {
@@ -489,7 +495,7 @@ namespace GalriNix
                 TreeNodeStock deleteNode = SelectedNode as TreeNodeStock;
                 Debug.Assert(deleteNode != null);
                 if (deleteNode!=null) 
-                    DeleteProcedure(deleteNode);
+                    DeleteProcedure(deleteNode, false);
                 return true;
 
             }

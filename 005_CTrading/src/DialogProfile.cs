@@ -272,7 +272,7 @@ namespace CTrading {
                 case Keys.Delete:
                     // These keys follow the same rules as the context menu: Delete removes only
                     // lines, and Insert adds only under a chart.
-                    if(this.treeViewStockBase1.SelectedNode.Level > 0)
+                    if(this.treeViewStockBase1.SelectedNode != null && this.treeViewStockBase1.SelectedNode.Level > 0)
                         this.treeViewStockBase1.SelectedNode.Remove();
                     break;
 
