@@ -119,6 +119,7 @@ namespace CStock
             StreamReader reader = new StreamReader(data);
             
             string pageData = reader.ReadToEnd();
+            reader.Close();
             
             return pageData;
         }

@@ -63,6 +63,7 @@ namespace CStock
             {
                 strCollection.Add(strLine);
             }
+            reader.Close();
 
             webClientBusy = false;
 

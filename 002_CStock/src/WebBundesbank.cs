@@ -74,6 +74,7 @@ namespace CStock
 
             StreamReader reader = new StreamReader(s);
             string strline = reader.ReadToEnd();
+            reader.Close();
             return strline;
         }
 
