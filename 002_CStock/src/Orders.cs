@@ -37,8 +37,8 @@ namespace CStock
 
 
         /// <summary>
-        /// Reorders ascending by bid; the sorted list keys are the bid's text, so order follows
-        /// string comparison, e.g. "10" before "9".
+        /// Reorders ascending by bid; the sorted list keys are the numeric bids, so order follows
+        /// numeric comparison, e.g. 9 before 10.
         /// </summary>
         public bool SortAfterBid()
         {
@@ -51,7 +51,7 @@ namespace CStock
                     // Each distinct bid is keyed once; orders with the same bid are then collected
                     // together.
                     if (!sortedList.ContainsValue(value))
-                        sortedList.Add(value.ToString(), value);
+                        sortedList.Add(value, value);
                 }
                 ArrayList arrayList = new ArrayList();
                 IList r = sortedList.GetValueList();
