@@ -344,7 +344,8 @@ namespace CStock
 			for ( int i = 0; i < this.dataItems.Count; i ++ )
 			{
 				IDataItem dci	= (IDataItem) this.dataItems[ i ];
-					Debug.Assert(dci.DataClass.Serialize() );
+					bool serialized	= dci.DataClass.Serialize();
+					Debug.Assert( serialized );
 				
 			}
 			return true;
@@ -532,7 +533,7 @@ namespace CStock
 			{
 				if ( !portDirInfoNew.Exists)
 				{
-					portDirInfoNew.Create();		
+					portDirInfoNew.Parent.Create();		
 				}
 				portDirInfo.MoveTo( sharePath + "\\" + newName ) ;
 			}
@@ -563,7 +564,7 @@ namespace CStock
 		public bool AddNew( string myPortFileName)
 		{
 			// saveFile
-			string path				= this.path + myPortFileName + ".xml";
+			string path				= this.path + "\\" + myPortFileName + ".xml";
 
 			// The ID is set even when the file already exists; true only when a new empty file was
 			// created.
