@@ -298,7 +298,7 @@ namespace CStock
 		}
 
 		/// <summary>
-		/// Each entry is used as an IDataItem and needs a quote for the given date; moneyShares =
+		/// Each data item of every portfolio needs a quote for the given date; moneyShares =
 		/// number × close, e.g. 10 × 25.5 = 255.
 		/// </summary>
 		public double Evaluate_Shares_Money(DateTime date)
@@ -306,12 +306,16 @@ namespace CStock
 			double result = 0;
 			for (int i = 0; i < this.Items.Count; i++)
 			{
-				IDataItem di = this[i] as IDataItem;
-				IDataClass dc = di.DataClass;
-				IQuoteBase quote = ((IDataProvider)dc).QuoteCollection[date];
-				double moneyShares = di.Number * quote.CLOSEc;
-				Debug.WriteLine("Value of share " + dc.ID + " is = " + moneyShares.ToString());
-				result += moneyShares;
+				IPortfolio p = this[i];
+				for (int j = 0; j < p.DataItems.Count; j++)
+				{
+					IDataItem di = p.DataItems[j];
+					IDataClass dc = di.DataClass;
+					IQuoteBase quote = ((IDataProvider)dc).QuoteCollection[date];
+					double moneyShares = di.Number * quote.CLOSEc;
+					Debug.WriteLine("Value of share " + dc.ID + " is = " + moneyShares.ToString());
+					result += moneyShares;
+				}
 			}
 			return result;
 		}
