@@ -182,11 +182,14 @@ namespace CStock
             string fileResult = string.Empty;
             for (int i = 0; i < files.GetLength(0); i++)
             {
-                if (files[i].Contains("Default"))
+                string name = IOUtil.ExtractNameWithoutExtensionFromFileName(files[i]);
+                if (name == "Default")
                 {
-                    fileResult = "Default";
+                    fileResult = name;
                     break;
                 }
+                if (fileResult.Length == 0 && name.Contains("Default"))
+                    fileResult = name;
             }
             if (string.IsNullOrEmpty(fileResult))
                 if (files.GetLength(0) > 0)
