@@ -31,7 +31,7 @@ namespace CStock
             //<td align="center" class=text bgcolor=#6699CC nowrap>
             // 131.11
             //</td>
-            this.quoteReduced = "<td align=.center. class=.text. bgcolor=......... nowrap>.*\n.*(?<1>.*).*\n.*</td>";
+            this.quoteReduced = "<td align=.center. class=.text. bgcolor=......... nowrap>.*\n\\s*(?<1>\\S+).*\n.*</td>";
 
             // Group 1 and group 2 are two neighbouring centered cells ahead of a white row, read
             // as date and time.
