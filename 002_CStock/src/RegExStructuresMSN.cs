@@ -3,7 +3,7 @@ using System;
 namespace CStock
 {
     /// <summary>
-    /// Same layout as RegExStructuresConsors with patterns copied unchanged; only the URL differs.
+    /// Same layout as RegExStructuresConsors with patterns copied from it; the URL differs.
     /// The int argument is ignored, and default(RegExStructuresMSN) has null patterns.
     /// </summary>
     public struct RegExStructuresMSN
@@ -29,7 +29,7 @@ namespace CStock
             //<td align="center" class=text bgcolor=#6699CC nowrap>
             // 131.11
             //</td>
-            this.quoteReduced = "<td align=.center. class=.text. bgcolor=......... nowrap>.*\n.*(?<1>.*).*\n.*</td>";
+            this.quoteReduced = "<td align=.center. class=.text. bgcolor=......... nowrap>.*\n[ \\t]*(?<1>[^ \\t\\r\\n]+).*\n.*</td>";
 
             // Groups 1 and 2 are taken from two adjacent centered cells followed by a white row.
             this.time = "valign=.middle. align=.center.>(?<1>.*)</td>.*\n.*<td valign=.middle. align=.center.>(?<2>.*)</td>.*\n.*</tr>.*\n.*<tr bgcolor=.#ffffff.>";
