@@ -27,7 +27,7 @@ namespace CStock
             this.uRL = @"http://de.finance.yahoo.com/q/ls?s=";
 
             // assume, it begins there in the web listing.....
-            this.lineToSearch = @"Mittelkurs:</td><td class=.yfnc_tabledata1.><b>(?<1>.*) €</b> <nobr><small>12 Dez</small></nobr></td></tr><tr><td class=.yfnc_tablehead1. width=.50%.>Veränderung:</td><td class=.yfnc_tabledata1.><img width=.10. height=.14. border=.0. src=.http://us.i1.yimg.com/us.yimg.com/i/us/fi/03rd/down_r.gif. alt=.Down.>&nbsp;<b style=.color:#cc0000;.>4,45 ((?<2>.*)%)</b></td></tr><tr><td class=.yfnc_tablehead1. width=.50%.>Geldkurs:</td><td class=.yfnc_tabledata1.>(?<3>.*)</td></tr><tr><td class=.yfnc_tablehead1. width=.50%.>Briefkurs:</td><td class=.yfnc_tabledata1.>(?<4>.*)</td></tr></table></td></tr></table><table cellpadding=.1. border=.0. width=.100%. cellspacing=";
+            this.lineToSearch = @"Mittelkurs:</td><td class=.yfnc_tabledata1.><b>(?<1>.*) €</b> <nobr><small>[^<]*</small></nobr></td></tr><tr><td class=.yfnc_tablehead1. width=.50%.>Veränderung:</td><td class=.yfnc_tabledata1.><img[^>]*>&nbsp;<b[^>]*>[^ ]* ((?<2>.*)%)</b></td></tr><tr><td class=.yfnc_tablehead1. width=.50%.>Geldkurs:</td><td class=.yfnc_tabledata1.>(?<3>.*)</td></tr><tr><td class=.yfnc_tablehead1. width=.50%.>Briefkurs:</td><td class=.yfnc_tabledata1.>(?<4>.*)</td></tr></table></td></tr></table><table cellpadding=.1. border=.0. width=.100%. cellspacing=";
 
             // 137.639 Netto: <b>136,04</b>
 
