@@ -81,7 +81,8 @@ namespace CStock
             int portNo = 80;
             if (!int.TryParse(portnummer, out portNo))
                 portNo = 80;
-            IPEndPoint EPhost = new IPEndPoint(myIPaddresses[0], portNo);
+            IPAddress chosen = Array.Find(myIPaddresses, a => a.AddressFamily == AddressFamily.InterNetwork) ?? myIPaddresses[0];
+            IPEndPoint EPhost = new IPEndPoint(chosen, portNo);
 
             return EPhost;
         }
@@ -160,8 +161,8 @@ namespace CStock
 
             string strBuf = string.Empty;
 
-            // IPv4 only, so an endpoint resolved to an IPv6 address fails to connect.
-            Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+            // The socket uses the address family of the resolved endpoint.
+            Socket socket = new Socket(EPhost.AddressFamily, SocketType.Stream, ProtocolType.Tcp);
 
             byte[] GetRequest = CreateGETArray(server, post, uri);
             string returnString = ReceiveBytes(socket, EPhost, GetRequest);
