@@ -39,9 +39,11 @@ namespace CStock
 
         public void UpdateStockQuotes()
         {
-            // FinancialData must be assigned before a thread reaches this line; the constructor
-            // starts one immediately, before any field can be set.
-            FinancialData.UpdateFromWeb(inThread);
+            // FinancialData may still be unassigned when a thread reaches this line; the constructor
+            // starts one immediately, before any field can be set, so the update is skipped then.
+            IFinancialData data = FinancialData;
+            if (data != null)
+                data.UpdateFromWeb(inThread);
         }
 
         public void Timer_Tick(Object sender, EventArgs eArgs)
