@@ -106,7 +106,7 @@ namespace CStock
         /// <summary>
         /// Skips the header lines (5 for Bundesbank, 10 for the Federal Reserve), parses the rest,
         /// appends a copy of the last quote dated now and stores and serializes the result. If no
-        /// line parsed, qc is empty and indexing Count - 1 throws.
+        /// line parsed, nothing is stored and false is returned.
         /// </summary>
         private bool Read_Internet_Page_List(StringCollection strCollection, bool bundesbank)
         {
@@ -126,6 +126,9 @@ namespace CStock
                 }
 
             }
+
+            if (qc.Count == 0)
+                return false;
 
             // The copy carries the latest value forward to today, so the series reaches the
             // current date even when the source publishes with a delay.
@@ -232,27 +235,38 @@ namespace CStock
 
        
         /// <summary>
-        /// Stores the item, start date and source on the instance and then runs now or on a new
-        /// thread. Because these are shared fields, a second call before the first thread reads
-        /// them changes what the first download uses. Always returns true, whatever the download
-        /// result.
+        /// Runs now or on a new thread. Each run stores its own item, start date and source on the
+        /// instance and downloads while holding a lock, so runs follow one another. Always returns
+        /// true, whatever the download result.
         /// </summary>
         public bool GetTimeSeries_Special(IDataItem mydataItem, DateTime myDateStart, bool inThread, bool isbundesbank)
         {
-            dataItem = mydataItem;
-            dateStart = myDateStart;
-            bundesbank = isbundesbank;
-
             if (inThread)
             {
-                Thread thread = new Thread(new ThreadStart(GetTimeSeries_Special_Thread));
+                Thread thread = new Thread(new ThreadStart(delegate()
+                {
+                    RunTimeSeries_Special(mydataItem, myDateStart, isbundesbank);
+                }));
                 thread.Start();
             }
             else
             {
-                GetTimeSeries_Special_Thread();
+                RunTimeSeries_Special(mydataItem, myDateStart, isbundesbank);
             }
             return true;
+        }
+
+        protected readonly object specialLock = new object();
+
+        private void RunTimeSeries_Special(IDataItem mydataItem, DateTime myDateStart, bool isbundesbank)
+        {
+            lock (specialLock)
+            {
+                dataItem = mydataItem;
+                dateStart = myDateStart;
+                bundesbank = isbundesbank;
+                GetTimeSeries_Special_Thread();
+            }
         }
 
         /// <summary>
@@ -455,7 +469,8 @@ namespace CStock
                 // finished event.
                 if (strCollection == null || strCollection.Count == 0)
                     return;
-                Read_Internet_Page_List(strCollection, bundesbank);
+                if (!Read_Internet_Page_List(strCollection, bundesbank))
+                    return;
 
                 if (bundesbank)
                     AdaptQuotes_Inflation();

@@ -133,21 +133,28 @@ namespace CStock
 
 		/// <summary>
 		/// With inThread the download runs on a new thread and true is returned at once, so the
-		/// result is not reported. Both paths work through the shared dataItem and dateStart
-		/// fields.
+		/// result is not reported. Both paths set the shared dataItem and dateStart fields and
+		/// download while holding a lock, so runs follow one another.
 		/// </summary>
 		public bool GetTimeSeriesFromYahoo_SingleShare(IDataItem mydataItem, DateTime myDateStart, bool inThread)
 		{
-			dataItem								= mydataItem;
-			dateStart								= myDateStart;
+			ThreadStart run							= delegate()
+			{
+				lock (specialLock)
+				{
+					dataItem						= mydataItem;
+					dateStart						= myDateStart;
+					GetTimeSeriesFromYahoo_Thread();
+				}
+			};
 
 			if (inThread)
 			{
-				Thread download						= new Thread(GetTimeSeriesFromYahoo_Thread);
+				Thread download						= new Thread(run);
 				download.Start();
 			}
 			else
-				GetTimeSeriesFromYahoo_Thread();
+				run();
 
 			return true;
 		}
