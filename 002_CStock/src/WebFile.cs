@@ -21,13 +21,14 @@ namespace CStock
             WebClient Client = new WebClient();
             try 
             {
-                // The target file is overwritten; errors only assert in debug builds, so callers
-                // cannot tell that a download failed.
+                // The target file is overwritten; errors assert in debug builds and are then
+                // passed on to the caller.
                 Client.DownloadFile(webFile, localFile);
             }
             catch( Exception ex )
             {
                 Debug.Assert(false, "Error downloading file  " + webFile , ex.Message );
+                throw;
             }
 
         }
