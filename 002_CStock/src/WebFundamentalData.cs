@@ -11,6 +11,8 @@ namespace CStock
 {
     public class  WebFundamentalData : WebClientFeed 
     {
+        private readonly object fetchLock = new object();
+
         public WebFundamentalData()
         {
         }
@@ -58,22 +60,33 @@ namespace CStock
         }
 
         /// <summary>
-        /// Stores the item and start date on the instance before the thread starts. A second call
-        /// before the first thread runs changes the first call's target. Always returns true.
+        /// Stores the item and start date on the instance under a lock when the download runs, so
+        /// each call fetches its own target. Always returns true.
         /// </summary>
         public bool GetFundamentalData_Years(IDataItem mydataItem, DateTime myDateStart, bool inThread)
         {
-            dataItem = mydataItem;
-            dateStart = myDateStart;
 
             if (inThread)
             {
-                Thread thread = new Thread(new ThreadStart(GetData_Years_Thread));
+                Thread thread = new Thread(new ThreadStart(delegate()
+                {
+                    lock (fetchLock)
+                    {
+                        dataItem = mydataItem;
+                        dateStart = myDateStart;
+                        GetData_Years_Thread();
+                    }
+                }));
                 thread.Start();
             }
             else
             {
-                GetData_Years_Thread();
+                lock (fetchLock)
+                {
+                    dataItem = mydataItem;
+                    dateStart = myDateStart;
+                    GetData_Years_Thread();
+                }
             }
             return true;
         }
@@ -103,16 +116,26 @@ namespace CStock
         /// </summary>
         public bool GetFundamentalData_Quartal(IDataItem mydataItem, bool inThread)
         {
-            dataItem = mydataItem;
 
             if (inThread)
             {
-                Thread thread = new Thread(new ThreadStart(GetData_Quarter_Thread));
+                Thread thread = new Thread(new ThreadStart(delegate()
+                {
+                    lock (fetchLock)
+                    {
+                        dataItem = mydataItem;
+                        GetData_Quarter_Thread();
+                    }
+                }));
                 thread.Start();
             }
             else
             {
-                GetData_Quarter_Thread();
+                lock (fetchLock)
+                {
+                    dataItem = mydataItem;
+                    GetData_Quarter_Thread();
+                }
             }
             return true;
         }
