@@ -61,6 +61,8 @@ namespace CStock
 		public bool AddShareToList(IDataItem di)
 		{
 			string symbol = di.Symbol;
+			if (String.IsNullOrEmpty(symbol))
+				return false;
 
 			// A duplicate symbol is ignored, so each share has exactly one writer and one slot.
 			if (!shareListSymbols.Contains(symbol))
