@@ -151,8 +151,8 @@ namespace CStock
 		public string TradeEconomyPathSerialize{get{return CUtil.IOUtil.GetRelativeDirectory(tradeEconomyPath);}set{tradeEconomyPath=applicationPath + "\\" + value;}}
 		public string TradeSystemsTemplatesPathSerialize{get{return CUtil.IOUtil.GetRelativeDirectory(tradeSystemsTemplatesPath);}set{tradeSystemsTemplatesPath=applicationPath + "\\" + value;}}
 		public string LogPathSerialize{get{return CUtil.IOUtil.GetRelativeDirectory(logPath);}set{logPath=applicationPath + "\\" + value;}}
-		public string IndicatorsPathRelativeSerialize{get{return CUtil.IOUtil.GetRelativeDirectory(indicatorsPathRelative);}set{indicatorsPathRelative=applicationPath + "\\" + value;}}
-		public string IndicatorsComposedDirSerialize{get{return CUtil.IOUtil.GetRelativeDirectory(indicatorsComposedDir);}set{indicatorsComposedDir=applicationPath + "\\" + value;}}
+		public string IndicatorsPathRelativeSerialize{get{return CUtil.IOUtil.GetRelativeDirectory(indicatorsPathRelative);}set{indicatorsPathRelative=value;}}
+		public string IndicatorsComposedDirSerialize{get{return CUtil.IOUtil.GetRelativeDirectory(indicatorsComposedDir);}set{indicatorsComposedDir="\\" + value;}}
 		public string QuotesDataPathSerialize{get{return CUtil.IOUtil.GetRelativeDirectory(quotesDataPath);}set{quotesDataPath=applicationPath + "\\" + value;}}
 		public string TradeEconomyProfilePathSerialize{get{return CUtil.IOUtil.GetRelativeDirectory(tradeEconomyProfilePath);}set{tradeEconomyProfilePath=applicationPath + "\\" + value;}}
 		public string QuoteUpdatePathSerialize{get{return CUtil.IOUtil.GetRelativeDirectory(quoteUpdatePath);}set{quoteUpdatePath=applicationPath + "\\" + value;}}
