@@ -99,10 +99,10 @@ namespace CStock
 		public bool ResetDatesFromQuotes(bool resetIndicators, IDataProvider dc, TradeMoneyType tradeType)
 		{
 			dataItem.DataClass = dc as IDataClass;
-			double shareStartQuote = dc.QuoteCollection[0].CLOSEc;
-			Init(resetIndicators, tradeType, shareStartQuote);
 			DateTime dateMinQuotes, dateMaxQuotes;
 			if(GetOHLCTimeLimits(out dateMinQuotes, out dateMaxQuotes, dc.QuoteCollection) == false)return false;
+			double shareStartQuote = dc.QuoteCollection[0].CLOSEc;
+			Init(resetIndicators, tradeType, shareStartQuote);
 			DateMin = dateMinQuotes;
 			DateMax = dateMaxQuotes;
 			DateMinIndex = 0;
@@ -196,7 +196,7 @@ namespace CStock
 
 				for (int i = 0; i < portfolio.DataItems.Count; ++i) 
 				{
-					if ( portfolio.DataItems[i].DataClass == dataItem.DataClass ) 
+					if ( portfolio.DataItems[i].DataClass == dataItem_SelectedForPortfolio.DataClass ) 
 					{
 						return i;
 					}

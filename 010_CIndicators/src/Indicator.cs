@@ -684,7 +684,7 @@ namespace CIndicators
 			IDataItem shareItem			= dataClass.Parent;
 			ITradeStep tradeStep		= new TradeStep(shareItem);
 
-			tradeStep.ResetDatesFromQuotes(true, dataClass, tradeWithAllMoney);
+			if (!tradeStep.ResetDatesFromQuotes(true, dataClass, tradeWithAllMoney)) return;
 			// The conditions read their indicators from the trade step: set them up for ts on it.
 			tradeStep.TradeSystem		= ts;
 			ITradeStep tradeStepItem	= shareItem.TradeStep;

@@ -37,7 +37,7 @@ namespace CIndicators
 
             if (state2 == false) return false;
 
-            myDataItem.TradeStep.ResetDatesFromQuotes(false, dci, myTradeType);
+            if (!myDataItem.TradeStep.ResetDatesFromQuotes(false, dci, myTradeType)) return false;
 
             return true;
         }
