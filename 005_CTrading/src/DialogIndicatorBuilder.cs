@@ -294,6 +294,7 @@ namespace CTrading
                     conditionIndicatorBuilder.Dispose();
                 }
             }
+            this.indicatorElementConditionsUserControls.Clear();
         }
         #endregion
 
@@ -366,7 +367,6 @@ namespace CTrading
 
         private void openFromFile_Click(object sender, EventArgs e)
         {
-            this.RemoveAllConditionIndicatorBuilders();
             System.IO.Stream myStream;
             OpenFileDialog openFileDialog = new OpenFileDialog();
 
@@ -378,6 +378,7 @@ namespace CTrading
 
             if (openFileDialog.ShowDialog() == DialogResult.OK)
             {
+                this.RemoveAllConditionIndicatorBuilders();
                 // The file is fully deserialized before the title and combo are updated, so these
                 // reflect the loaded indicator.
                 if ((myStream = openFileDialog.OpenFile()) != null)
