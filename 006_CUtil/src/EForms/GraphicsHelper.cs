@@ -29,7 +29,7 @@ namespace EForms
                     location = cc.Location;
                     b = new Bitmap(cc.Width, cc.Height);
                     Graphics g = Graphics.FromImage(b);
-                    Rectangle bounds = new Rectangle(cc.Bounds.X, cc.Bounds.Y, cc.Bounds.Width, cc.Bounds.Height);
+                    Rectangle bounds = new Rectangle(0, 0, (int)(cc.Width * 100 / g.DpiX), (int)(cc.Height * 100 / g.DpiY));
                     PrintPageEventArgs printPage = new PrintPageEventArgs(g, bounds, bounds, null);
                     // Rich text is drawn separately through EM_FORMATRANGE because WM_PRINT does
                     // not render its formatted content; 0 to -1 covers all characters.
