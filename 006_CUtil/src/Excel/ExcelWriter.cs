@@ -115,10 +115,10 @@ namespace CUtil.Excel
 			if (dataTable == null)
 				return false;
 
-			// The sheet name is written unescaped and with a leading space. A quote or an
-			// ampersand in worksheetName produces invalid XML.
+			// The sheet name is escaped and written with a leading space, so a quote or an
+			// ampersand in worksheetName does not break the XML.
 			streamWriter.WriteLine("<Worksheet ss:Name=\" "
-				+ worksheetName + "\">" + crlf +
+				+ System.Security.SecurityElement.Escape(worksheetName) + "\">" + crlf +
 				"<Table x:FullColumns=\"1\"" + crlf +
 				"x:FullRows=\"1\" ss:DefaultColumnWidth=\"48.905660377358487\"" + crlf +
 				"ss:DefaultRowHeight=\"12.90566037735849\">" + crlf);
