@@ -35,9 +35,16 @@ namespace CUtil
 				if (stuff.GetLength(0) < 2)
 					return fIn;
 				string afterDot = stuff[1];
+				string exponent = "";
+				int ePos = afterDot.IndexOfAny(new Char[] { 'E', 'e' });
+				if (ePos >= 0)
+				{
+					exponent = afterDot.Substring(ePos);
+					afterDot = afterDot.Remove(ePos);
+				}
 				if (afterDot.Length > numberOfDigits)
 					afterDot = afterDot.Remove(numberOfDigits);
-				string stringOut = stuff[0] + "." + afterDot;
+				string stringOut = stuff[0] + "." + afterDot + exponent;
 
 				double outVal = Convert.ToDouble(stringOut, Conversions.CultureAmerican);
 				return outVal;
