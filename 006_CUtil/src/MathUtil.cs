@@ -103,13 +103,21 @@ namespace CUtil
 				if( strArray.GetLength(0) < 2 ) return fIn;
 
 				string strTruncated = strArray[1];
+				// An exponent part such as "E-05" is kept apart so that only the mantissa digits are cut.
+				string strExponent = "";
+				int nExponent = strTruncated.IndexOfAny(new char[] {'E', 'e'});
+				if (nExponent >= 0)
+				{
+					strExponent = strTruncated.Substring(nExponent);
+					strTruncated = strTruncated.Remove(nExponent);
+				}
 				if (strTruncated.Length > numberOfDigits)
 				{
 					// Cuts digits without rounding: 3.789 with 2 digits gives 3.78, and -3.789
 					// gives -3.78, since the sign stays in the integer part.
 					strTruncated = strTruncated.Remove(numberOfDigits);
 				}
-				string strTransformed = strArray[0]+"."+strTruncated;
+				string strTransformed = strArray[0]+"."+strTruncated+strExponent;
 				double floatTransformed = Convert.ToDouble(strTransformed, Conversions.CultureAmerican);
 				return floatTransformed;
 			}
