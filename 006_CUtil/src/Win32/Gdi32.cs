@@ -117,8 +117,8 @@ namespace CUtil.Win32 {
 			public Int32 biSize;
 			public Int32 biWidth;
 			public Int32 biHeight;
-			public Int32 biPlanes;
-			public Int32 biBitCount;
+			public Int16 biPlanes;
+			public Int16 biBitCount;
 			public Int32 biCompression;
 			public Int32 biSizeImage;
 			public Int32 biXPelsPerMeter;
