@@ -41,7 +41,7 @@ namespace CUtil.Win32 {
 		private static extern IntPtr Win32_SetMouseHook(int idHook, MouseHook_Delegate callBackProc, IntPtr hMod, uint threadID);
 
 		[DllImport("user32", EntryPoint = "CallNextHookEx")]
-		private static extern IntPtr Win32_CallNextHook(int idHookCode, IntPtr wParam, ref _MouseHookStruct hookStruct);
+		private static extern IntPtr Win32_CallNextHook(IntPtr hookHandle, int idHookCode, IntPtr wParam, ref _MouseHookStruct hookStruct);
 
 		[DllImport("user32", EntryPoint = "UnhookWindowsHookEx")]
 		private static extern bool Win32_UnhookWindowsHook(IntPtr hookHandle);
@@ -139,7 +139,7 @@ namespace CUtil.Win32 {
 			}
 
 			// Every code is forwarded, so other hooks in the chain still receive the message.
-			return Win32_CallNextHook(nCode, wParam, ref hookStruct);
+			return Win32_CallNextHook(hookHandle, nCode, wParam, ref hookStruct);
 		}
 	}
 }
