@@ -2937,7 +2937,7 @@ namespace Quarovan.Controls
 				}
 				else if (nrButtons == 1)
 				{
-					if (defaultButton == MessageBoxDefaultButton.Button3) defaultButton = MessageBoxDefaultButton.Button1;
+					if (defaultButton != MessageBoxDefaultButton.Button1) defaultButton = MessageBoxDefaultButton.Button1;
 				}
 			}
 
