@@ -8,7 +8,7 @@ namespace CSettingsUI
             : base()
         {
             this.MaxDate = new DateTime(3000, 1, 1);
-            this.MinDate = new DateTime(1, 1, 1);
+            this.MinDate = DateTimePicker.MinimumDateTime;
         }
         /// <summary>
         /// Implemented explicitly so the DateTime-typed Value stays visible on the class.
