@@ -130,7 +130,8 @@ namespace CSettingsUI
             }
             foreach (Control c in control.Controls)
             {
-                c.Width = maxWidth;
+                if ((c.Anchor & (AnchorStyles.Left | AnchorStyles.Right)) == (AnchorStyles.Left | AnchorStyles.Right)) continue;
+                c.Width = Math.Min(maxWidth, control.ClientSize.Width - c.Left);
             }
             control.ResumeLayout();
         }
