@@ -212,7 +212,10 @@ namespace CSettingsUI
                     Text = (string)value;
                 }
                 else
+                {
+                    val = value;
                     Text = value.ToString();
+                }
             }
         }
     }
