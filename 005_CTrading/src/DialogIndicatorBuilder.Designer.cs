@@ -90,7 +90,6 @@ namespace CTrading
             // buttonOK
             // 
             this.buttonOK.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(224)))), ((int)(((byte)(224)))), ((int)(((byte)(224)))));
-            this.buttonOK.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.buttonOK.Font = new System.Drawing.Font("Verdana", 9F);
             this.buttonOK.Location = new System.Drawing.Point(240, 368);
             this.buttonOK.Name = "buttonOK";

@@ -308,6 +308,7 @@ namespace CTrading
             // The dialog closes only after a successful save. Otherwise it stays open.
             if (this.SaveIndicatorComposed())
             {
+                this.DialogResult = DialogResult.OK;
                 this.Close();
             }
         }

@@ -85,7 +85,6 @@ namespace CSettingsUI
 			// 
 			// btnOk
 			// 
-			this.btnOk.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.btnOk.FlatStyle = System.Windows.Forms.FlatStyle.System;
 			this.btnOk.Location = new System.Drawing.Point(416, 306);
 			this.btnOk.Name = "btnOk";
@@ -148,6 +147,7 @@ namespace CSettingsUI
 			System.ComponentModel.CancelEventArgs ceo = new System.ComponentModel.CancelEventArgs(false);
 			OnAcceptChanges(ceo);
 			if (ceo.Cancel) return;
+			this.DialogResult = System.Windows.Forms.DialogResult.OK;
 			Close();
 		}
 
