@@ -42,9 +42,9 @@ namespace EForms {
                     if (number_of_lines > 10 && txtMessage.Lines.Length < 6)
                         Width = Width + 15;
                 } while (number_of_lines > 10 && txtMessage.Lines.Length < 6);
-                // Uses the height of one measured row of the whole text times the estimated row
+                // Uses the height of one measured row of text times the estimated row
                 // count.
-                txtMessage.Height = (int)Graphics.FromHwnd(Handle).MeasureString(value, txtMessage.Font).Height * number_of_lines;
+                txtMessage.Height = (int)Graphics.FromHwnd(Handle).MeasureString("X", txtMessage.Font).Height * number_of_lines;
                 Height = txtMessage.Height + 123;
                 grpMoreDetails.Location = new Point(grpMoreDetails.Location.X, (txtMessage.Location.Y + txtMessage.Height + 6));
             }
@@ -139,9 +139,9 @@ namespace EForms {
             string upper = name.ToUpper();
             StringBuilder sb = new StringBuilder(upper[0].ToString());
             for (int i = 1; i < name.Length; i++) {
-                // A space goes before an uppercase letter that follows a non-uppercase one; the
-                // name must be non-empty.
-                if (name[i] == upper[i] && name[i - 1] != upper[i - 1])
+                // A space goes before an uppercase letter that follows a non-uppercase one or
+                // precedes a non-uppercase one; the name must be non-empty.
+                if (name[i] == upper[i] && (name[i - 1] != upper[i - 1] || (i + 1 < name.Length && name[i + 1] != upper[i + 1])))
                     sb.Append(' ');
                 sb.Append(name[i]);
             }
