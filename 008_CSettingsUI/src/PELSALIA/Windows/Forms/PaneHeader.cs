@@ -106,15 +106,15 @@ namespace PELSALIA.Windows.Forms
 			// The brush and text area follow the current size, so they must be rebuilt whenever
 			// the size or colors change.
 			mTextRect = new RectangleF(0,0,Width,Height);
-			mOurRect = new Rectangle(0,0,Width,Height);
+			mOurRect = new Rectangle(0,0,Math.Max(Width,1),Math.Max(Height,1));
 
 			// The old brush is disposed before it is replaced so that GDI handles are not leaked
 			// on every resize.
 			if ( mGradBrush != null )
 				mGradBrush.Dispose();
 
-			// A zero-width or zero-height control gives an empty rectangle, which
-			// LinearGradientBrush rejects with an exception.
+			// A zero-width or zero-height control is drawn as one pixel, as LinearGradientBrush
+			// rejects an empty rectangle with an exception.
 			mGradBrush = new System.Drawing.Drawing2D.LinearGradientBrush(mOurRect,mLeftColor,mRightColor,System.Drawing.Drawing2D.LinearGradientMode.Horizontal);		
 		}
 
@@ -167,6 +167,8 @@ namespace PELSALIA.Windows.Forms
 
 		protected override void OnTextChanged(EventArgs e)
 		{
+			base.OnTextChanged(e);
+
 			// The text has changed so we need to repaint the whole control
 			Invalidate(ClientRectangle,false);
 			// Update forces the repaint right away instead of waiting for the message queue.
