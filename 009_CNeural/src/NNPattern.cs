@@ -108,7 +108,7 @@ namespace CNeural
 		// this call do not reach this pattern.
 		arrayInput = (ArrayList)pattern.ArrayInput.Clone();
 		arrayOutput = (ArrayList)pattern.ArrayOutputDesired.Clone();
-		arrayCalculated = (ArrayList)pattern.arrayCalculated.Clone();
+		arrayCalculated = pattern.arrayCalculated == null ? null : (ArrayList)pattern.arrayCalculated.Clone();
 
 		// This writes the shared static counter, not this instance's ID, so the next pattern built
 		// with the parameterless constructor is numbered after the copied pattern's ID.
