@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Xml;
 using System.Diagnostics;
+using System.Globalization;
 
 namespace CNeural
 {
@@ -77,12 +78,12 @@ namespace CNeural
 					
 					// loop over all inputs
 					foreach (XmlNode input in PatternNode["input"].ChildNodes)
-						inputs.Add(double.Parse(input.Value));
+						inputs.Add(double.Parse(input.Value, CultureInfo.InvariantCulture));
 
 					// loop over all outputs
 					ArrayList outputs = new ArrayList();
 					foreach (XmlNode output in PatternNode["output"].ChildNodes)
-						outputs.Add(double.Parse(output.Value));
+						outputs.Add(double.Parse(output.Value, CultureInfo.InvariantCulture));
 				
 					// create a new pattern
 					Pattern = new NeuralPattern((double[])inputs.ToArray(typeof(double)), (double[])outputs.ToArray(typeof(double)));
