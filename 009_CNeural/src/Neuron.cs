@@ -317,6 +317,15 @@ namespace CNeural
 				// The remembered change is zeroed so the next training step does not build on an
 				// update made to the discarded weights.
 				con.LastWeightChange = 0;
+				// Keep the source's output-side copy of this link in step with the new weight.
+				foreach (Connection back in con.OtherNeuron.outputConnections)
+				{
+					if (back.OtherNeuron == this)
+					{
+						back.Weight = con.Weight;
+						break;
+					}
+				}
 			}
 			if (isUsingBias)
 			{
