@@ -93,12 +93,12 @@ namespace CIndicators
           upmove = 0; downmove = 0;
         }
         // 2nd
-        if (val > val2)
+        else if (val > val2)
         {
           upmove = val; downmove = 0;
         }
         // 3rd
-        if (val < val2)
+        else if (val < val2)
         {
           upmove = 0; downmove = val2;
         }
