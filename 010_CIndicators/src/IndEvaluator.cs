@@ -1699,7 +1699,7 @@ namespace CIndicators
                     ret.IndicatorType = IndicatorType.built_in_base;
                     ret.IndicatorSubTypes = IndicatorSubTypes.Default;
                 }
-                ret = Indicator_Evaluate(indEim);
+                ret = Indicator_Evaluate(ret);
                 
 
                 if (ret != null )
