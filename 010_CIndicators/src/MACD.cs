@@ -64,11 +64,11 @@ namespace CIndicators
 			IIndicator ind2 = indicatorsNecessary[indicatorsNecessaryNames[1] + "_" + arrInterval[1].ToString()] as IIndicator;
 
 			// get the values of both helper indicators
-			IListQuotesBase values1 = ind1.Values;
-			IListQuotesBase values2 = ind2.Values;
+			IListQuotesBase values1 = ind1 != null ? ind1.Values : null;
+			IListQuotesBase values2 = ind2 != null ? ind2.Values : null;
 
 
-			if (ind1 != null)
+			if (ind1 != null && ind2 != null)
 			{
 
 				for (int j = 0; j < values1.Count; j++)
