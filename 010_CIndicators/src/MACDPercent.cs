@@ -56,10 +56,10 @@ namespace CIndicators
 			IIndicator ind2 = indicatorsNecessary[indicatorsNecessaryNames[1] + "_" + arrInterval[1].ToString()] as IIndicator;
 
 			// get the values of both helper indicators
-			IList<double> arrF1 = ind1.ValuesFloat;
-			IList<double> arrF2 = ind2.ValuesFloat;
+			IList<double> arrF1 = ind1 != null ? ind1.ValuesFloat : null;
+			IList<double> arrF2 = ind2 != null ? ind2.ValuesFloat : null;
 
-			if (ind1 != null)
+			if (ind1 != null && ind2 != null)
 			{
 				
 				
