@@ -51,7 +51,7 @@ namespace CIndicators
             // The first Interval bars have no point Interval bars back, so they are measured
             // against bar 0. Example with closes 10, 12, 11 and Interval 2: the outputs are 0, 2,
             // then 11 - 10 = 1.
-            for (i2 = 0; i2 < this.Interval; i2++)
+            for (i2 = 0; i2 < this.Interval && i2 < arrFloat.Count; i2++)
             {
                 retValue = (val[i2] - val[0]);
                 double valueAdded = Math.Round(retValue, 3);
