@@ -65,7 +65,7 @@ namespace CIndicators
             double coef=100/(min-max);
             double retValue = 0;
             // As in Momentum, the first Interval bars are measured against bar 0.
-            for (i2 = 0; i2 < this.Interval; i2++)
+            for (i2 = 0; i2 < this.Interval && i2 < arrFloat.Count; i2++)
             {
                 retValue = (val[i2] - val[0])*coef;
                 retValue = Math.Round(retValue,3);
