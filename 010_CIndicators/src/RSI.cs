@@ -78,10 +78,12 @@ namespace CIndicators
                         dPos += d2;
                     }
                 }
-                // With no losses, dPos stays as the raw sum of gains instead of a ratio. Example:
-                // gains of 3 with no losses give 100 - 100/4 = 75, not 100.
+                // With gains and no losses, RS is taken as infinite, so RSI is 100. Example:
+                // gains of 3 with no losses give 100.
                 if (dNeg != 0)
                     dPos = dPos / (double)dNeg;
+                else if (dPos != 0)
+                    dPos = double.PositiveInfinity;
 
                 // Example: gains of 6 and losses of 2 give RS = 3, so RSI = 100 - 100/4 = 75.
                 double d = 100 - (100 / (1 + dPos));
