@@ -44,10 +44,10 @@ namespace CIndicators
             IListQuotesBase values2 = indicator.Values;
             int i;
             // Pads the first Interval slots with zero so the output lines up with the ShareE
-            // series; these all carry MystartDate rather than the bar dates.
+            // series; these carry the bar dates.
             for (i = 0; i < this.Interval; i++)
             {
-                values.Add(new QuoteBase(MystartDate, 0));
+                values.Add(new QuoteBase(DataClassDates[i], 0));
             }
             for (i = Interval; i < values2.Count; i++)
             {
@@ -111,8 +111,8 @@ namespace CIndicators
                         continue;
                     }
                 }
-                // Non-peak points get 0 and MystartDate, not DataClassDates[i].
-                values.Add(new QuoteBase(MystartDate, 0));
+                // Non-peak points get 0 and DataClassDates[i].
+                values.Add(new QuoteBase(DataClassDates[i], 0));
             }
             isEvaluated = true;
             Serialize();
