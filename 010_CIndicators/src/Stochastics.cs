@@ -44,11 +44,11 @@ namespace CIndicators
             int count = closes.Count;
             for (i = 0; i < count; i++)
             {
-                // The sentinels 10000 and -1 assume prices lie between 0 and 10000; values outside
-                // that range keep the sentinel.
-                double val = 10000;
+                // The minimums start at double.MaxValue; the sentinel -1 assumes prices are not
+                // negative, and values below it keep the sentinel.
+                double val = double.MaxValue;
                 double valH = -1;
-                double valL = 10000;
+                double valL = double.MaxValue;
                 // While i < Interval the window grows as indices 0..i. After that, each bar
                 // removes the head of the lists, so indices 0..Interval-1 always cover the last
                 // Interval bars.
