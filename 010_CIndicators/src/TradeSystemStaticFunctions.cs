@@ -172,6 +172,7 @@ namespace CIndicators
             string sValue = String.Empty;
 
             ArrayList indList = GetIndicatorsNeededForTradeSystem(tradeSystem, dc, intraday);
+            if (indList == null) return values;
 
             for (int i = 0; i < indList.Count; i++)
             {
