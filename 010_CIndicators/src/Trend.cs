@@ -41,7 +41,7 @@ namespace CIndicators
             for (int i = 1; i < Parent.SeriesTime.Count; i++)
             {
                 // An unchanged close extends the rising run. Example with closes 5, 6, 6, 4: the
-                // outputs are 0, 1, 2, 1.
+                // outputs are 0, 1, 2, -1.
                 if (arrFloat[i] >= arrFloat[i - 1])
                 {
                     l = new ArrayList();
@@ -53,7 +53,7 @@ namespace CIndicators
                 {
                     l2 = new ArrayList();
                     l.Add(arrFloat[i]);
-                    double dValue = l.Count;
+                    double dValue = -l.Count;
                     values.Add(new QuoteBase(DataClassDates[i], dValue));
                 }
             }
