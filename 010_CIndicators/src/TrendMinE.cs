@@ -62,9 +62,9 @@ namespace CIndicators
 
             IIndicator indicator = (indicatorsNecessary[indicatorsNecessaryNames[0] 
                 + "_" + Interval.ToString()] as IIndicator);
-            // ValuesFloat is read before the null check, so a missing TrendMin fails here instead
-            // of reaching the assert below.
-            IList<double> funcFLoat = indicator.ValuesFloat;
+            // ValuesFloat is read only when TrendMin is present, so a missing TrendMin
+            // reaches the assert below.
+            IList<double> funcFLoat = indicator != null ? indicator.ValuesFloat : null;
             
             if (indicator != null)
             {
