@@ -44,11 +44,11 @@ namespace CIndicators
 
             IIndicator indicator = (indicatorsNecessary[indicatorsNecessaryNames[0] + "_" + Interval.ToString()] as IIndicator);
             IIndicator indicator0 = (indicatorsNecessary[indicatorsNecessaryNames[1] + "_" + Interval.ToString()] as IIndicator);
-            // Both helper series are read before the null check, so a missing helper throws here.
+            // Both helper series are read only when both helpers are found.
             // The loop assumes arrSD is at least as long as arrFloat.
-            IList<double> arrFloat = indicator.ValuesFloat;
-            IList<double> arrSD = indicator0.ValuesFloat;
-            if (indicator != null)
+            IList<double> arrFloat = indicator != null ? indicator.ValuesFloat : null;
+            IList<double> arrSD = indicator0 != null ? indicator0.ValuesFloat : null;
+            if (indicator != null && indicator0 != null)
             {
                 for (int i = 0; i < arrFloat.Count; i++)
                 {

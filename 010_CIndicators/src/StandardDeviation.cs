@@ -50,8 +50,8 @@ namespace CIndicators
 
             IIndicator indicator = (indicatorsNecessary[indicatorsNecessaryNames[0] 
                 + "_"  + Interval.ToString()] as IIndicator);
-            // ValuesFloat is read before the null check below, so a missing MA throws here.
-            IList<double> arrFloat = indicator.ValuesFloat;//the MA
+            // ValuesFloat is read only when the MA is found.
+            IList<double> arrFloat = indicator != null ? indicator.ValuesFloat : null;//the MA
             IList<double> arrFloat2 = Parent.SeriesClose;
             if (indicator != null)
             {

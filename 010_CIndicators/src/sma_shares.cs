@@ -50,9 +50,9 @@ namespace CIndicators
                 StartTime = Parent.SeriesTime[0];
 
             // The helper indicator is looked up by its name plus "_" plus the interval, e.g.
-            // "MovingAverageLinear_5". Its values are read before the null test that follows.
+            // "MovingAverageLinear_5". Its values are read only when it is found.
             IIndicator indHelp = indicatorsNecessary[indicatorsNecessaryNames[0] +"_"+ Interval.ToString()] as IIndicator;
-            IList<double> arrFloat = indHelp.ValuesFloat;
+            IList<double> arrFloat = indHelp != null ? indHelp.ValuesFloat : null;
 
             if (indHelp != null)
             {
@@ -147,7 +147,7 @@ namespace CIndicators
             // The helper is looked up with Interval, but the expectation uses a fixed period of
             // 10.
             IIndicator indHelp = indicatorsNecessary[indicatorsNecessaryNames[0] +"_" + Interval.ToString()] as IIndicator;
-            IList<double> arrFloat = indHelp.ValuesFloat;
+            IList<double> arrFloat = indHelp != null ? indHelp.ValuesFloat : null;
 
             if (indHelp != null)
             {
@@ -242,7 +242,7 @@ namespace CIndicators
 
             // Helper key is "LeastSquares_" plus the interval.
             IIndicator indHelp = indicatorsNecessary[indicatorsNecessaryNames[0] +"_"+ Interval.ToString()] as IIndicator;
-            IList<double> arrFloat = indHelp.ValuesFloat;
+            IList<double> arrFloat = indHelp != null ? indHelp.ValuesFloat : null;
 
             if (indHelp != null)
             {
@@ -443,7 +443,7 @@ namespace CIndicators
             // The key must match the name and interval under which the helper indicator is
             // registered, e.g. "MovingAverageExponential_10".
             IIndicator indHelp = indicatorsNecessary[indicatorsNecessaryNames[0] +"_" + Interval.ToString()] as IIndicator;
-            IList<double> arrFloat = indHelp.ValuesFloat;
+            IList<double> arrFloat = indHelp != null ? indHelp.ValuesFloat : null;
 
             if (indHelp != null)
             {
@@ -531,7 +531,7 @@ namespace CIndicators
           // get the help indicator
           IIndicator indHelper = 
               indicatorsNecessary[indicatorsNecessaryNames[0] +"_" + Interval.ToString()] as IIndicator;
-          IList<double> arrFloat = indHelper.ValuesFloat;
+          IList<double> arrFloat = indHelper != null ? indHelper.ValuesFloat : null;
 
           // The first point has no difference, so it gets 0, dated with MystartDate. Later points
           // are dated from DataClassDates.
