@@ -138,9 +138,10 @@ namespace TestCases.UI.Chart
 				// part is added.
 				row[4] = (double)4.8f + (double)((double)CUtil.RandomGenerator.Random(1, 100) / 100);
 				row[5] = 2000;
-				// Each row takes one day after the current clock time, so the 15 rows differ only
-				// by the time elapsed while the loop runs.
-				row[6] = DateTime.Now.AddDays(1);
+				// Each row takes one day after the previous row's date, so the 15 rows fall on
+				// consecutive days.
+				dateTime = dateTime.AddDays(1);
+				row[6] = dateTime;
 				dataTable.Rows.Add(row);
 			}
 
