@@ -131,6 +131,12 @@ namespace TestCases.Indicators
 			Assert.AreEqual(60, signals.Values.Count);
 			Assert.AreEqual(-10, signals.ValuesFloat[25]);
 			Assert.AreEqual(10, signals.ValuesFloat[55]);
+
+			// rising by cents, with no loss in the window, is as overbought
+			dc = NewShare("IndSignalsCents", 60, i => i < 30 ? 1 + 0.01 * i : 1.6 - 0.01 * i);
+			signals = new Indicator();
+			signals.Evaluate_ForTradeSystem(ts, dc, TradeMoneyType.TradeWithAllMoney);
+			Assert.AreEqual(-10, signals.ValuesFloat[25]);
 		}
 
 		/// <summary>

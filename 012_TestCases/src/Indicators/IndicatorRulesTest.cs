@@ -88,6 +88,21 @@ namespace TestCases.Indicators
 		}
 
 		/// <summary>
+		/// Stochastics: (close - lowest close) / (highest high - lowest low) over the window, at
+		/// any price level; Trend counts a rising run up and a falling run down.
+		/// </summary>
+		[Test] public void StochasticsAndTrend()
+		{
+			double[] c = { 20000, 20010, 20005 };
+			IDataClass dc = IndicatorJobsTest.NewShare("RuleStochastics", c.Length, i => c[i]);
+			Assert.AreEqual(5.0 / 12 * 100, Values(dc, "Stochastics_3")[2], 1e-3);
+
+			double[] t = { 5, 6, 6, 4, 3, 7 };
+			dc = IndicatorJobsTest.NewShare("RuleTrend", t.Length, i => t[i]);
+			CollectionAssert.AreEqual(new double[] { 0, 1, 2, -1, -2, 1 }, Values(dc, "Trend_3"));
+		}
+
+		/// <summary>
 		/// Each element: result = result OperatoR (Factor OperatorFactor value), in order, as
 		/// the builder writes it ("+2 *MA5(X)").
 		/// </summary>

@@ -53,6 +53,14 @@ namespace TestCases.StockData
 			di.Profile.ChartLine.Add(new ChartLine { ChartNumber = 1, IndicatorOrShareName = "MovingAverageExponential_2" });
 			di.Profile.Serialize();
 			Assert.AreEqual(1, Profile.GetProfileByName("Job4Profile").ChartLine.Count);
+			// without a stored profile named Default, a stored one is the default
+			string file = ProgramContext.Instance.Configuration.Directories.ProfilePath + "\\Default.xml";
+			string kept = System.IO.Path.GetTempFileName();
+			System.IO.File.Copy(file, kept, true);
+			System.IO.File.Delete(file);
+			bool stored = Profile.GetProfiles().Contains(Profile.GetProfileDefault().ID);
+			System.IO.File.Move(kept, file);
+			Assert.IsTrue(stored);
 
 			// quote series: the data class passed in is filled (as the prognosis and the chart read it)
 			DataClassDaily dc = new DataClassDaily();

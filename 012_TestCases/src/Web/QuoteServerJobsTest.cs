@@ -196,6 +196,16 @@ namespace TestCases.Web
 			Assert.AreEqual(39.81, di.DataClass.DataClassIntraday.QuoteCollection[0].CLOSEc, 1e-9);
 		}
 
+		[Test] public void IntradayRecorder_ShareWithoutSymbol()
+		{
+			WebYahooIntraday recorder = new WebYahooIntraday();
+			recorder.AddShareToList(Share("NoSymbolFirst", ""));
+			recorder.AddShareToList(Share("MicrosoftBeside", "MSFT"));
+			recorder.AddShareToList(Share("NoSymbolBetween", ""));
+			string[] lines = File.ReadAllLines(Record(recorder, Share("IBMIntraday", "IBM")));
+			StringAssert.EndsWith("&109.13", lines[0]);
+		}
+
 		[Test] public void IntradayRecorder_StartAgainAfterStop()
 		{
 			IDataItem di = Share("MicrosoftStartAgain", "MSFT");
@@ -237,6 +247,14 @@ namespace TestCases.Web
 			Assert.AreEqual(1920.5, q2.CashFlow, 1e-9);
 			IFundamentalData y2008 = FundamentalData.GetItemFromListPerDate(new DateTime(2008, 12, 31), di.FundamentalData);
 			Assert.AreEqual(4 * 19296, y2008.Sales, 1e-9);
+		}
+
+		[Test] public void SpecialSeries_AllRowsBeforeStart_KeepsStoredSeries()
+		{
+			IDataItem bb = Share("PublicYieldOld", "WT0017");
+			bb.WebStockType = WebStockType.Bundesbank_PublicYield;
+			Assert.IsTrue(quoteUpdater.DatafeedHandlerYahoo.GetTimeSeries_Special(bb, new DateTime(2009, 1, 1), false, true));
+			Assert.AreEqual(0, bb.DataClass.QuoteCollection.Count);
 		}
 
 		[Test] public void HistoryRows_OpenZeroDroppedAndAdjusted()

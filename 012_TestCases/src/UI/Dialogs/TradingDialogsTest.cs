@@ -101,6 +101,13 @@ namespace TestCases.UI.Dialogs
 			Assert.AreEqual("RSI", saved.IndicatorElements[0].IndicatorOrShare);
 			Assert.AreEqual("*", saved.IndicatorElements[1].OperatorString);
 			Assert.AreEqual(20, saved.IndicatorElements[1].IndicatorInterval);
+
+			// a new indicator's first element is the first row again
+			menu.DropDownItems["menuCreateNew"].PerformClick();
+			menu.DropDownItems["menuAddElement"].PerformClick();
+			rows = Rows<ConditionIndicatorBuilder>(dialog);
+			Assert.AreEqual(1, rows.Count);
+			Assert.AreEqual(dialog.ClientRectangle.Top + 50, rows[0].Top);
 			dialog.Dispose();
 		}
 	}

@@ -73,7 +73,7 @@ namespace TestCases.UI
 		}
 
 		/// <summary>The text of the message box that the action shows, read and closed by a timer inside its modal loop.</summary>
-		static string MessageShown(Action show)
+		static string MessageShown(Action show, DialogResult answer = DialogResult.None)
 		{
 			string text = null;
 			Timer timer = new Timer();
@@ -83,8 +83,8 @@ namespace TestCases.UI
 				foreach (Form f in Application.OpenForms)
 					if (f.GetType().Name == "MessageBoxForm")
 					{
-						timer.Stop();
 						text = (string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+						f.DialogResult = answer;
 						f.Close();
 						break;
 					}
@@ -258,11 +258,14 @@ namespace TestCases.UI
 				TreeViewCustomPorfolios custom = Find<TreeViewCustomPorfolios>(form)[0];
 				TreeNode node = Node(custom, "NewPortfolio");
 				string dir = main.ProgramContext.Configuration.Directories.PortfolioPath;
+				string quotes = main.ProgramContext.Configuration.Directories.QuotesDataPath;
+				Directory.CreateDirectory(quotes + "\\NewPortfolio");
 				typeof(TreeView).GetMethod("OnAfterLabelEdit", BindingFlags.NonPublic | BindingFlags.Instance)
 					.Invoke(custom, new object[] { new NodeLabelEditEventArgs(node, "Renamed") });
 				Assert.IsNotNull(main.ProgramContext.TradeEconomy.Portfolios["Renamed"]);
 				Assert.IsTrue(File.Exists(dir + "\\Renamed.xml"));
 				Assert.IsFalse(File.Exists(dir + "\\NewPortfolio.xml"), "the old file goes");
+				Assert.IsTrue(Directory.Exists(quotes + "\\Renamed"), "the portfolio's quote folder is renamed too");
 			});
 		}
 
@@ -358,6 +361,24 @@ namespace TestCases.UI
 				Assert.AreEqual(1, target.DataItems.Count);
 				Assert.AreEqual(source.DataItems[0].ID, target.DataItems[0].ID);
 				Assert.AreEqual(1, Node(custom, target.Name).Nodes.Count, "the target's node shows the share");
+			});
+		}
+
+		[Test] public void Tree_DeleteShare_DeclinedOrWriteProtected()
+		{
+			RunProgram(delegate(MainClass main, Form form)
+			{
+				IPortfolio source, target;
+				TreeViewCustomPorfolios custom = CustomTree(main, form, out source, out target);
+				((Portfolio)source).Money = 100000.0;
+				source.DataItems[0].Number = 5;
+				custom.SelectedNode = Node(custom, source.Name).Nodes[0];
+				StringAssert.StartsWith("Do you really want to delete", MessageShown(() => Call(custom, "OnKeyUp", new KeyEventArgs(Keys.Delete))));
+				Assert.AreEqual(5, source.DataItems[0].Number, "declined: the share is kept as it was");
+
+				source.WriteProtect = true;
+				StringAssert.Contains("write protected", MessageShown(main.DoMenuPortfolio_Delete, DialogResult.Yes));
+				Assert.AreEqual(1, source.DataItems.Count);
 			});
 		}
 
