@@ -294,6 +294,7 @@ namespace CTrading
                     conditionIndicatorBuilder.Dispose();
                 }
             }
+            this.indicatorElementConditionsUserControls.Clear();
         }
         #endregion
 
@@ -307,6 +308,7 @@ namespace CTrading
             // The dialog closes only after a successful save. Otherwise it stays open.
             if (this.SaveIndicatorComposed())
             {
+                this.DialogResult = DialogResult.OK;
                 this.Close();
             }
         }
@@ -366,7 +368,6 @@ namespace CTrading
 
         private void openFromFile_Click(object sender, EventArgs e)
         {
-            this.RemoveAllConditionIndicatorBuilders();
             System.IO.Stream myStream;
             OpenFileDialog openFileDialog = new OpenFileDialog();
 
@@ -378,6 +379,7 @@ namespace CTrading
 
             if (openFileDialog.ShowDialog() == DialogResult.OK)
             {
+                this.RemoveAllConditionIndicatorBuilders();
                 // The file is fully deserialized before the title and combo are updated, so these
                 // reflect the loaded indicator.
                 if ((myStream = openFileDialog.OpenFile()) != null)

@@ -37,7 +37,7 @@ namespace CIndicators
 
             if (state2 == false) return false;
 
-            myDataItem.TradeStep.ResetDatesFromQuotes(false, dci, myTradeType);
+            if (!myDataItem.TradeStep.ResetDatesFromQuotes(false, dci, myTradeType)) return false;
 
             return true;
         }
@@ -172,6 +172,7 @@ namespace CIndicators
             string sValue = String.Empty;
 
             ArrayList indList = GetIndicatorsNeededForTradeSystem(tradeSystem, dc, intraday);
+            if (indList == null) return values;
 
             for (int i = 0; i < indList.Count; i++)
             {
