@@ -4,7 +4,7 @@ using NUnit.Framework;
 namespace TestCases.Excel
 {
 	/// <summary>
-	/// Puts the workbooks of 012_TestCases/data where the Excel fixtures look for them: the economy
+	/// Puts the workbooks of TestCases/data where the Excel fixtures look for them: the economy
 	/// workbooks (Simulatation_Simple.xls, A01, A03, A05) and the quote workbook StockData_Siemens.xls
 	/// in the Simulations folder, Simulatation_Simple.xls also in the data folder, there also as
 	/// A_Simulation_01.xls, and the template Templates\Economy.xls that the build copies beside the tests. The
