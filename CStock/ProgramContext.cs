@@ -612,14 +612,14 @@ namespace CStock
 
 		private bool PrepareExcelWriter(String excelReadFileName)
 		{
-			String fullpath=String.Empty;
-			String name = String.Empty;
+			String name=String.Empty;
+			String directory = String.Empty;
 
-			// get directory from full filename
-			IOUtil.ExtractDirectoryAndNameFromFileName(excelReadFileName, ref fullpath, ref name);
+			// get name and directory from full filename
+			IOUtil.ExtractDirectoryAndNameFromFileName(excelReadFileName, ref name, ref directory);
 
 			// of this file name cut cut .xls
-			fullpath=fullpath.Remove(fullpath.Length-4,4);
+			name=name.Remove(name.Length-4,4);
 
 			// add Result_YYYYMMDD
 			DateTime dt = DateTime.Now;
@@ -627,11 +627,11 @@ namespace CStock
 			// The four characters removed above assume a ".xls" ending, so "Economy.xls" becomes
 			// "Economy". A shorter string makes Remove throw, which the caller's catch turns into
 			// false.
-			if(fullpath != String.Empty)
+			if(name != String.Empty)
 			{
 				// This gives "Result_Economy_", then today's date as eight yyyyMMdd digits, then
 				// ".xls". A second run on the same day targets the same name.
-				String filename = String.Format("Result_{0}_{1:yyyyMMdd}.xls",fullpath,dt);
+				String filename = String.Format("Result_{0}_{1:yyyyMMdd}.xls",name,dt);
 
 				// The path is read through Instance rather than this, so the file lands under the
 				// Simulations directory of whichever context is the singleton.
