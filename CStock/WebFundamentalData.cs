@@ -65,21 +65,7 @@ namespace CStock
         /// </summary>
         public bool GetFundamentalData_Years(IDataItem mydataItem, DateTime myDateStart, bool inThread)
         {
-
-            if (inThread)
-            {
-                Thread thread = new Thread(new ThreadStart(delegate()
-                {
-                    lock (fetchLock)
-                    {
-                        dataItem = mydataItem;
-                        dateStart = myDateStart;
-                        GetData_Years_Thread();
-                    }
-                }));
-                thread.Start();
-            }
-            else
+            ThreadStart run = delegate()
             {
                 lock (fetchLock)
                 {
@@ -87,6 +73,16 @@ namespace CStock
                     dateStart = myDateStart;
                     GetData_Years_Thread();
                 }
+            };
+
+            if (inThread)
+            {
+                Thread thread = new Thread(run);
+                thread.Start();
+            }
+            else
+            {
+                run();
             }
             return true;
         }
@@ -116,26 +112,23 @@ namespace CStock
         /// </summary>
         public bool GetFundamentalData_Quartal(IDataItem mydataItem, bool inThread)
         {
-
-            if (inThread)
-            {
-                Thread thread = new Thread(new ThreadStart(delegate()
-                {
-                    lock (fetchLock)
-                    {
-                        dataItem = mydataItem;
-                        GetData_Quarter_Thread();
-                    }
-                }));
-                thread.Start();
-            }
-            else
+            ThreadStart run = delegate()
             {
                 lock (fetchLock)
                 {
                     dataItem = mydataItem;
                     GetData_Quarter_Thread();
                 }
+            };
+
+            if (inThread)
+            {
+                Thread thread = new Thread(run);
+                thread.Start();
+            }
+            else
+            {
+                run();
             }
             return true;
         }
