@@ -711,10 +711,10 @@ namespace CGrid
 			grid1.Rows.Insert(grid1.RowsCount);
 
 
-			// set now the cells with contents
+			// set now the cells with contents; key 0 is the "index" key of the first two columns
 			for(Int32 i = 2; i < grid1.Columns.Count;i++)
 			{
-				string fieldName = columnHeader.GetKey(i-2).ToString();
+				string fieldName = columnHeader.GetKey(i-1).ToString();
 				object val = coll[fieldName];
 
 				grid1[grid1.RowsCount - 1, i].Editor = editors[i];

@@ -468,7 +468,9 @@ namespace CIndicators
 
                 if (tc.ThresholdIsIndicator)
                 {
-                    isFloat = GetThresholdValue(buy, ind, tc, myDateIndex);
+                    // The threshold indicator is looked up by name beside the condition's own.
+                    IDataClass dc = ind.Parent as IDataClass;
+                    isFloat = GetThresholdValue(buy, dc == null ? null : dc.Get_Indicator_ByName(tc.ThresholdValueOrIndicator + "_" + tc.PeriodIndicator2), tc, myDateIndex);
 
                     if (isFloat == -1000000) return isFloat;
                 }

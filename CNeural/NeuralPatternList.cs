@@ -44,7 +44,7 @@ namespace CNeural
 		/// Loads the patterns from an xml-file.
 		/// </summary>
 		/// <param name="filename">The filename of the xml-file</param>
-		/// <returns>NeuralPatternList</returns>
+		/// <returns>NeuralPatternList, or null when the file cannot be read</returns>
 		public static NeuralPatternList Load(string filename)
 		{
 			XmlTextReader reader = new XmlTextReader(filename);
@@ -94,9 +94,10 @@ namespace CNeural
 				
 			catch(Exception e)
 			{
-				// Any failure is only logged, and the patterns read so far are returned, so a bad
-				// file gives a partial or empty list rather than an exception.
+				// Any failure is logged and gives null, so a bad file never passes for a partial or
+				// empty list.
 				Debug.WriteLine(e.Message);
+				PatternList = null;
 			}
 			
 			// close!

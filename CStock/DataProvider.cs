@@ -643,7 +643,7 @@ namespace CStock {
 		[XmlIgnore]
         public IIndicators IndicatorsIntraday {
             get {
-                if (indicatorsIntraday == null || indicators.Count < 1) {
+                if (indicatorsIntraday == null || indicatorsIntraday.Count < 1) {
                     // The daily set is parked in tmp and put back, so this getter leaves the
                     // indicators field as it was and only indicatorsIntraday takes the newly
                     // computed set.
@@ -817,6 +817,7 @@ namespace CStock {
         #endregion
 
 		public IIndicator Get_Indicator_ByName(string indFullName) {
+            if (indicators == null) return null;
             for (int i = 0; i < indicators.Count; i++) {
                 IIndicator ind = indicators[i];
                 if (ind.Name == indFullName) return ind;

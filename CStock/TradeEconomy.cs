@@ -520,7 +520,7 @@ namespace CStock
                             Deposit newDeposit = sellDeposit as Deposit;
                             newDeposit = newDeposit.Clone() as Deposit;
                             ((IDeposit)newDeposit).Number = order.NumberOfItems;
-                            sellTrader.Deposits.Items.Add(newDeposit);
+                            buyTrader.Deposits.Items.Add(newDeposit);
                             sellDeposit.Number -= order.NumberOfItems;
                             // Only an exact zero removes the deposit. Selling more items than are
                             // held leaves a negative Number in the list.
@@ -1089,14 +1089,13 @@ namespace CStock
         public void CreateOrderBookBase()
         {
             this.orderBookTable = new DataTable("OrderBook");
-            statusReport.Columns.Add("DataClassID");
-            statusReport.Columns.Add("TraderID");
-            statusReport.Columns.Add("DateOrder");
-            statusReport.Columns.Add("DateDue");
-            statusReport.Columns.Add("DateOrder");
-            statusReport.Columns.Add("NumberOfItems");
-            statusReport.Columns.Add("Bid");
-            statusReport.Columns.Add("OrderType");
+            orderBookTable.Columns.Add("DataClassID");
+            orderBookTable.Columns.Add("TraderID");
+            orderBookTable.Columns.Add("DateOrder");
+            orderBookTable.Columns.Add("DateDue");
+            orderBookTable.Columns.Add("NumberOfItems");
+            orderBookTable.Columns.Add("Bid");
+            orderBookTable.Columns.Add("OrderType");
         }
 
         #region "sum functions"

@@ -118,12 +118,10 @@ namespace CStock
 			
 				SetAndCheckDate(dataItem);
 
-				// The index is written to the portfolio step, while the test below reads the
-				// share's own trade step.
-				myPortfolio.TradeStepPortfolio.TradeSystemIndex = dataItem.DataClass.IndexFindSmallerThanStartEnd(dataItem.TradeStep.Date);
+				dataItem.TradeStep.DateIndex = dataItem.DataClass.IndexFindSmallerThanStartEnd(dataItem.TradeStep.Date);
 				
 							
-				if (dataItem.TradeStep.TradeSystemIndex > -1)
+				if (dataItem.TradeStep.DateIndex > -1)
 				{
 			
 					this.PrognosisShare(dataItem);

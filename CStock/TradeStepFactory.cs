@@ -465,11 +465,9 @@ namespace CStock
 		private static void Step_TradeEvaluations_Futures(IDataItem myDataItem)
 		{
 			ITradeStep myTradeStep = myDataItem.TradeStep;
-			myTradeStep.QuoteShareLastTrade = myTradeStep.QuoteShare;
 
-			// QuoteShareLastTrade was set to QuoteShare just above, so this difference is always
-			// zero and the variation margin below works out to zero as the code stands.
 			int changeInValue = Convert.ToInt32(myTradeStep.QuoteShare - myTradeStep.QuoteShareLastTrade);
+			myTradeStep.QuoteShareLastTrade = myTradeStep.QuoteShare;
 
 			double Transaction_Costs = 0;
 			// 1. contract buying/selling

@@ -220,6 +220,11 @@ namespace CTrading {
         //
         //============================================================================================
         void contextMenuTree_Opening(object sender, CancelEventArgs e) {
+            // A right click does not select the node, so the node under the mouse is selected
+            // here and the menu acts on it.
+            TreeNode clickedNode = this.treeViewStockBase1.GetNodeAt(this.treeViewStockBase1.PointToClient(Cursor.Position));
+            if(clickedNode != null)
+                this.treeViewStockBase1.SelectedNode = clickedNode;
 
             // Level 0 nodes are the three charts, which only accept new lines. Level 1 nodes are
             // lines, which can be deleted, modified or moved.
@@ -379,7 +384,8 @@ namespace CTrading {
 
         protected override void OnFormClosed(FormClosedEventArgs e) {
             // returns only modified profile if the user gave an OK
-            if(this.DialogResult != DialogResult.OK) {
+            // A profile deleted in the dialog is no longer listed and is not restored.
+            if(this.DialogResult != DialogResult.OK && this.comboBoxProfileSelector.Items.Contains(this.profileOld.ID)) {
                 // Any close other than OK restores only the selected profile name, whether by
                 // Cancel, Esc through CancelButton, or the title bar. Profiles already written to
                 // file by New, Copy, Rename or Delete stay as they are.
@@ -432,6 +438,9 @@ namespace CTrading {
         //
         //============================================================================================
         void RefreshAll() {
+            // Deleting the selected profile removes it from the list, which leaves no selection
+            // while the list raises SelectedIndexChanged.
+            if(this.comboBoxProfileSelector.SelectedItem == null) return;
             string comboBoxSelectionNow = this.comboBoxProfileSelector.SelectedItem.ToString();
 
             // Only a real change of selection reloads the tree. Scrolling in the drop-down without

@@ -452,6 +452,9 @@ public class DirectoryDetails
             {
                 streamFromFile= fiFrom.GetStream;
                 streamToFile = fiTo.GetStream;
+                // The destination is opened without truncation, so an older, longer file is
+                // cut to zero first.
+                streamToFile.SetLength(0);
             // if this fails copy returns false!
                 if (Copy())
                 {
@@ -615,6 +618,7 @@ public class DirectoryDetails
             }
             if (bFileReadable)
             {
+                streamToFile.SetLength(0);
             // if this fails copy returns false!
                 if (Copy())
                 {
@@ -930,8 +934,8 @@ public class DirectoryDetails
             FileName = log.FileName;
             UseTimeStamp = log.UseTimeStamp;
             // The copy shares the same writer but not bUseXMLFile or bUseEventLog, so the copy's
-            // Log and Close write to neither target. The copy's finalizer can still close the
-            // shared writer under the original.
+            // Log and Close write to neither target, and its finalizer leaves the shared writer
+            // to the original.
             xmlWriter = log.xmlWriter;
         }
         // close the logging device
@@ -939,7 +943,7 @@ public class DirectoryDetails
         {
             try
             {
-                if (xmlWriter != null) 
+                if (xmlWriter != null && bUseXMLFile) 
                     xmlWriter.Close();
             }
             catch (System.ObjectDisposedException)

@@ -65,9 +65,8 @@ namespace CUtil
             wkns.Add("555750");
             symbols.Add("DTE");
 
-            // This entry and 623100 both map to IFX. GetWKNForSymbol("IFX") returns "62310"
-            // because it comes first, while either number finds IFX.
-            wkns.Add("62310");
+            // This entry and the later one both map 623100 to IFX.
+            wkns.Add("623100");
             symbols.Add("IFX");
 
             wkns.Add("703712");
@@ -391,8 +390,7 @@ namespace CUtil
         /// <returns></returns>
         public string GetSymbolForWKN(int wkn)
         {
-            // wkn.ToString() gives unpadded digits, so 62310 matches the five-digit entry. A
-            // negative or zero wkn never matches. When nothing matches, the result is
+            // wkn.ToString() gives unpadded digits. A negative or zero wkn never matches. When nothing matches, the result is
             // string.Empty, never null.
             for (int i = 0; i < wkns.Count; i++)
             {

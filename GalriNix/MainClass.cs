@@ -406,6 +406,9 @@ namespace GalriNix
 				trv = treeViewStock as TreeView;
 			}
 
+			// The quote and financial data updates call this from a worker thread.
+			if(trv.InvokeRequired)
+				return (EForms.TreeNodeStock)trv.Invoke(new Func<EForms.TreeNodeStock>(GetSelectedNode));
 			EForms.TreeNodeStock tns = (EForms.TreeNodeStock)trv.SelectedNode;
 
 			return tns;
@@ -1176,8 +1179,8 @@ namespace GalriNix
 
 
 		/// <summary>
-		/// UpdateFinancialData runs on a new thread, but it reads the tree selection and may update
-		/// the grid. Those are Windows Forms controls created on the UI thread.
+		/// UpdateFinancialData runs on a new thread; the tree selection is read and the grid
+		/// updated on the UI thread.
 		/// </summary>
 		public void DoMenuUpdateFinancialData()
 		{

@@ -1650,12 +1650,19 @@ private void menuFileShareQuotes_Click(object sender, EventArgs e)
 
 	private void menuFileOpenFromLocalDirectory_Click(object sender, EventArgs e)
 	{
+			CStock.ITradeEconomy economy = mainClass.ProgramContext.TradeEconomy;
 			mainClass.ProgramContext.TradeEconomy = null;
 			this.mainClass.RefreshTree();
 			if (mainClass.ProgramContext.ProgramContext_OpenConfigurationFile())
 			{
 				mainClass.UpdateViewCurrentPath();
 				MainClass.Instance.RefreshAll();
+			}
+			else
+			{
+				// The open failed: the economy loaded before is shown again.
+				mainClass.ProgramContext.TradeEconomy = economy;
+				this.mainClass.RefreshTree();
 			}
 	} // eom
 		

@@ -161,7 +161,7 @@ namespace CUtil.Win32 {
 		[DllImport("gdi32", SetLastError = false)]
 		public static extern IntPtr CreateCompatibleDC(IntPtr hDC);
 		[DllImport("gdi32", SetLastError = false)]
-		public static extern IntPtr CreateDIBSection(IntPtr hdc, [MarshalAs(UnmanagedType.Struct)] ref BITMAPINFO2 bmi, int iUsage, ref int ppvBits, IntPtr hSection, int dwOffset);
+		public static extern IntPtr CreateDIBSection(IntPtr hdc, [MarshalAs(UnmanagedType.Struct)] ref BITMAPINFO2 bmi, int iUsage, ref IntPtr ppvBits, IntPtr hSection, int dwOffset);
 		[DllImport("gdi32", SetLastError = false)]
 		public static extern bool DeleteDC(IntPtr hDC);
 		[DllImport("gdi32", SetLastError = false)]

@@ -49,6 +49,21 @@ namespace TestCases.Indicators
 		}
 
 		/// <summary>
+		/// A share whose daily set is gone (none saved): the intraday set stays as it was set, and
+		/// a lookup by name finds nothing.
+		/// </summary>
+		[Test] public void IndicatorSetsWithoutDailySet()
+		{
+			IDataClass dc = IndicatorJobsTest.NewShare("RuleSets", closes.Length, i => closes[i]);
+			Indicators intraday = new Indicators();
+			intraday.Add(dc.CreateIndicator("MovingAverageLinear_3"));
+			dc.IndicatorsJustGetEm = null;
+			dc.IndicatorsIntraday = intraday;
+			Assert.AreSame(intraday, dc.IndicatorsIntraday);
+			Assert.IsNull(dc.Get_Indicator_ByName("MovingAverageLinear_3"));
+		}
+
+		/// <summary>
 		/// On a straight line every exponential stage, seeded with the simple average, lags by
 		/// (period - 1) / 2 steps: DEMA and TEMA give the line back, T3 lags 3 (1 - 0.7) of those,
 		/// TRIX is the rise of the thrice smoothed line. The results start after the warm-up.

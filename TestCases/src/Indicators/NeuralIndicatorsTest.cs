@@ -30,6 +30,15 @@ namespace TestCases.Indicators
 			Assert.Greater((double)network.GetSimulationResults()[0], 0.8);
 		}
 
+		/// <summary>A pattern file that cannot be read gives no list.</summary>
+		[Test] public void PatternList_LoadBadFile()
+		{
+			string file = System.IO.Path.GetTempFileName();
+			System.IO.File.WriteAllText(file, "<patterns number=\"1\" inputs=\"1\" outputs=\"1\"><pattern><input>x</input></pattern></patterns>");
+			Assert.IsNull(NeuralPatternList.Load(file));
+			System.IO.File.Delete(file);
+		}
+
 		/// <summary>
 		/// On quotes rising 3 % a day, NeuralOHLC predicts a rise after its window of 21 days
 		/// (the close a day later, raised by 20 %); NeuralSignal, trained on the sign of AResult

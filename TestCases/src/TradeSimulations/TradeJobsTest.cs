@@ -107,6 +107,7 @@ namespace TestCases.TradeSimulations
 			dataItem.TradeStep.IndicatorsBuy = null;
 			simulation.PrognosisPortfolio(portfolio, last, 0);
 			Assert.AreEqual(1000, dataItem.TradeStep.Prognosis);
+			Assert.AreEqual(0, portfolio.TradeStepPortfolio.TradeSystemIndex);
 
 			Assert.AreEqual(0, simulation.PrognosisShareAdvanced(dataItem, last));
 			Assert.AreEqual(TradeSimulation.TradeSystemsAvailable.Count, dataItem.TradeStep.PrognosisAll.Count);
@@ -141,6 +142,12 @@ namespace TestCases.TradeSimulations
 					ts.PortfolioID = te.Portfolios[0].ID;
 				}
 				te.Traders.Add(seller);
+				// and 4 of the seller's 10 items of a deposit, at 1 each
+				Deposit deposit = new Deposit { ID = "SellerDeposit", Number = 10 };
+				seller.Deposits.Items.Add(deposit);
+				Orders orders = new Orders();
+				orders.Add(new Order { ID = deposit.ID, TraderID = buyer.ID, OrderType = OrderType.IssueTraderDepositBuy, NumberOfItems = 4, Bid = 1 });
+				Assert.IsTrue(te.CreateOrderColections(orders));
 
 				System.DateTime date = te.Date_Current;
 				Assert.IsTrue(te.AddOneDay());
@@ -149,9 +156,12 @@ namespace TestCases.TradeSimulations
 				Assert.AreEqual(50, buyer.Portfolios.GetDataItemByID(share.ID).Number);
 				Assert.Greater(seller.Money_Current, 0);
 				Assert.AreEqual(100000, buyer.Money_Current + seller.Money_Current, 0.001);
+				Assert.AreEqual(4, buyer.Deposits[deposit.ID].Number);
+				Assert.AreEqual(6, deposit.Number);
 				Assert.AreEqual(quotes + 1, share.DataClass.QuoteCollection.Count);
 				System.Data.DataRowCollection rows = te.StatusReport.Rows;
 				Assert.AreEqual(te.Date_Current.ToString(), rows[rows.Count - 1][1]);
+				((TradeEconomy)te).CreateOrderBookBase();
 				Assert.IsTrue(tef.Evaluate_Economy());
 				Assert.IsTrue(te.Serialize());
 

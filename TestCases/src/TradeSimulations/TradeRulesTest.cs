@@ -14,7 +14,7 @@ namespace TestCases.TradeSimulations
 		IConfiguration configuration;
 		IDataItem dataItem;
 		TradeMoneyType moneyType;
-		bool stopLoss, stopWin, shortSell;
+		bool stopLoss, stopWin, shortSell, futures;
 
 		[SetUp] public void Init()
 		{
@@ -23,6 +23,7 @@ namespace TestCases.TradeSimulations
 			stopLoss = configuration.TradeStopLoss;
 			stopWin = configuration.TradeStopWin;
 			shortSell = configuration.TradeShortSellAllowed;
+			futures = configuration.FuturesTrade;
 			dataItem = new DataClassFactory().Create_NewDataClass_And_TestData("Rules", 100, 300);
 		}
 
@@ -32,6 +33,7 @@ namespace TestCases.TradeSimulations
 			configuration.TradeStopLoss = stopLoss;
 			configuration.TradeStopWin = stopWin;
 			configuration.TradeShortSellAllowed = shortSell;
+			configuration.FuturesTrade = futures;
 		}
 
 		static TradeCondition Condition(string andOrOr, string greaterOrLess, double threshold)
@@ -75,6 +77,9 @@ namespace TestCases.TradeSimulations
 			double rsi28 = dataItem.DataClass.Get_Indicator_ByName("RSI_28").Values[200].CLOSEc;
 			double unused;
 			Assert.AreEqual(rsi > rsi28, TradeSystemStaticFunctions.EvaluateSingleTradeCondition(true, 1, byIndicator, ts, step, out unused));
+			// the overload given the indicator and the day compares with the threshold indicator too
+			byIndicator.GreaterOrLess = rsi > rsi28 ? ">" : "<";
+			Assert.IsTrue(TradeSystemStaticFunctions.EvaluateSingleTradeCondition(true, dataItem.DataClass.Get_Indicator_ByName("RSI_14"), 200, byIndicator));
 
 			string[] ops = { ">", "<", ">=", "<=" };
 			bool[] belowValue = { true, false, true, false };
@@ -134,6 +139,36 @@ namespace TestCases.TradeSimulations
 				}
 			}
 			Assert.Greater(stops, 0);
+		}
+
+		/// <summary>
+		/// Futures bought for all money and closed by a stop loss or stop win: the contracts' value
+		/// comes back with the variation margin of the quote's change since the buy.
+		/// </summary>
+		[Test] public void FuturesVariationMargin()
+		{
+			configuration.FuturesTrade = true;
+			configuration.TradeStopLoss = true;
+			configuration.TradeStopLossPercentage = 3;
+			configuration.TradeStopWin = true;
+			configuration.TradeStopWinPercentage = 3;
+			ITradeStep step = dataItem.TradeStep;
+			TradeSystem ts = Signals(true, false);
+			step.TradeSimulationInitiaded = false;
+			int margins = 0;
+			for (int i = 0; i < 299; i++)
+			{
+				double lastTrade = step.QuoteShareLastTrade;
+				int held = step.NumberOfShares;
+				TradeStepFactory.StepShareIncreaseDate(dataItem, ts, false, null, false);
+				if (step.TradeType != TradeType.TP_SELL_STOP_LOSS && step.TradeType != TradeType.TP_SELL_STOP_WIN)
+					continue;
+				// the quote the contracts were sold at is the last trade's now
+				double margin = held * System.Convert.ToInt32(step.QuoteShareLastTrade - lastTrade) * step.FuturesMoneyPerTick;
+				Assert.AreEqual(held * step.FuturesContractValue + margin, step.TransactionCosts - step.BankingCosts, 0.001);
+				if (margin != 0) margins++;
+			}
+			Assert.Greater(margins, 0);
 		}
 
 		/// <summary>

@@ -192,6 +192,33 @@ namespace TestCases.UI.Chart
 			Assert.IsNotNull(Curve(2, "RSI_14"));
 		}
 
+		/// <summary>
+		/// The tree's context menu acts on the line under the mouse, not on the chart selected
+		/// before; the profile the dialog opened with, deleted in it, is not restored by Cancel.
+		/// </summary>
+		[Test] public void DialogProfile_MenuOnLineUnderMouse_DeleteAndCancel()
+		{
+			// a second profile, so that this one may be deleted
+			Profile other = new Profile();
+			other.ID = "ChartWindowOther";
+			Assert.IsTrue(other.Serialize());
+			DialogProfile dialog = new DialogProfile(dataItem);
+			dialog.Show();
+			TreeView tree = (TreeView)dialog.Controls["treeViewStockBase1"];
+			tree.SelectedNode = tree.Nodes[1];
+			TreeNode line = tree.Nodes[1].Nodes[0];
+			Cursor.Position = tree.PointToScreen(new System.Drawing.Point(line.Bounds.X + 2, line.Bounds.Y + 2));
+			typeof(DialogProfile).GetMethod("contextMenuTree_Opening", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+				.Invoke(dialog, new object[] { null, new System.ComponentModel.CancelEventArgs() });
+			Assert.AreSame(line, tree.SelectedNode);
+			Assert.IsTrue(tree.ContextMenuStrip.Items["toolStripMenuItemDelete"].Enabled);
+
+			StringAssert.StartsWith("Really delete", MainWindowTest.MessageShown(((Button)dialog.Controls["buttonProfileDelete"]).PerformClick, DialogResult.Yes));
+			dialog.Close();
+			Assert.AreNotEqual("ChartWindowTest", dataItem.ProfileName);
+			Assert.Contains(dataItem.ProfileName, (System.Collections.ICollection)Profile.GetProfiles());
+		}
+
 		[Test] public void DialogProfile_CopyHoldsTheLines()
 		{
 			DialogProfile dialog = new DialogProfile(dataItem);

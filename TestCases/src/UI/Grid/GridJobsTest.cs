@@ -44,6 +44,21 @@ namespace TestCases.UI.Grid
 		}
 
 		/// <summary>
+		/// A grid with a column for each name of a collection, and a row of its values.
+		/// </summary>
+		[Test] public void RowFromCollection()
+		{
+			NameObjectCollection coll = new NameObjectCollection();
+			coll.Add("Bid", 1.5);
+			coll.Add("Ask", 2.5);
+			GridBase grid = new GridWindow().GridBase;
+			Assert.IsTrue(grid.CreateGrid(coll));
+			grid.AddRowsFromCollection("Share", coll);
+			Assert.AreEqual(1.5, Cell(grid, 1, "Bid"));
+			Assert.AreEqual(2.5, Cell(grid, 1, "Ask"));
+		}
+
+		/// <summary>
 		/// MainClass.DoMenuShowQuotes_Window: a row per quote of the share.
 		/// </summary>
 		[Test] public void QuotesWindow()

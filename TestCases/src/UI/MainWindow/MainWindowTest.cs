@@ -73,7 +73,7 @@ namespace TestCases.UI
 		}
 
 		/// <summary>The text of the message box that the action shows, read and closed by a timer inside its modal loop.</summary>
-		static string MessageShown(Action show, DialogResult answer = DialogResult.None)
+		internal static string MessageShown(Action show, DialogResult answer = DialogResult.None)
 		{
 			string text = null;
 			Timer timer = new Timer();
