@@ -390,8 +390,8 @@ namespace CUtil
         /// <returns></returns>
         public string GetSymbolForWKN(int wkn)
         {
-            // wkn.ToString() gives unpadded digits. A negative or zero wkn never matches. When nothing matches, the result is
-            // string.Empty, never null.
+            // wkn.ToString() gives unpadded digits. A negative or zero wkn never matches. When
+            // nothing matches, the result is string.Empty, never null.
             for (int i = 0; i < wkns.Count; i++)
             {
                 // wkns is private and filled only with strings, so this cast always succeeds.
