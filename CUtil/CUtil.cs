@@ -440,6 +440,14 @@ public class DirectoryDetails
             // destination file if none was there.
             FileDetails       fiTo = new FileDetails (strToFile);
             bool bFileReadable=false;
+            // A file that could not be opened, such as one in a missing folder, fails the copy.
+            if (fiFrom.GetStream == null || fiTo.GetStream == null)
+            {
+                strError.Remove(0,strError.Length);
+                strError.Append (fiFrom.GetStream == null ? fiFrom.ErrorMessage : fiTo.ErrorMessage);
+                bError = true;
+                return false;
+            }
             // if the file doesn't exist for writing, or
             // needs to be updated then overwrite it!
             if (!fiTo.GetInfo.Exists)
@@ -568,9 +576,16 @@ public class DirectoryDetails
         public bool CopyFile (FileDetails fileDetailsFromFile, FileDetails fileDetailsToFile)
         {
             // Both streams come from FileDetails.Open, which opens with ReadWrite access. Either
-            // may be null if that open failed.
+            // is null if that open failed, and the copy then fails with its error message.
             streamFromFile = fileDetailsFromFile.GetStream;
             streamToFile = fileDetailsToFile.GetStream;
+            if (streamFromFile == null || streamToFile == null)
+            {
+                strError.Remove(0,strError.Length);
+                strError.Append (streamFromFile == null ? fileDetailsFromFile.ErrorMessage : fileDetailsToFile.ErrorMessage);
+                bError = true;
+                return false;
+            }
             // if this fails copy returns false!
             if(Copy())
             {
@@ -596,12 +611,19 @@ public class DirectoryDetails
         {
             // open the files
             bool bFileReadable=false;
-            // GetStream is null when FileDetails.Open failed, and Copy then reports the failure
-            // through its exception handlers.
+            // GetStream is null when FileDetails.Open failed; the copy then fails with the
+            // FileDetails' error message.
             streamFromFile= fileDetailsFromFile.GetStream;
             FileInfo fiFrom = fileDetailsFromFile.GetInfo;
             streamToFile = fileDetailsToFile.GetStream;
             FileInfo fiTo = fileDetailsToFile.GetInfo;
+            if (streamFromFile == null || streamToFile == null)
+            {
+                strError.Remove(0,strError.Length);
+                strError.Append (streamFromFile == null ? fileDetailsFromFile.ErrorMessage : fileDetailsToFile.ErrorMessage);
+                bError = true;
+                return false;
+            }
             // if the file doesn't exist for writing, or
             // needs to be updated then overwrite it!
             if (!fiTo.Exists)
@@ -698,8 +720,9 @@ public class DirectoryDetails
         /// </summary>
         public void Dispose()
         {
-            // readStream is null when Open failed or was never called, so Dispose then throws.
-            readStream.Close();
+            // readStream is null when Open failed or was never called: nothing to close then.
+            if (readStream != null)
+                readStream.Close();
         }
         /// <summary>
         /// Open the file return false if an error occured
@@ -1036,10 +1059,10 @@ public class DirectoryDetails
                 {
                     WriteXML (dblPriority,message,dblPriority.ToString()); 
                 }
-                // Only priorities that compare below WarningsAndErrors reach the event log here,
-                // and the Log overload with a custom type uses the opposite test. Keep the two
-                // tests in step with the order of DebugLevelSet when changing either one.
-                if (dblPriority < DebugLevelSet.WarningsAndErrors)
+                // Priorities at or above WarningsAndErrors reach the event log, as in the Log
+                // overload with a custom type. Keep the two tests in step with the order of
+                // DebugLevelSet when changing either one.
+                if (dblPriority >= DebugLevelSet.WarningsAndErrors)
                 {   
                     if (bUseEventLog)
                     {
