@@ -110,9 +110,8 @@ namespace CNeural
 		arrayOutput = (ArrayList)pattern.ArrayOutputDesired.Clone();
 		arrayCalculated = pattern.arrayCalculated == null ? null : (ArrayList)pattern.arrayCalculated.Clone();
 
-		// This writes the shared static counter, not this instance's ID, so the next pattern built
-		// with the parameterless constructor is numbered after the copied pattern's ID.
-		nPatternID = pattern.PatternID;
+		// The copy takes the pattern's ID; the shared counter is left as it is.
+		nCurrentID = pattern.PatternID;
 	}
 
 	/// <summary>

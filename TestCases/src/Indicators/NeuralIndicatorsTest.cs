@@ -39,6 +39,15 @@ namespace TestCases.Indicators
 			System.IO.File.Delete(file);
 		}
 
+		/// <summary>A copy takes the pattern's ID, and a later pattern still gets a new one.</summary>
+		[Test] public void Pattern_CopyKeepsIDsUnique()
+		{
+			NNPattern first = new NNPattern(), second = new NNPattern(), third = new NNPattern();
+			second.Copy(first);
+			Assert.AreEqual(first.PatternID, second.PatternID);
+			Assert.Greater(new NNPattern().PatternID, third.PatternID);
+		}
+
 		/// <summary>
 		/// On quotes rising 3 % a day, NeuralOHLC predicts a rise after its window of 21 days
 		/// (the close a day later, raised by 20 %); NeuralSignal, trained on the sign of AResult
