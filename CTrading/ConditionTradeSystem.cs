@@ -52,6 +52,11 @@ namespace CTrading {
 			// Lists must be filled before selections are set, since a selection can only match an
 			// item already in the list.
 			SetControlSelections();
+			// Wired once the stored values are shown, so only later edits raise ConditionChanged.
+			foreach ( Control control in this.Controls ) {
+				control.TextChanged += new EventHandler(control_Changed);
+			}
+			checkBoxIsIndicator.CheckedChanged += new EventHandler(control_Changed);
 		}
 
 		private void PopulateControls() {
@@ -88,6 +93,10 @@ namespace CTrading {
 			if ( null != ConditionChanged ) {
 				ConditionChanged(this, new ConditionChangedEvent(IndexCondition, tradeCondition));
 			}
+		}
+
+		private void control_Changed(object sender, EventArgs e) {
+			RaiseChangedEvent();
 		}
 
 		#region Component Designer generated code
@@ -229,6 +238,7 @@ namespace CTrading {
 		/// <summary>
 		/// Reading this property copies the current control values into the held condition first,
 		/// so every read returns the user's edits and changes the same object the caller passed in.
+		/// Setting it shows the new condition in the controls.
 		/// </summary>
 		public CStock.TradeCondition TradeCondition {
 			get {
@@ -237,6 +247,7 @@ namespace CTrading {
 			}
 			set {
 				tradeCondition = value;
+				SetControlSelections();
 			}
 		}
 

@@ -334,14 +334,15 @@ namespace CTrading {
                     }
                 }
 
-                profile.Serialize();    // and save it
+                if(!profile.Serialize())    // and save it
+                    throw new System.IO.IOException("Profile " + newID + " could not be written");
 
                 this.dataItem.ProfileName = newID;
             }
             catch(Exception ex) {
-                // A failed save is only reported through Debug.Assert, so in release ProfileName
-                // stays unchanged and the dialog still closes.
-                Debug.Assert(false, "Error saving Profile : " + ex.Message);
+                // A failed save is shown, and the dialog stays open so the edited lines are not lost.
+                MessageBox.Show("Error saving Profile : " + ex.Message);
+                this.DialogResult = DialogResult.None;
             }
         }   // SaveProfile()
 
@@ -377,7 +378,7 @@ namespace CTrading {
             }
 
             // The tree is saved under the name now selected. buttonOK has DialogResult.OK, so the
-            // form closes after this handler and OnFormClosed keeps the change.
+            // form closes after this handler, unless the save failed, and OnFormClosed keeps the change.
             SaveProfile(this.dataItem.ProfileName);
         }   // buttonOK_Click()
 
@@ -632,6 +633,9 @@ namespace CTrading {
         //
         //============================================================================================
         void comboBoxProfileSelector_KeyDown(object sender, KeyEventArgs e) {
+            // CheckButtons disabled Rename for "Default" and for the only profile: no editing then.
+            if(!this.buttonProfileRename.Enabled) return;
+
             // Simple style lets the user type a new name. Only Rename stays enabled until the
             // rename completes.
             this.comboBoxProfileSelector.DropDownStyle = ComboBoxStyle.Simple;

@@ -219,6 +219,45 @@ namespace TestCases.UI.Chart
 			Assert.Contains(dataItem.ProfileName, (System.Collections.ICollection)Profile.GetProfiles());
 		}
 
+		[Test] public void DialogProfile_KeyOnDefaultLeavesRenameOff()
+		{
+			if (!Profile.GetProfiles().Contains("Default"))
+			{
+				Profile def = new Profile();
+				def.ID = "Default";
+				Assert.IsTrue(def.Serialize());
+			}
+			DialogProfile dialog = new DialogProfile(dataItem);
+			dialog.Show();
+			((ComboBox)dialog.Controls["comboBoxProfileSelector"]).SelectedItem = "Default";
+			Button rename = (Button)dialog.Controls["buttonProfileRename"];
+			Assert.IsFalse(rename.Enabled);
+			typeof(DialogProfile).GetMethod("comboBoxProfileSelector_KeyDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+				.Invoke(dialog, new object[] { null, new KeyEventArgs(Keys.A) });
+			Assert.IsFalse(rename.Enabled, "the Default profile is not renamed");
+			dialog.Close();
+		}
+
+		[Test] public void DialogProfile_FailedSaveIsShownAndDialogStaysOpen()
+		{
+			DialogProfile dialog = new DialogProfile(dataItem);
+			dialog.Show();
+			// a folder holds the profile file's name, so the file cannot be written
+			string file = System.IO.Path.Combine(programContext.Configuration.Directories.ProfilePath, "ChartWindowTest.xml");
+			System.IO.File.Delete(file);
+			System.IO.Directory.CreateDirectory(file);
+			try
+			{
+				StringAssert.StartsWith("Error saving Profile", MainWindowTest.MessageShown(((Button)dialog.Controls["buttonOK"]).PerformClick));
+				Assert.AreEqual(DialogResult.None, dialog.DialogResult, "the dialog stays open");
+			}
+			finally
+			{
+				dialog.Dispose();
+				System.IO.Directory.Delete(file);
+			}
+		}
+
 		[Test] public void DialogProfile_CopyHoldsTheLines()
 		{
 			DialogProfile dialog = new DialogProfile(dataItem);

@@ -68,6 +68,31 @@ namespace TestCases.UI.Dialogs
 			dialog.Dispose();
 		}
 
+		[Test] public void ConditionTradeSystem_EditRaisesConditionChanged()
+		{
+			ConditionTradeSystem row = new ConditionTradeSystem(1, new TradeCondition());
+			int changed = 0;
+			row.ConditionChanged += delegate(object sender, ConditionChangedEvent e) { Assert.AreEqual(1, e.Index); changed++; };
+			Combo(row, "comboBoxGreaterOrLess").SelectedItem = "<";
+			Assert.Greater(changed, 0, "a new comparison is told");
+			int before = changed;
+			((CheckBox)row.Controls["checkBoxIsIndicator"]).Checked = true;
+			Assert.Greater(changed, before, "a threshold indicator is told");
+		}
+
+		[Test] public void ConditionTradeSystem_SetConditionIsShownAndKept()
+		{
+			ConditionTradeSystem row = new ConditionTradeSystem(0, new TradeCondition());
+			TradeCondition set = new TradeCondition();
+			set.BuyOrSell = "Sell";
+			set.ThresholdValueOrIndicator = "30";
+			row.TradeCondition = set;
+			Assert.AreEqual("Sell", Combo(row, "comboBoxBuyOrSell").Text);
+			Assert.AreSame(set, row.TradeCondition);
+			Assert.AreEqual("Sell", set.BuyOrSell, "not overwritten by the old condition's values");
+			Assert.AreEqual("30", set.ThresholdValueOrIndicator);
+		}
+
 		[Test] public void DialogIndicatorBuilder_HeldIndicatorChangedAndSaved()
 		{
 			IndicatorComposed held = new IndicatorComposed();
