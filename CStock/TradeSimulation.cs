@@ -181,9 +181,9 @@ namespace CStock
 			for (int intCount = 0; intCount < tradeSystems.Count; intCount++) 
 			{
 				myDataItem.TradeStep.TradeSystemIndex = intCount;
-				this.tradeSystem = tradeSystems[intCount] as ITradeSystem;
-				// The step evaluates this trade system, with its own indicators and from 0.
-				myDataItem.TradeStep.TradeSystem = this.tradeSystem;
+				// The step evaluates this trade system, with its own indicators and from 0; the
+				// simulation's own trade system stays as it is.
+				myDataItem.TradeStep.TradeSystem = tradeSystems[intCount] as ITradeSystem;
 				myDataItem.TradeStep.IndicatorsBuy = null;
 				myDataItem.TradeStep.Prognosis = 0;
 				myDataItem.DataClass.Get_Indicators_ForTradeSystem(true, myDataItem.TradeStep.TradeSystem);
@@ -288,9 +288,8 @@ namespace CStock
 			{
 				myDataItem.TradeStep.TradeWriteMode = TradeWriteModes.WriteTrade;
 			
-				// The sell test uses this.TradeSystem, while the buy test uses the trade step's
-				// own system.
-				myDataItem.TradeStep.BuySellOccurs =		SCore.Static_SellCondition(myDataItem.TradeStep, this.TradeSystem);
+				// The sell test uses the trade step's own system, as the buy test does.
+				myDataItem.TradeStep.BuySellOccurs =		SCore.Static_SellCondition(myDataItem.TradeStep, myDataItem.TradeStep.TradeSystem);
 				if (myDataItem.TradeStep.BuySellOccurs)
 				{
 					myDataItem.TradeStep.Prognosis = -1000;

@@ -109,8 +109,18 @@ namespace TestCases.TradeSimulations
 			Assert.AreEqual(1000, dataItem.TradeStep.Prognosis);
 			Assert.AreEqual(0, portfolio.TradeStepPortfolio.TradeSystemIndex);
 
+			ITradeSystem main = simulation.TradeSystem;
 			Assert.AreEqual(0, simulation.PrognosisShareAdvanced(dataItem, last));
 			Assert.AreEqual(TradeSimulation.TradeSystemsAvailable.Count, dataItem.TradeStep.PrognosisAll.Count);
+			Assert.AreSame(main, simulation.TradeSystem);
+
+			// the share's own system, which always sells, gives the sell; the main one never sells
+			ITradeCondition sell = main.SellConditionsCollection[0] as ITradeCondition;
+			sell.GreaterOrLess = "<";
+			sell.ThresholdValueOrIndicator = "-1";
+			dataItem.TradeStep.TradeSystem = TradeRulesTest.Signals(false, true);
+			dataItem.TradeStep.IndicatorsBuy = null;
+			Assert.AreEqual(-1000, simulation.PrognosisShare(dataItem, last, 0));
 		}
 
 		[Test] public void TradeEconomy_AddOneDay_SaveLoad()
