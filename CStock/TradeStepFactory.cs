@@ -536,7 +536,7 @@ namespace CStock
 			{
 				if (MoneyTypeOfConfiguration() == TradeMoneyType.P_TRADE_MONEY_TYPE_TRADE_ONE_SHARE)
 				{
-					myTradeStep.BankingCosts = myTradeStep.QuoteShare * myTradeStep.BankingCostsPercentage / 100;
+					myTradeStep.BankingCosts = -myTradeStep.QuoteShare * myTradeStep.BankingCostsPercentage / 100;
 				}
 				else
 				{
@@ -785,14 +785,13 @@ namespace CStock
 				case TradeType.TP_BUY:
 					if (ProgramContext.Configuration.FuturesTrade)
 					{
-						// Convert.ToInt32 rounds to the nearest whole number with ties to even, so
-						// 1000 / 300 = 3.33 buys 3 while 1000 / 400 = 2.5 buys 2 and 1000 / 285 =
-						// 3.51 buys 4. Rounding up can spend more money than is held.
-						myTradeStep.NumberOfSharesTraded = Convert.ToInt32(myTradeStep.Money / myTradeStep.FuturesContractValue); //
+						// The count is rounded down, so 1000 / 285 = 3.51 buys 3 and no more money
+						// is spent than is held.
+						myTradeStep.NumberOfSharesTraded = Convert.ToInt32(System.Math.Floor(myTradeStep.Money / myTradeStep.FuturesContractValue)); //
 					}
 					else
 					{
-						myTradeStep.NumberOfSharesTraded = Convert.ToInt32(myTradeStep.Money / myTradeStep.QuoteShare); //
+						myTradeStep.NumberOfSharesTraded = Convert.ToInt32(System.Math.Floor(myTradeStep.Money / myTradeStep.QuoteShare)); //
 					}
 					break;
 				// Buy all money - periodically
@@ -810,11 +809,11 @@ namespace CStock
 				case TradeType.TP_BUY_PORTFOLIO_GIVEN_SHARE:
 					if (ProgramContext.Configuration.FuturesTrade)
 					{
-						myTradeStep.NumberOfSharesTraded = Convert.ToInt32(myTradeStep.MaxMoneyForBuyPerShare / myTradeStep.FuturesContractValue); //
+						myTradeStep.NumberOfSharesTraded = Convert.ToInt32(System.Math.Floor(myTradeStep.MaxMoneyForBuyPerShare / myTradeStep.FuturesContractValue)); //
 					}
 					else
 					{
-						myTradeStep.NumberOfSharesTraded = Convert.ToInt32(myTradeStep.MaxMoneyForBuyPerShare / myTradeStep.QuoteShare); //
+						myTradeStep.NumberOfSharesTraded = Convert.ToInt32(System.Math.Floor(myTradeStep.MaxMoneyForBuyPerShare / myTradeStep.QuoteShare)); //
 					}
 					break;
 				case TradeType.TP_BUY_SHORT_SELL:

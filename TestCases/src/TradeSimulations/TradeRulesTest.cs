@@ -194,23 +194,35 @@ namespace TestCases.TradeSimulations
 				switch (type)
 				{
 					case TradeMoneyType.AllMoney:
-						Assert.AreEqual(System.Convert.ToInt32(10000 / quote), first);
+						Assert.AreEqual((int)(10000 / quote), first);
 						Assert.AreEqual(0, second);
 						break;
 					case TradeMoneyType.TradeWith10000:
-						Assert.AreEqual(System.Convert.ToInt32(3000 / quote), first);
+						Assert.AreEqual((int)(3000 / quote), first);
 						Assert.AreEqual(0, second);
 						break;
 					case TradeMoneyType.TradeOneShare:
 						Assert.AreEqual(1, first);
 						Assert.AreEqual(0, second);
 						Assert.AreEqual(0, step.Money);
+						// the one share is paid with its banking costs
+						Assert.AreEqual(-quote * (1 + step.BankingCostsPercentage / 100), step.LastBuyTransaction, 0.001);
 						break;
 					default:
 						Assert.AreEqual(System.Convert.ToInt32(3000 / quote), first);
 						Assert.AreEqual(System.Convert.ToInt32(3000 / step.QuoteShare), second);
 						break;
 				}
+			}
+			// all money, or the portion, that buys 40.6 shares buys 40
+			foreach (TradeMoneyType type in new TradeMoneyType[] { TradeMoneyType.AllMoney, TradeMoneyType.TradeWith10000 })
+			{
+				configuration.TradeMoneyType = type;
+				Assert.IsTrue(TradeStepFactory.Reset_Share_ForSimulation(dataItem, ts, false, type, false));
+				step.DateIndex = 100;
+				step.Money = step.MaxMoneyForBuyPerShare = 40.6 * step.QuoteShare;
+				TradeStepFactory.StepShare(dataItem, null, false);
+				Assert.AreEqual(40, step.NumberOfShares, type.ToString());
 			}
 		}
 	}
