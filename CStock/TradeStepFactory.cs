@@ -534,6 +534,10 @@ namespace CStock
 		{
 			if (myTradeStep.NumberOfSharesTraded != 0)
 			{
+				// Buying gives a positive number of shares traded, so the transaction amount is
+				// negative and money goes down; selling gives a positive amount. The banking costs
+				// are taken from this amount and are negative, so they always reduce it.
+				myTradeStep.TransactionCosts = -myTradeStep.NumberOfSharesTraded * myTradeStep.QuoteShare;
 				if (MoneyTypeOfConfiguration() == TradeMoneyType.P_TRADE_MONEY_TYPE_TRADE_ONE_SHARE)
 				{
 					myTradeStep.BankingCosts = -myTradeStep.QuoteShare * myTradeStep.BankingCostsPercentage / 100;
@@ -542,10 +546,6 @@ namespace CStock
 				{
 					EvaluateBankCosts(myDataItem);
 				}
-				// Buying gives a positive number of shares traded, so the transaction amount is
-				// negative and money goes down; selling gives a positive amount. The banking costs
-				// are negative, so they always reduce the amount.
-				myTradeStep.TransactionCosts = -myTradeStep.NumberOfSharesTraded * myTradeStep.QuoteShare;
 				myTradeStep.TransactionCosts += myTradeStep.BankingCosts;
 				myTradeStep.TotalBankingCosts += myTradeStep.BankingCosts;
 

@@ -196,6 +196,8 @@ namespace TestCases.TradeSimulations
 					case TradeMoneyType.AllMoney:
 						Assert.AreEqual((int)(10000 / quote), first);
 						Assert.AreEqual(0, second);
+						// the banking costs are those of this buy
+						Assert.AreEqual(-first * quote * step.ConstSingleTransactionPercentageCost / 100, step.BankingCosts, 0.001);
 						break;
 					case TradeMoneyType.TradeWith10000:
 						Assert.AreEqual((int)(3000 / quote), first);
