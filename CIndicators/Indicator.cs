@@ -789,7 +789,8 @@ namespace CIndicators
 		}
 
 		/// <summary>
-		/// Calculates the Average of all items from dateIndex to targetIndex
+		/// Calculates the Average of all items from dateIndex to targetIndex; with none after
+		/// dateIndex (the last quote) it is the item at dateIndex, no change.
 		/// </summary>
 		/// <param name="dateIndex"></param>
 		/// <param name="targetIndex"></param>
@@ -798,7 +799,7 @@ namespace CIndicators
 		{
 			double sumOfShiftValues				= 0;
 			double numberOfValues				= 0;
-			double averageOfShiftValues			= 0;
+			double averageOfShiftValues			= DataClassFloats[dateIndex];
 
 			// The loop starts at dateIndex + 1, so the current day is never part of the average.
 			for (int i = dateIndex + 1; i <= targetIndex; i++)
@@ -806,7 +807,7 @@ namespace CIndicators
 				numberOfValues++;
 				sumOfShiftValues				+= DataClassFloats[i];
 			}
-			if(sumOfShiftValues != 0)
+			if(numberOfValues != 0)
 			{
 				averageOfShiftValues	= sumOfShiftValues / numberOfValues;
 			}
@@ -821,7 +822,7 @@ namespace CIndicators
 
 				int targetDateIndex;
 				// The target is clamped to the last index. Near the end of the series the window
-				// shrinks, down to nothing at the last index.
+				// shrinks, down to nothing at the last index, which scores 0.
 				if ((dateIndex + extrapolationInterval) < myValues.Count)
 				{
 					targetDateIndex				= dateIndex + extrapolationInterval;
@@ -875,9 +876,9 @@ namespace CIndicators
 				}
 
 				signal							= 0;
-				// Values below 2 count as sell signals. This includes 0 (no signal) as well as
-				// -10.
-				if (myValues[dateIndex] < 2)
+				// Values below -2 count as sell signals, e.g. the -10 written by
+				// Evaluate_ForTradeSystem; 0 is no signal.
+				if (myValues[dateIndex] < -2)
 				{
 					if(DataClassFloats[dateIndex] != 0)
 					{
@@ -948,7 +949,7 @@ namespace CIndicators
 				}
 
 				// it is a sell
-				if (myValues[dateIndex] < 2)
+				if (myValues[dateIndex] < -2)
 				{
 					double averageOfShiftValues		= CalculateAverageOfPeriod(dateIndex, targetDateIndex);
 					// A sell adds the price drop, so falling prices increase the total.

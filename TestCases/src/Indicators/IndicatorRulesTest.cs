@@ -166,5 +166,31 @@ namespace TestCases.Indicators
 				Assert.AreEqual(ema + 10 * closes[i], composed[i], 1e-9, "at " + i);
 			}
 		}
+
+		/// <summary>The signal strengths of an indicator's protected rules, on a share's closes.</summary>
+		class SignalRules : Indicator
+		{
+			public double Buy(int i, IList<double> s) { return Indicator_SignalBuyStrength(i, 2, 2, s, false); }
+			public double Sell(int i, IList<double> s) { return Indicator_SignalSellStrength(i, 2, 2, s, false); }
+			public double SellPerformance(int i, IList<double> s) { return Indicator_SignalSellPerformance(i, 2, 2, s, false); }
+		}
+
+		/// <summary>
+		/// A trade system's series (10 buy, -10 sell, 0 neither) against the average close of the
+		/// next 2 days: a sell at 100 before 110 and 120 loses 15 percent; a day of no signal
+		/// scores nothing; at the last quote there is no later close, so no gain and no loss.
+		/// </summary>
+		[Test] public void SignalStrengths()
+		{
+			IDataClass dc = IndicatorJobsTest.NewShare("RuleSignals", 4, i => 100 + 10 * i);
+			SignalRules rules = new SignalRules();
+			rules.Parent = dc;
+			double[] signals = { -10, 0, 0, 10 };
+			Assert.AreEqual(-15, rules.Sell(0, signals), 1e-9);
+			Assert.AreEqual(0, rules.Sell(1, signals), "no signal is no sell");
+			Assert.AreEqual(0, rules.SellPerformance(2, signals));
+			Assert.AreEqual(0, rules.Buy(3, signals), "a buy at the last quote");
+			Assert.AreEqual(0, rules.Sell(3, new double[] { 0, 0, 0, -10 }), "a sell at the last quote");
+		}
 	}
 }
