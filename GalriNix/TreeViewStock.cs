@@ -573,9 +573,9 @@ namespace GalriNix
 			{
 				Point p = this.PointToClient(new Point(drgevent.X, drgevent.Y));
 				TreeNodeStock overNode = (TreeNodeStock)this.GetNodeAt(p.X, p.Y);
-				// Throws when the cursor is over empty space or over a node with no portfolio
-				// parent. Nothing catches this here.
-				Debug.WriteLine("TreeViewStock-OnDragOver() Node: "+overNode.Text+" Type: "+ overNode.TreeNodeBase+" Parent: "+((Portfolio)(overNode.PortfolioTreeNode.PortfolioOrDataItem)).Name);
+				// Over empty space there is no node, and no drop.
+				if (overNode != null)
+					Debug.WriteLine("TreeViewStock-OnDragOver() Node: "+overNode.Text+" Type: "+ overNode.TreeNodeBase+" Parent: "+((Portfolio)(overNode.PortfolioTreeNode.PortfolioOrDataItem)).Name);
 				if (DragOverCondition(overNode))
 				{
 					drgevent.Effect = System.Windows.Forms.DragDropEffects.Copy;
@@ -593,7 +593,7 @@ namespace GalriNix
 		}
 		private bool DragOverCondition(TreeNodeStock dragOverTreeNode)
 		{
-			return true;
+			return dragOverTreeNode != null;
 		}
 		private void DragOverProcedure(TreeNodeStock dragOverNode, DragDropEffects dragDropEffekts)
 		{

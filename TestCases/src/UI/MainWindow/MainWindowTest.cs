@@ -583,9 +583,17 @@ namespace TestCases.UI
 			{
 				IPortfolio source, target;
 				TreeViewCustomPorfolios custom = CustomTree(main, form, out source, out target);
+				// the two portfolios alone, with empty space below them
+				for (int i = custom.Nodes.Count - 1; i >= 0; i--)
+					if (custom.Nodes[i].Text != source.Name && custom.Nodes[i].Text != target.Name) custom.Nodes.RemoveAt(i);
 				System.Drawing.Point drop = custom.PointToScreen(Node(custom, target.Name).Bounds.Location);
 				// the dragged node as DoDragDrop hands it on
 				DataObject data = new DataObject(Node(custom, source.Name).Nodes[0]);
+				// over the empty space no drop is offered
+				System.Drawing.Point empty = custom.PointToScreen(new System.Drawing.Point(2, custom.ClientSize.Height - 2));
+				DragEventArgs over = new DragEventArgs(data, 0, empty.X, empty.Y, DragDropEffects.Copy, DragDropEffects.Copy);
+				Call(custom, "OnDragOver", over);
+				Assert.AreEqual(DragDropEffects.None, over.Effect);
 				Call(custom, "OnDragDrop", new DragEventArgs(data, 0, drop.X + 2, drop.Y + 2, DragDropEffects.Copy, DragDropEffects.None));
 				Assert.AreEqual(1, target.DataItems.Count);
 				Assert.AreEqual(source.DataItems[0].ID, target.DataItems[0].ID);
