@@ -226,9 +226,8 @@ namespace CStock
                         {
                             dateVal = GetDateValue(val2);
                             // Only the Equity column decides whether fundamentals are read.
-                            // EarningPerShare, CashFlow and ReturnOfInvestment are then indexed
-                            // without checking their own position, so a missing one gives index -1
-                            // and throws.
+                            // A missing EarningPerShare, CashFlow or ReturnOfInvestment column is
+                            // skipped.
                             if (equity > -1)
                             {
                                 val1 = dr[equity];
@@ -238,21 +237,21 @@ namespace CStock
                                     dc.Equity.Add(dateVal, valDouble);
                                 }
 
-                                val1 = dr[epsPerShare];
+                                val1 = epsPerShare > -1 ? dr[epsPerShare] : null;
                                 if (val1 != null && val1.ToString() != String.Empty)
                                 {
                                     double valDouble = Convert.ToDouble(val1, Conversions.CultureAmerican);
                                     dc.EarningPerShare.Add(dateVal, valDouble);
                                 }
 
-                                val1 = dr[cashFlowIndex];
+                                val1 = cashFlowIndex > -1 ? dr[cashFlowIndex] : null;
                                 if (val1 != null && val1.ToString() != String.Empty)
                                 {
                                     double valDouble = Convert.ToDouble(val1, Conversions.CultureAmerican);
                                     dc.CashFlow.Add(dateVal, valDouble);
                                 }
 
-                                val1 = dr[returnOfInvestmentIndex];
+                                val1 = returnOfInvestmentIndex > -1 ? dr[returnOfInvestmentIndex] : null;
                                 if (val1 != null && val1.ToString() != String.Empty)
                                 {
                                     double valDouble = Convert.ToDouble(val1, Conversions.CultureAmerican);

@@ -860,11 +860,7 @@ namespace CStock
                 }
                 else
                 {
-                    // For i greater than 0, the value is also written into Sales of that quartal
-                    // as a side effect. AdaptQuartals_1 writes Sales again afterwards, but the
-                    // other callers leave the value there.
-                    vals.Add(dataItem.FundamentalData_Quartals[i].Sales =
-                        ConvertMSNValue(listValues[i], Conversions.CultureAmerican));
+                    vals.Add(ConvertMSNValue(listValues[i], Conversions.CultureAmerican));
                 }
             }
 
@@ -931,8 +927,9 @@ namespace CStock
                 IFundamentalData fd = dataItem.FundamentalData_Quartals[i];
                 fd.Assets = vals[i];
                 fd.LiabilitiesAll = vals2[i];
+                fd.Equity = vals3[i];
                 // Shares outstanding are given in millions and stored as a full count, e.g. 12.5
-                // becomes 12 500 000. Equity (vals3) is read but never stored.
+                // becomes 12 500 000.
                 fd.NoShares = Convert.ToInt64( vals4[i] * 1000000);
             }
         }
@@ -1032,8 +1029,8 @@ namespace CStock
                     fdTarget.Sales = fdSource.Sales * 4;
                     fdTarget.EBIT = fdSource.EBIT * 4;
                     fdTarget.NoShares = fdSource.NoShares;
-                    // Here BV is read from the target record before anything in this method sets
-                    // it. A zero BV gives infinity or NaN, because double division does not throw.
+                    // BV is the assets less the liabilities set above. A zero BV gives infinity or
+                    // NaN, because double division does not throw.
                     fdTarget.ROIC = fdTarget.IncomeNet / fdTarget.BV * 100;
 
                     double lastprice = dataItem.PriceLast;

@@ -340,8 +340,9 @@ namespace CStock
 			}
 
 			string str								= sb.ToString();
-			// Needs at least one non-empty symbol in the portfolio so there is a trailing comma to
-			// remove.
+			// Without a non-empty symbol in the portfolio there is nothing to download.
+			if (str.Length == 0)
+				return false;
 			str										= str.Remove (str.Length - 1, 1);
 			url_excelSheet						    += str;
 			url_excelSheet							+= @"&f=st5l9c6p4b1a3&e=.csv";

@@ -103,6 +103,28 @@ namespace TestCases.Excel
         }
 
         [Test]
+        public void GetSingleShareValue_EquityWithoutEarningPerShare()
+        {
+            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "EquityWithoutEarningPerShare.xls");
+            string cells = "<Row><Cell><Data ss:Type=\"String\">{0}</Data></Cell><Cell><Data ss:Type=\"String\">{1}</Data></Cell>"
+                + "<Cell ss:Index=\"7\"><Data ss:Type=\"String\">{2}</Data></Cell></Row>";
+            System.IO.File.WriteAllText(file, "<Workbook xmlns=\"urn:schemas-microsoft-com:office:spreadsheet\" "
+                + "xmlns:ss=\"urn:schemas-microsoft-com:office:spreadsheet\"><Worksheet ss:Name=\"Share\"><Table>"
+                + "<Row><Cell><Data ss:Type=\"String\">Time</Data></Cell><Cell><Data ss:Type=\"String\">Close</Data></Cell>"
+                + "<Cell><Data ss:Type=\"String\">Open</Data></Cell><Cell><Data ss:Type=\"String\">High</Data></Cell>"
+                + "<Cell><Data ss:Type=\"String\">Low</Data></Cell><Cell><Data ss:Type=\"String\">Volume</Data></Cell>"
+                + "<Cell><Data ss:Type=\"String\">Equity</Data></Cell></Row>"
+                + string.Format(cells, "20080130", "76.1", "30000") + string.Format(cells, "20080131", "76.5", "31000")
+                + "</Table></Worksheet></Workbook>");
+            Assert.IsTrue(this.excelReader.ReadExcelFile_SetDataSet(file));
+            IDataClass dc = null;
+            Assert.IsNull(TestCases.UI.MainWindowTest.MessageShown(() => dc = this.excelReader.CreateDataClassAndReadValues("Share")));
+            Assert.AreEqual(2, dc.SeriesClose.Count);
+            Assert.AreEqual(2, dc.Equity.Count);
+            Assert.AreEqual(31000, (double)dc.Equity[1], 1e-9);
+        }
+
+        [Test]
         public void GetPortfolios()
         {
             if (this.excelReader.ReadExcelFile_SetDataSet(this.excelFileName))

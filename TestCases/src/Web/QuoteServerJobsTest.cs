@@ -245,8 +245,20 @@ namespace TestCases.Web
 			Assert.AreEqual(1037, q2.IncomeNet, 1e-9);
 			Assert.AreEqual(914200000, q2.NoShares);
 			Assert.AreEqual(1920.5, q2.CashFlow, 1e-9);
+			Assert.AreEqual(93010 - 63500, q2.Equity, 1e-9);
+			Assert.AreEqual(17536, di.FundamentalData_Quartals[1].Sales, 1e-9, "the balance and cash-flow rows leave the sales of quarter 1");
 			IFundamentalData y2008 = FundamentalData.GetItemFromListPerDate(new DateTime(2008, 12, 31), di.FundamentalData);
 			Assert.AreEqual(4 * 19296, y2008.Sales, 1e-9);
+			Assert.AreEqual(93010 - 63500, y2008.Equity, 1e-9);
+		}
+
+		[Test] public void IntradayPortfolioDownload_WithoutSymbols()
+		{
+			IPortfolio empty = new Portfolio();
+			empty.ID = "Web_Empty";
+			Assert.IsFalse(new WebYahoo().DownloadIntradayQuotes(empty));
+			Assert.IsFalse(new WebYahoo().DownloadIntradayQuotes(Share("NoSymbolOnly", "").Parent));
+			Assert.IsTrue(new WebYahoo().DownloadIntradayQuotes(Share("MicrosoftPortfolio", "MSFT").Parent));
 		}
 
 		[Test] public void SpecialSeries_AllRowsBeforeStart_KeepsStoredSeries()
