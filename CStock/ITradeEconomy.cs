@@ -64,7 +64,8 @@ namespace CStock
         DateTime Date_Current { get; set; }
         DateTime Date_Start { get; set; }
         /// <summary>
-        /// Creates share data starting at Date_Start for the given number of days.
+        /// Creates share data starting at Date_Start, or after a share's last quote, for the
+        /// given number of days.
         /// </summary>
         bool CreateShareData_FromDateStart(int numberOfDays);
         string ExcelFileName { get; set; }

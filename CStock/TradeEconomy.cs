@@ -570,10 +570,6 @@ namespace CStock
                             IAsset asset = GetAssetByID((orderSell as IXMLSerializable).ID, traderSell);
 
                             if (asset == null) return false;
-                            // Ownership is set before the payment checks. If the buyer of a bond
-                            // cannot pay, the loop breaks with OwnerID already changed but the
-                            // asset still in the seller's list.
-                            asset.OwnerID = (traderBuy as IXMLSerializable).ID;
 
                             if (orderSell.OrderType == OrderType.IssueCBBondsSell)
                             {
@@ -611,6 +607,9 @@ namespace CStock
                                 traderBuy.Money_Current -= bidMed;
                                 traderSell.Money_Current += bidMed;
                             }
+                            // Ownership changes only with the asset itself, after the payment
+                            // checks, so a bond buyer who cannot pay leaves it with the seller.
+                            asset.OwnerID = (traderBuy as IXMLSerializable).ID;
                             traderSell.Assets.Items.Remove(asset);
                             traderBuy.Assets.Items.Add(asset);
                             ordersBuy.Remove(orderBuy);
@@ -1358,15 +1357,15 @@ namespace CStock
                     number = System.Convert.ToInt32(this.Money_Current / bid);
                     this.CreateNewOrder("BUY", bid, number, dClass);
                 }
-                // EconomyStatus_Current returns null when the status collection is empty, so this
-                // line needs at least one status entry. These orders come in addition to the
-                // margin-based order above, so one bond can receive two orders in a single day.
-                if (this.EconomyStatus_Current.BondsSell == true) // offer to sell cbond
+                // EconomyStatus_Current returns null while no status is loaded; then only the
+                // margin-based order above is set. These orders come in addition to it, so one
+                // bond can receive two orders in a single day.
+                if (this.EconomyStatus_Current != null && this.EconomyStatus_Current.BondsSell == true) // offer to sell cbond
                 {
                     bid = quoteCurrent;
                     this.CreateNewOrder("SELL", bid, bond.Number, dClass);
                 }
-                if (this.EconomyStatus_Current.BondsBuy == true)
+                if (this.EconomyStatus_Current != null && this.EconomyStatus_Current.BondsBuy == true)
                 {
                     bid = quoteCurrent;
                     number = System.Convert.ToInt32(this.Money_Current / bid);
@@ -1420,8 +1419,7 @@ namespace CStock
         /// <summary>
         /// Creates numberOfDays random daily quotes for every share and saves each share
         /// afterwards. If quotes already exist, the random walk continues from the last close
-        /// instead of PriceFirst. The dates still start at date_Start, because currDate is not
-        /// taken from startDate.
+        /// instead of PriceFirst, and the dates from the day after the last quote.
         /// </summary>
         public bool CreateShareData_FromDateStart(int numberOfDays)
         {
@@ -1441,6 +1439,7 @@ namespace CStock
                     { // if we already have quotes make sure that we start after the last ones
                         startPrice = dClass.QuoteCollection[dClass.QuoteCollection.Count - 1].CLOSEc;
                         startDate = dClass.QuoteCollection[dClass.QuoteCollection.Count - 1].DATE;
+                        currDate = startDate;
                     }
                     for (int k = 0; k < numberOfDays; k++)
                     {
