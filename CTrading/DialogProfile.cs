@@ -338,11 +338,11 @@ namespace CTrading {
                     throw new System.IO.IOException("Profile " + newID + " could not be written");
 
                 this.dataItem.ProfileName = newID;
+                this.DialogResult = DialogResult.OK;    // closes the dialog
             }
             catch(Exception ex) {
                 // A failed save is shown, and the dialog stays open so the edited lines are not lost.
                 MessageBox.Show("Error saving Profile : " + ex.Message);
-                this.DialogResult = DialogResult.None;
             }
         }   // SaveProfile()
 
@@ -377,8 +377,8 @@ namespace CTrading {
                 portfolio.Serialize();
             }
 
-            // The tree is saved under the name now selected. buttonOK has DialogResult.OK, so the
-            // form closes after this handler, unless the save failed, and OnFormClosed keeps the change.
+            // The tree is saved under the name now selected. A successful save sets DialogResult.OK,
+            // so the form closes and OnFormClosed keeps the change; a failed one leaves it open.
             SaveProfile(this.dataItem.ProfileName);
         }   // buttonOK_Click()
 
@@ -808,7 +808,7 @@ namespace CTrading {
             // 
             // buttonOK
             // 
-            this.buttonOK.DialogResult = System.Windows.Forms.DialogResult.OK;
+            this.buttonOK.DialogResult = System.Windows.Forms.DialogResult.None;
             this.buttonOK.Location = new System.Drawing.Point(121, 384);
             this.buttonOK.Name = "buttonOK";
             this.buttonOK.Size = new System.Drawing.Size(63, 22);

@@ -181,6 +181,7 @@ namespace TestCases.UI.Chart
 			// a button clicks only when it can be selected: shown (not modally)
 			dialog.Show();
 			((Button)dialog.Controls["buttonOK"]).PerformClick();
+			Assert.AreEqual(DialogResult.OK, dialog.DialogResult);
 			dialog.Dispose();
 
 			ChartLine saved = Profile.GetProfileByName("ChartWindowTest").ChartLine[3];
