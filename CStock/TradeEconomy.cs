@@ -505,7 +505,7 @@ namespace CStock
                 }
                 else
                 {
-                    sellDeposit = sellTrader.Deposits[(order as IXMLSerializable).ID];
+                    sellDeposit = sellTrader == null ? null : sellTrader.Deposits[(order as IXMLSerializable).ID];
                     if (sellDeposit != null && buyTrader != null && sellTrader != null)
                     {
                         // Example: 10 items at a bid of 2.5 move 25 from buyer to seller. The
@@ -968,11 +968,12 @@ namespace CStock
 
         /// <summary>
         /// Sorts each order by type into the stock list or into per-ID asset or deposit lists. It
-        /// then distributes the stock orders to the share data classes. orderStocks is never
-        /// cleared here, so a second call hands the earlier stock orders out again.
+        /// then distributes the stock orders to the share data classes. orderStocks is cleared
+        /// first, so a second call hands out only its own stock orders.
         /// </summary>
         public bool CreateOrderColections(IOrders orderCollection)
         {
+            orderStocks.Clear();
             for (int i = 0; i < orderCollection.Count; i++)
             {
                 IOrder ord = orderCollection[i] as IOrder;

@@ -135,6 +135,33 @@ namespace TestCases.StockData
         }
 
         /// <summary>
+        /// Orders handed in on a second day: the share's book gets only that day's stock order on
+        /// top of the first day's, and a deposit order whose ID no trader owns is skipped.
+        /// </summary>
+        [Test]
+        public void CreateOrderColections_SecondDay()
+        {
+            tradeEconomyFactory.Create_TestData();
+            ITradeEconomy te = tradeEconomyFactory.StockObjectBase as ITradeEconomy;
+            programContext.TradeEconomy = te;
+            ITrader buyer = te.Traders[0];
+            buyer.Money_Current = 1000;
+            IDataClass dc = te.Portfolios[0].DataItems[0].DataClass;
+            int count = dc.OrderStockBuy.Count;
+            for (int day = 1; day <= 2; day++)
+            {
+                Orders orders = new Orders();
+                orders.Add(new Order { ID = dc.ID, TraderID = buyer.ID, OrderType = OrderType.BuyOpen, NumberOfItems = 1, Bid = 10 });
+                if (day == 2)
+                    orders.Add(new Order { ID = "NoSuchDeposit", TraderID = buyer.ID, OrderType = OrderType.IssueTraderDepositBuy, NumberOfItems = 1, Bid = 1 });
+                Assert.IsTrue(te.CreateOrderColections(orders));
+                Assert.AreEqual(count + day, dc.OrderStockBuy.Count);
+                Assert.IsTrue(te.AddOneDay());
+            }
+            Assert.AreEqual(1000, buyer.Money_Current);
+        }
+
+        /// <summary>
         /// Random share data for a share that has quotes already goes on after its last quote.
         /// </summary>
         [Test]
