@@ -80,9 +80,8 @@ namespace CStock
                 double currentValue = 0;
                 double change = 0;
                 string name = matchIndexName[j].Result("${1}");
-                // The check covers only the symbol index. If there are fewer than iterationValue +
-                // 3 details, reading +1 or +2 below still throws.
-                if (iterationValue >= matchIndexDetails.Count)
+                // The symbol, value and change entries (+0, +1, +2) must all be there.
+                if (iterationValue + 2 >= matchIndexDetails.Count)
                 {
                     MessageBox.Show("Internet page cannot be interpreted - for share " + name);
                     str3 = name;
@@ -218,7 +217,7 @@ namespace CStock
             return listRead;
         }
 
-        protected static double MatchMSNNegativeValue(string valRead)
+        protected static double MatchMSNNegativeValue(string valRead, System.Globalization.CultureInfo culture)
         {
             string regExpString = ">(?<1>.*)<";
             double val = -1;
@@ -226,10 +225,10 @@ namespace CStock
             MatchCollection match = Regex.Matches(valRead, regExpString);
             if (match.Count > 0)
             {
-                // Always parsed with German culture, whatever culture the caller passed to
-                // ConvertMSNValue. The -1 default is returned when no tag text is found.
+                // Parsed with the culture the caller passed to ConvertMSNValue. The -1 default is
+                // returned when no tag text is found.
                 val= Convert.ToDouble(match[0].Result("${1}"), 
-                    Conversions.CultureGerman);
+                    culture);
             }
             else
             {
@@ -347,7 +346,7 @@ namespace CStock
                 // between the tags instead of parsing the raw text.
                 if (strRead.Contains("span"))
                 {
-                    lret = MatchMSNNegativeValue(strRead);
+                    lret = MatchMSNNegativeValue(strRead, culture);
                 }
                 else
                 {
@@ -969,9 +968,7 @@ namespace CStock
 
                 AdaptQuartals_2(inputHTML, dataItem);
 
-                // Unlike the two requests above, this symbol is prefixed with "DE" before the
-                // region.
-                page = "http://moneycentral.msn.com/investor/invsub/results/statemnt.aspx?Symbol=DE" + region + "%3a" + symbol
+                page = "http://moneycentral.msn.com/investor/invsub/results/statemnt.aspx?Symbol=" + region + "%3a" + symbol
                     + "&lstStatement=CashFlow&stmtView=Qtr";
                 inputHTML = SocketDownload.GetInternetPage(page);
                 inputHTML = WebDownload.ReplaceInvalidCharacters(inputHTML);

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Net;
@@ -128,6 +129,12 @@ namespace TestCases.Web
 			programContext.TradeEconomy.Portfolio_Selected = dax;
 			quoteUpdater.UpdateStandardPorfolio_OnlyQuotes();
 			Assert.AreEqual(2, siemens.DataClass.QuoteCollection.Count);
+
+			// The handler's own list download builds the portfolio it is given.
+			WebYahoo web = new WebYahoo();
+			web.GetListOfShares_Special("DaxSpecial", "http://uk.finance.yahoo.com/q/cp?s=%5EGDAXI", "http://de.finance.yahoo.com/d/quotes.csv?s=@%5EGDAXI&f=sl1d1t1c1ohgv&e=.csv", 0);
+			Assert.AreEqual("DaxSpecial", web.Portfolio.ID);
+			Assert.AreEqual(3, web.Portfolio.DataItems.Count);
 		}
 
 		[Test] public void StandardPortfolio_IndexOverview()
@@ -250,6 +257,41 @@ namespace TestCases.Web
 			IFundamentalData y2008 = FundamentalData.GetItemFromListPerDate(new DateTime(2008, 12, 31), di.FundamentalData);
 			Assert.AreEqual(4 * 19296, y2008.Sales, 1e-9);
 			Assert.AreEqual(93010 - 63500, y2008.Equity, 1e-9);
+			// A negative value comes in a span and is read in the culture asked for.
+			Assert.AreEqual(-12.5, MsnPage.Value("<span class=\"neg\">-12.5</span>"), 1e-9);
+		}
+
+		class MsnPage : WebQuotes
+		{
+			internal static double Value(string cell) { return ConvertMSNValue(cell, Conversions.CultureAmerican); }
+		}
+
+		[Test] public void QuarterPages_AskTheSymbolWithItsRegion()
+		{
+			TcpListener recorder = new TcpListener(IPAddress.Loopback, 0);
+			recorder.Start();
+			List<string> asked = new List<string>();
+			Thread answer = new Thread(delegate()
+			{
+				for (int i = 0; i < 3; i++)
+					using (TcpClient client = recorder.AcceptTcpClient())
+					{
+						StreamReader request = new StreamReader(client.GetStream());
+						asked.Add(request.ReadLine());
+						while (request.ReadLine() != "") { }
+						byte[] notFound = System.Text.Encoding.ASCII.GetBytes("HTTP/1.0 404 Not Found\r\n\r\n");
+						client.GetStream().Write(notFound, 0, notFound.Length);
+					}
+			});
+			answer.IsBackground = true;
+			answer.Start();
+			SocketDownload.QuoteServer = "127.0.0.1:" + ((IPEndPoint)recorder.LocalEndpoint).Port;
+			try { WebQuotes.GetQuartalsData(Share("SiemensPages", "SIE.DE")); }
+			finally { SocketDownload.QuoteServer = "127.0.0.1:" + server.Port; }
+			Assert.IsTrue(answer.Join(20000));
+			recorder.Stop();
+			StringAssert.Contains("?Symbol=DE%3aSIE&lstStatement=Income&", asked[0]);
+			StringAssert.Contains("?Symbol=DE%3aSIE&lstStatement=CashFlow&", asked[2]);
 		}
 
 		[Test] public void IntradayPortfolioDownload_WithoutSymbols()
