@@ -480,7 +480,9 @@ public class DirectoryDetails
                 }
             }
             // Returning false here means the copy was skipped because the destination is as new or
-            // newer. bError is unchanged and both files stay open.
+            // newer. bError is unchanged; both files are closed.
+            fiFrom.Dispose();
+            fiTo.Dispose();
             return false;
         }
         /// <summary>

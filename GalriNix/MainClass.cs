@@ -1170,9 +1170,9 @@ namespace GalriNix
 				}
 				catch(Exception ex)
 				{
-					// If DataItem_Selected itself throws, di is still null here and building this
-					// message throws again.
-					Debug.Assert(false, "Error getting quotes for: " + di.Name + "; " +ex.Message);
+					// di is still null here when no item is selected or DataItem_Selected itself
+					// throws; the message then names no item.
+					Debug.Assert(false, "Error getting quotes for: " + (di != null ? di.Name : "") + "; " +ex.Message);
 				}
 			}
 		}

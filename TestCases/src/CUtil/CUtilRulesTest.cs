@@ -14,6 +14,7 @@ namespace TestCases.CUtilTests
 	[TestFixture]
 	public class CUtilRulesTest
 	{
+		/// <summary>A newer file replaces an older, longer one; a second copy is skipped and leaves both files free.</summary>
 		[Test] public void CheckedCopy_ReplacesAnOlderLongerFile()
 		{
 			string dir = Path.Combine(Path.GetTempPath(), "galrinix_copy_" + Guid.NewGuid().ToString("N"));
@@ -24,6 +25,9 @@ namespace TestCases.CUtilTests
 			File.WriteAllText(from, "newer");
 			Assert.IsTrue(new FileCopy().CopyCheckedFile(from, to));
 			Assert.AreEqual("newer", File.ReadAllText(to));
+			Assert.IsFalse(new FileCopy().CopyCheckedFile(from, to), "the copy is as new: skipped");
+			File.Open(to, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Close();
+			File.Open(from, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Close();
 			Directory.Delete(dir, true);
 		}
 

@@ -668,6 +668,10 @@ namespace TestCases.UI
 					main.CustomPortfolioTreeViewActive = true;
 					Call(form, "menuContextUpdateQuotesWeb_Click", null, EventArgs.Empty);
 					Assert.IsTrue(WaitFor(() => di.DataClass.QuoteCollection.Count == 45), "the portfolio's share gets its history");
+					IPortfolio empty = PortfolioWithShares(main, 0);
+					custom.SelectedNode = Node(custom, di.Parent.Name);
+					main.ProgramContext.TradeEconomy.Portfolio_Selected = empty;
+					Assert.DoesNotThrow(() => Call(main, "UpdateQuotes"), "the menu's worker, another portfolio selected with no item");
 				});
 			});
 		}
