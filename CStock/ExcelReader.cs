@@ -187,27 +187,29 @@ namespace CStock
                             dc.SeriesTime.Add(dateVal);
                             dc.SeriesClose.Add(valDouble);
 
-                            // Open, high, low and volume are added only when their cell is filled,
-                            // so these series can end up shorter than SeriesClose and lose their
-                            // alignment with SeriesTime.
+                            // Open, high, low and volume are added for every row, 0 for a blank
+                            // cell, so these series stay aligned with SeriesTime.
                             val1 = dr[open];
                             if (val1 != null && val1.ToString() != String.Empty)
                             {
                                 valDouble = Convert.ToDouble(val1.ToString(), Conversions.CultureAmerican);
                                 dc.SeriesOpen.Add(valDouble);
                             }
+                            else dc.SeriesOpen.Add(0);
                             val1 = dr[high];
                             if (val1 != null && val1.ToString() != String.Empty)
                             {
                                  valDouble = Convert.ToDouble(val1, Conversions.CultureAmerican);
                                  dc.SeriesHigh.Add(valDouble);
                             }
+                            else dc.SeriesHigh.Add(0);
                             val1 = dr[low];
                             if (val1 != null && val1.ToString() != String.Empty)
                             {
                                 valDouble = Convert.ToDouble(val1, Conversions.CultureAmerican);
                                 dc.SeriesLow.Add(valDouble);
                             }
+                            else dc.SeriesLow.Add(0);
                             val1 = dr[volume];
                              if (val1 != null && val1.ToString() != String.Empty)
                                  {
@@ -217,6 +219,7 @@ namespace CStock
                                       int volume2 = Convert.ToInt32(val1);
                                     dc.SeriesVolume.Add(volume2);
                                  }
+                             else dc.SeriesVolume.Add(0);
                         }
 
                     
@@ -1075,6 +1078,16 @@ namespace CStock
                         File.Delete(fileName);
                     }
                     xlWriter.CreateFile(fileName);
+                    // The workbook gets the share's quotes in a sheet named after the share, as
+                    // GetShareData reads them.
+                    DataTable dt = new DataTable(dc.ID);
+                    foreach (string column in new string[] { "Time", "Open", "High", "Low", "Close", "Volume" })
+                        dt.Columns.Add(column);
+                    foreach (IQuote q in dc.QuoteCollection)
+                        dt.Rows.Add(q.DATE.ToString("yyyyMMdd"), q.OPENc.ToString(Conversions.CultureAmerican), q.HIGH.ToString(Conversions.CultureAmerican),
+                            q.LOW.ToString(Conversions.CultureAmerican), q.CLOSEc.ToString(Conversions.CultureAmerican), q.VOLUME.ToString());
+                    xlWriter.GenerateWorksheet(dt, dc.ID);
+                    xlWriter.CloseFile();
                 }
             }
             return true;

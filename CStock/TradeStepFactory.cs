@@ -626,7 +626,7 @@ namespace CStock
 			{
 				EvaluateBuyConditions(myTradeStep, myTradeStep.TradeSystem);
 				// Now try the borrower system - use read filenames() i.e. buy ... special condition
-				if (myTradeStep.TradeTypeMoneyPossible == TradeType.TP_POSSIBLE)
+				if (myTradeStep.TradeType == TradeType.TP_POSSIBLE)
 				{
 					if (ProgramContext.Configuration.TradeShortSellOtherFile)
 					{

@@ -59,6 +59,12 @@ namespace TestCases.Excel
 			Assert.AreEqual(105, siemens.DataClass.QuoteCurrent);
 			Assert.AreEqual(1, siemens.DataClass.OrderStockBuy.Count);
 			Assert.AreEqual(101, ((IOrder)siemens.DataClass.OrderStockBuy[0]).Bid);
+			// the share workbooks written again hold the quotes: a header row and a row a day
+			Assert.IsTrue(ExcelReader.UpdateShares(economy, simulations));
+			DataTable quotes = ReadSheet(simulations + "StockData_Siemens.xls", "Siemens");
+			Assert.AreEqual(6, quotes.Rows.Count);
+			Assert.AreEqual("20080102", quotes.Rows[5]["Time"]);
+			Assert.AreEqual(105, Convert.ToDouble(quotes.Rows[5]["Close"]));
 
 			ITrader trader = economy.Traders["Trader1"];
 			Assert.AreEqual(20000, trader.Money_Current);

@@ -115,13 +115,19 @@ namespace TestCases.Excel
                 + "<Cell><Data ss:Type=\"String\">Low</Data></Cell><Cell><Data ss:Type=\"String\">Volume</Data></Cell>"
                 + "<Cell><Data ss:Type=\"String\">Equity</Data></Cell></Row>"
                 + string.Format(cells, "20080130", "76.1", "30000") + string.Format(cells, "20080131", "76.5", "31000")
+                + "<Row><Cell><Data ss:Type=\"String\">20080201</Data></Cell><Cell><Data ss:Type=\"String\">77</Data></Cell>"
+                + "<Cell><Data ss:Type=\"String\">76.6</Data></Cell><Cell><Data ss:Type=\"String\">77.5</Data></Cell>"
+                + "<Cell><Data ss:Type=\"String\">76.2</Data></Cell><Cell><Data ss:Type=\"String\">1200</Data></Cell></Row>"
                 + "</Table></Worksheet></Workbook>");
             Assert.IsTrue(this.excelReader.ReadExcelFile_SetDataSet(file));
             IDataClass dc = null;
             Assert.IsNull(TestCases.UI.MainWindowTest.MessageShown(() => dc = this.excelReader.CreateDataClassAndReadValues("Share")));
-            Assert.AreEqual(2, dc.SeriesClose.Count);
+            Assert.AreEqual(3, dc.SeriesClose.Count);
             Assert.AreEqual(2, dc.Equity.Count);
             Assert.AreEqual(31000, (double)dc.Equity[1], 1e-9);
+            // the third day's open, high, low and volume are its own, after two days without them
+            IQuote third = dc.QuoteCollection[2];
+            Assert.AreEqual(new double[] { 76.6, 77.5, 76.2, 1200 }, new double[] { third.OPENc, third.HIGH, third.LOW, third.VOLUME });
         }
 
         [Test]

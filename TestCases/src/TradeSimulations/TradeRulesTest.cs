@@ -14,7 +14,7 @@ namespace TestCases.TradeSimulations
 		IConfiguration configuration;
 		IDataItem dataItem;
 		TradeMoneyType moneyType;
-		bool stopLoss, stopWin, shortSell, futures;
+		bool stopLoss, stopWin, shortSell, shortSellOtherFile, futures;
 
 		[SetUp] public void Init()
 		{
@@ -23,6 +23,7 @@ namespace TestCases.TradeSimulations
 			stopLoss = configuration.TradeStopLoss;
 			stopWin = configuration.TradeStopWin;
 			shortSell = configuration.TradeShortSellAllowed;
+			shortSellOtherFile = configuration.TradeShortSellOtherFile;
 			futures = configuration.FuturesTrade;
 			dataItem = new DataClassFactory().Create_NewDataClass_And_TestData("Rules", 100, 300);
 		}
@@ -33,6 +34,7 @@ namespace TestCases.TradeSimulations
 			configuration.TradeStopLoss = stopLoss;
 			configuration.TradeStopWin = stopWin;
 			configuration.TradeShortSellAllowed = shortSell;
+			configuration.TradeShortSellOtherFile = shortSellOtherFile;
 			configuration.FuturesTrade = futures;
 		}
 
@@ -139,6 +141,28 @@ namespace TestCases.TradeSimulations
 				}
 			}
 			Assert.Greater(stops, 0);
+		}
+
+		/// <summary>
+		/// With a short-sell system of its own, that system opens a short on its sell signal and
+		/// covers it on its buy signal, while the main system gives no signal.
+		/// </summary>
+		[Test] public void ShortSellSystem()
+		{
+			configuration.TradeMoneyType = TradeMoneyType.AllMoney;
+			configuration.TradeStopLoss = configuration.TradeStopWin = false;
+			configuration.TradeShortSellAllowed = configuration.TradeShortSellOtherFile = true;
+			ITradeStep step = dataItem.TradeStep;
+			Assert.IsTrue(TradeStepFactory.Reset_Share_ForSimulation(dataItem, Signals(false, false), false, TradeMoneyType.AllMoney, false));
+			step.TradeSystemForShortSell = Signals(true, true);
+			step.DateIndex = 100;
+			TradeStepFactory.StepShare(dataItem, null, false);
+			Assert.AreEqual(TradeType.TP_SELL_SHORT_SELL, step.TradeType);
+			Assert.Less(step.NumberOfShares, 0);
+			step.DateIndex++;
+			TradeStepFactory.StepShare(dataItem, null, false);
+			Assert.AreEqual(TradeType.TP_BUY_SHORT_SELL, step.TradeType);
+			Assert.AreEqual(0, step.NumberOfShares);
 		}
 
 		/// <summary>
