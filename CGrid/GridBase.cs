@@ -193,10 +193,10 @@ namespace CGrid
 					{
 						for(int c = 0; c < grid1.ColumnsCount;c++)
 						{
-							// check if readonly; then cell has to keep readonly
+							// the index column's cells keep readonly
 							if(grid1[k,c].Editor != null)
 							{
-								if(grid1[k,c].Editor.EnableEdit == true)
+								if(c > 0)
 									grid1[k,c].Editor.EnableEdit = !cellsReadOnly;
 							}
 
@@ -259,7 +259,7 @@ namespace CGrid
 
 			columnHeader.Add("index","No");
 
-			editors[0] = editorString;
+			editors[0] = new SourceGrid.Cells.Editors.TextBox(typeof(string));
 			editors[0].EditableMode = EditableMode.Focus | EditableMode.DoubleClick;
 			editors[0].EnableEdit = false;
 			views[0] = viewColumnHeader;
@@ -410,7 +410,7 @@ namespace CGrid
 			StreamReader reader = null;
 			try
 			{
-				reader = new StreamReader(Assembly.GetExecutingAssembly().GetManifestResourceStream(xmlResource));
+				reader = Path.IsPathRooted(xmlResource) ? new StreamReader(xmlResource) : new StreamReader(Assembly.GetExecutingAssembly().GetManifestResourceStream(xmlResource));
 			}
 			catch (Exception e)
 			{
@@ -728,7 +728,7 @@ namespace CGrid
 
 		private Cell CreateCellWithCustomFormat()
 		{
-			Cell c = new Cell("Format #.00");
+			Cell c = new Cell();
 			return c;
 		}
 
@@ -774,15 +774,15 @@ namespace CGrid
 			grid1[i,j].Value = val;
 			if(val_double > val_old)
 			{
-				grid1[i,j].View.BackColor = Color.Green;
+				grid1[i,j].View = viewCellGreen;
 			}
 			else if(val_double < val_old)
 			{
-				grid1[i,j].View.BackColor = Color.Red;
+				grid1[i,j].View = viewCellRed;
 			}
 			else
 			{
-				grid1[i,j].View.BackColor = Color.White;
+				grid1[i,j].View = viewCell;
 			}
 		}
 		#endregion

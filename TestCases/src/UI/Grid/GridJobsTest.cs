@@ -1,5 +1,8 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
 using CGrid;
 using CStock;
 using CUtil;
@@ -44,7 +47,8 @@ namespace TestCases.UI.Grid
 		}
 
 		/// <summary>
-		/// A grid with a column for each name of a collection, and a row of its values.
+		/// A grid with a column for each name of a collection, and a row of its values; with an empty
+		/// row added it reads back as numbers.
 		/// </summary>
 		[Test] public void RowFromCollection()
 		{
@@ -56,10 +60,16 @@ namespace TestCases.UI.Grid
 			grid.AddRowsFromCollection("Share", coll);
 			Assert.AreEqual(1.5, Cell(grid, 1, "Bid"));
 			Assert.AreEqual(2.5, Cell(grid, 1, "Ask"));
+
+			grid.AddRow_Single(new object(), false);
+			ArrayList rows;
+			Assert.IsTrue(grid.ReadGridToArrayList(out rows));
+			Assert.AreEqual(new List<double> { 0, 0, 0 }, rows[1]);
 		}
 
 		/// <summary>
-		/// MainClass.DoMenuShowQuotes_Window: a row per quote of the share.
+		/// MainClass.DoMenuShowQuotes_Window: a row per quote of the share; then its cells made read-only
+		/// and back, a cell coloured, and the same layout read from a file.
 		/// </summary>
 		[Test] public void QuotesWindow()
 		{
@@ -72,6 +82,36 @@ namespace TestCases.UI.Grid
 			Assert.AreEqual(quotes.Count + 1, gridWindow.GridBase.Grid.RowsCount);
 			Assert.AreEqual(quotes[2].DATE, Cell(gridWindow.GridBase, 3, "Date"));
 			Assert.AreEqual(quotes[2].CLOSEc, Cell(gridWindow.GridBase, 3, "Close"));
+
+			// read-only and back: the cells are editable again, the index column stays read-only
+			SourceGrid.Grid grid = gridWindow.GridBase.Grid;
+			gridWindow.GridBase.CellsReadOnly = true;
+			gridWindow.GridBase.CellsReadOnly = false;
+			Assert.IsTrue(grid[1, 5].Editor.EnableEdit);
+			Assert.IsFalse(grid[1, 0].Editor.EnableEdit);
+
+			// a coloured cell keeps its colour to itself
+			typeof(GridBase).GetMethod("SetCellValueWithColor", BindingFlags.NonPublic | BindingFlags.Instance)
+				.Invoke(gridWindow.GridBase, new object[] { 1, 5, quotes[0].CLOSEc + 1 });
+			Assert.AreEqual(System.Drawing.Color.Green, grid[1, 5].View.BackColor);
+			Assert.AreNotEqual(System.Drawing.Color.Green, grid[2, 5].View.BackColor);
+
+			// the layout read from a file in the program folder
+			string file = AppDomain.CurrentDomain.BaseDirectory + "QUOTES.xml";
+			using (Stream layout = typeof(GridBase).Assembly.GetManifestResourceStream("EForms.Grid_ConfigXML.QUOTES.xml"))
+			using (FileStream copy = File.Create(file))
+				layout.CopyTo(copy);
+			try
+			{
+				bool created = false;
+				Assert.IsNull(MainWindowTest.MessageShown(() => created = gridWindow.GridBase.CreateGrid(GridTypes.QUOTES, false)));
+				Assert.IsTrue(created);
+				Assert.AreEqual("Close", grid[0, 5].Value);
+			}
+			finally
+			{
+				File.Delete(file);
+			}
 		}
 
 		/// <summary>
@@ -93,6 +133,8 @@ namespace TestCases.UI.Grid
 			tradeSimulator.WriteSingleTradeResult(di, null, true, false);
 			Assert.AreEqual(2, gridTrade.Grid.RowsCount);
 			Assert.AreEqual(di.TradeStep.ValueTotal, Cell(gridTrade, 1, "Value Total"));
+			Assert.IsFalse(gridTrade.Grid[1, 0].Editor.EnableEdit, "the index column is read-only");
+			Assert.IsTrue(gridTrade.Grid[1, 1].Editor.EnableEdit);
 
 			gridTrade.CreateGrid(GridTypes.TradeEvents, true);
 			gridTrade.WriteTradeEvents(di.TradeStep.TradeEvents);
