@@ -58,12 +58,7 @@ namespace CStock
 
 		public bool GetListOfShares_Special(string portolfioID, string url_Overview, string url_Excel, int endIterator)
 		{
-			portfolio									= new Portfolio();
-			portfolio.ID								= portolfioID;
-			portfolio.URL_excelSheet					= url_Excel;
-			portfolio.URL_Overview						= url_Overview;
-			portfolio.Serialize();
-
+			UpdateListOfShares(portolfioID, url_Overview, url_Excel);
 			YahooFeedSockets.GetYahoo_ListOfStocks_DE(portfolio, true);
 			url_excelSheet								= url_Excel;
 			return true;
